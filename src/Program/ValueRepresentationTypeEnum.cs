@@ -1,0 +1,14 @@
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
+{
+    public enum ValueRepresentationTypeEnum
+    {
+        Decimal,
+        Binary,
+        Hexadecimal,
+        Ascii,
+        Float,
+        BoolString,
+        BoolNumeric,
+        Enumeration
+    }
+}
