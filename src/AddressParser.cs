@@ -6,7 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
     using System.Text;
     using System.Text.RegularExpressions;
 
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;

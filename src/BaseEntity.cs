@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities

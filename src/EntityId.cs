@@ -40,6 +40,33 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             return _id.GetHashCode();
         }
 
+        public override void SetDeepClean()
+        {
+            SetClean();
+        }
+
+        public override bool IsDeepDirty()
+        {
+            return Dirty;
+        }
+
+        public override bool IsLocalDeepDirty()
+        {
+            return LocalDirty;
+        }
+
+        public override void SetLocalDeepClean()
+        {
+            SetLocalClean();
+        }
+
+        /// <summary>
+        /// The id is fixed at construction, so there is nothing to load.
+        /// </summary>
+        public override void Load(BaseEntity source)
+        {
+        }
+
         public override bool Equals(object obj)
         {
             var other = obj as EntityId;

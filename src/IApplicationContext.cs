@@ -152,7 +152,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         /// <summary>
         /// Gets or set the message status of the display
         /// </summary>
-        UserNotification.DeviceMessageLevel DisplayStatus { get; set; }
+        Common.CommonCore.UserNotification.DeviceMessageLevel DisplayStatus { get; set; }
 
         /// <summary>
         /// Gets or set the message status of the hardware

@@ -16,7 +16,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             return indexInFunctionWord;
         }
 
-        public static UserFunctionWordObject GetInputObjectFromIndex(ObservableCollection<UserFunctionWordObject> inputObjects, int currentIndex)
+        public static UserFunctionWordObject GetInputObjectFromIndex(this ObservableCollection<UserFunctionWordObject> inputObjects, int currentIndex)
         {
             // Rewraps the word objects as base objects so one lookup serves both typed and untyped
             // callers; the cast back below only succeeds because the items came from a word
@@ -25,18 +25,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             return (UserFunctionWordObject) GetObjectFromIndex(collection, currentIndex);
         }
 
-        public static UserFunctionWordObject GetOutputObjectFromIndex(ObservableCollection<UserFunctionWordObject> outputObjects, int currentIndex)
+        public static UserFunctionWordObject GetOutputObjectFromIndex(this ObservableCollection<UserFunctionWordObject> outputObjects, int currentIndex)
         {
             var collection = new ObservableCollection<UserFunctionObject>((IEnumerable<UserFunctionObject>) outputObjects);
             return (UserFunctionWordObject) GetObjectFromIndex(collection, currentIndex);
         }
 
-        public static UserFunctionObject GetInputObjectFromIndex(ObservableCollection<UserFunctionObject> inputObjects, int currentIndex)
+        public static UserFunctionObject GetInputObjectFromIndex(this ObservableCollection<UserFunctionObject> inputObjects, int currentIndex)
         {
             return GetObjectFromIndex(inputObjects, currentIndex);
         }
 
-        public static UserFunctionObject GetOutputObjectFromIndex(ObservableCollection<UserFunctionObject> outputObjects, int currentIndex)
+        public static UserFunctionObject GetOutputObjectFromIndex(this ObservableCollection<UserFunctionObject> outputObjects, int currentIndex)
         {
             return GetObjectFromIndex(outputObjects, currentIndex);
         }

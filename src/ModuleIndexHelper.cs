@@ -1,5 +1,4 @@
 using System.Linq;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcEntityParticles;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities
 {

@@ -190,4 +190,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Annotations
     [AttributeUsage(AttributeTargets.Parameter)]
     public sealed class AspMvcTemplateAttribute : Attribute
     { }
+
+    /// <summary>
+    /// Indicates that the value of the marked element can never be null.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.Delegate | AttributeTargets.Field)]
+    public sealed class NotNullAttribute : Attribute
+    { }
+
+    /// <summary>
+    /// Indicates that the marked parameter is a path to a file or folder.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Parameter)]
+    public class PathReferenceAttribute : Attribute
+    { }
 }

@@ -1,5 +1,5 @@
 using System.Linq;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Drive;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
@@ -289,7 +289,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Helpers
 
                     // device.Address is parsed with int.Parse, so a drive device without a valid
                     // %DRV address throws here.
-                    if (device != null && device.DeviceGeneralType == DeviceGeneralType.Drive &&
+                    if (device != null && device.DeviceGeneralType == IoScannerDeviceType.IoScannerDrive &&
                         project.SoftwareConfiguration.FunctionBlocks.OfType<DriveFunctionBlockBase>().Any(drive => (int)drive.Axis.Value == int.Parse(device.Address.Replace("%DRV", string.Empty))))
                     {
                         int channel;

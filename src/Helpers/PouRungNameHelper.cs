@@ -4,9 +4,8 @@ using System.Globalization;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.Grafcet;
-using JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Pou.IlLadder;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Helpers
 {
@@ -37,7 +36,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Helpers
 
             // Subroutines are checked before the index prefix because they are also ladder units
             // but are labelled by their subroutine number suffix instead.
-            if (pouType == PouType.Program || pouType == PouType.Grafcet)
+            if (pouType == PouType.IlLadder || pouType == PouType.Grafcet)
             {
                 if (programOrganizationUnits is Subroutine)
                 {
@@ -80,7 +79,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Helpers
             // Other unit types get no prefix.
             return null;
         }
-
 
         /// <summary>
         /// Return suffix of input pou. 

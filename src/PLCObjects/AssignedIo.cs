@@ -228,6 +228,38 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
         public abstract void ApplyUsage();
 
+        public override void SetDeepClean()
+        {
+            SetClean();
+        }
+
+        public override bool IsDeepDirty()
+        {
+            return Dirty;
+        }
+
+        public override bool IsLocalDeepDirty()
+        {
+            return LocalDirty;
+        }
+
+        public override void SetLocalDeepClean()
+        {
+            SetLocalClean();
+        }
+
+        public override void Load(BaseEntity source)
+        {
+            var src = source as AssignedIo;
+            if (src != null)
+            {
+                Address = src.Address;
+                UsageDescription = src.UsageDescription;
+                IsReserved = src.IsReserved;
+                IsDefault = src.IsDefault;
+            }
+        }
+
         public abstract BasePlcObject GetDiscretIo();
 
         #region ICloneable members

@@ -121,6 +121,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             SetLocalClean();
         }
 
+        public override void Load(BaseEntity source)
+        {
+            var src = source as ComTechnicalConfiguration;
+            if (src != null)
+            {
+                ReadVarBasicMax = src.ReadVarBasicMax;
+                WriteVarBasicMax = src.WriteVarBasicMax;
+                WriteReadVarBasicMax = src.WriteReadVarBasicMax;
+                SendRecvMsgBasicMax = src.SendRecvMsgBasicMax;
+                SendRecvSmsMax = src.SendRecvSmsMax;
+            }
+        }
+
         /// <summary>
         /// See <see cref="IComTechnicalConfiguration.Parse"/>.
         /// </summary>

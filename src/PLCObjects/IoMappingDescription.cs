@@ -1,6 +1,3 @@
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Converters;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Dictionary;
-using JaldeMex.Automation.SoMachineBasic.Entities.Package;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 {

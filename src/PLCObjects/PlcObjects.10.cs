@@ -4,22 +4,15 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using JaldeMex.Automation.SoMachineBasic.Entities.DevicesDescription.Tm258LD42DT4L;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.CAN;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.I2C;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Network;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Serial;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
-using JaldeMex.SoMachineBasic.Models.Project;
-using JaldeMex.SoMachineBasic.Shared.Resources;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 {

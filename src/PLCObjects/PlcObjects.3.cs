@@ -6,10 +6,8 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.User
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
-using JaldeMex.Automation.SoMachineBasic.Entities.Variables;
 using Timer = JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.TimerTM;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects.Arrays;
 
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
@@ -265,7 +263,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         // from 0 to ForcedCount-1.
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.MemoryBitsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.MemoryBitsMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.MemoryBitsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(MemoryBit)))
                         {
@@ -292,7 +290,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.MemoryWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(MemoryWord)))
                         {
@@ -324,7 +322,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         // to 8.
                         isAllocated = instruction.Index + 1 < _project.SoftwareConfiguration.MemoryWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(MemoryDoubleWord)))
                         {
@@ -350,7 +348,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         // settings, hence the same +1 check as for double words.
                         isAllocated = instruction.Index + 1 < _project.SoftwareConfiguration.MemoryWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(MemoryFloat)))
                         {
@@ -374,7 +372,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.ConstantWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(ConstantWord)))
                         {
@@ -400,7 +398,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         // constant word forced count.
                         isAllocated = instruction.Index + 1 < _project.SoftwareConfiguration.ConstantWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(ConstantDoubleWord)))
                         {
@@ -426,7 +424,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         // like constant double words.
                         isAllocated = instruction.Index + 1 < _project.SoftwareConfiguration.ConstantWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(ConstantFloat)))
                         {
@@ -450,7 +448,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.TimersMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.TimersMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.TimersMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(Timer)))
                         {
@@ -474,7 +472,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.CountersMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.CountersMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.CountersMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(Counter)))
                         {
@@ -498,7 +496,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.RegistersMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.RegistersMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.RegistersMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(Register)))
                         {
@@ -522,7 +520,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.DrumsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.DrumsMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.DrumsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(Drum)))
                         {
@@ -546,7 +544,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.SbrsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.SbrsMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.SbrsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(ShiftBitRegister)))
                         {
@@ -570,7 +568,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.ScsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.ScsMemoryAllocation.Allocation == (int)AllocationModeEnum.Auto && _applicationContext != null && _applicationContext.IsConnected)
+                    else if ((int)_project.SoftwareConfiguration.ScsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(StepCounter)))
                         {

@@ -9,7 +9,6 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
-using JaldeMex.Automation.SoMachineBasic.Entities.Tasks;
 using UserFub = JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock.UserFunctionBlockPou;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
@@ -361,8 +360,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                             {
                                 // for FC and HSC only those that are configured will be offered
                                 var fastCounter = _addresses[obj] as FastCounter;
-                                // Fast counters whose Configured is None are left out.
-                                if (fastCounter != null && fastCounter.Configured != FastCounterTypeEnum.None)
+                                // Fast counters whose Configured is NotUsed are left out.
+                                if (fastCounter != null && fastCounter.Configured != FunctionBlocks.Enums.FastCounterConfigurationEnum.NotUsed)
                                 {
                                     suggestions.Add(obj);
                                 }                                             
@@ -375,8 +374,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                             if (obj.ToUpperInvariant().Contains(upperInvariantAddress) && _addresses.ContainsKey(obj))
                             {
                                 var hsc = _addresses[obj] as HighSpeedCounter;
-                                // High-speed counters whose Type is None are left out.
-                                if (hsc != null && hsc.Type != HighSpeedCounterTypeEnum.None)
+                                // High-speed counters whose Type is NotConfigured are left out.
+                                if (hsc != null && hsc.Type != IOObjects.Enums.HscTypeEnum.NotConfigured)
                                 {
                                     suggestions.Add(obj);
                                 }

@@ -4,18 +4,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
-    using CommonCore;
+    using Common.CommonCore;
     using Common.CommonHelper;
-    using CommonResources;
-    using CommonUtility;
+    using Common.CommonResources;
+    using Common.CommonUtility;
     using Helpers;
     using DeviceEntities;
     using FunctionBlocks;
     using FunctionBlocks.Pto;
     using FunctionBlocks.UserDefineFunctionBlock;
     using IOObjects;
-    using IOObjects.DevicesObjects;
-    using IOObjects.DevicesObjects.SafetyObjects;
     using IOObjects.Enums;
     using SimpleObjects;
     using Program;
@@ -116,8 +114,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                                     if (fastCounter != null)
                                     {
                                         // A fast counter is only suggested once it has a purpose.
-                                        // Unconfigured ones (None) are hidden from the editor.
-                                        if (fastCounter.Configured != FastCounterPurpose.None)
+                                        // Unconfigured ones (NotUsed) are hidden from the editor.
+                                        if (fastCounter.Configured != FunctionBlocks.Enums.FastCounterConfigurationEnum.NotUsed)
                                         {
                                             suggestions.Add(s);
                                         }
@@ -130,9 +128,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                                     var highSpeedCounter = basePlcObject as HighSpeedCounter;
                                     if (highSpeedCounter != null)
                                     {
-                                        // A high speed counter whose type is None is not
+                                        // A high speed counter whose type is NotConfigured is not
                                         // configured and is left out of the suggestions.
-                                        if (highSpeedCounter.Type != Hsc_TypeEnum.None)
+                                        if (highSpeedCounter.Type != HscTypeEnum.NotConfigured)
                                         {
                                             suggestions.Add(s);
                                         }
@@ -151,10 +149,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                                         // Skip this PTO block unless its configured type matches
                                         // the requested kind: PLS only for Pulse, PWM only for
                                         // ModulationPulse, FREQGEN only for FrequencyGenerator.
-                                        // Blocks whose type is None are skipped too. The continue
+                                        // Blocks whose type is NotConfigured are skipped too. The continue
                                         // moves to the next symbol, so a mismatched symbol is
                                         // never added.
-                                        if (pulseTrainOutput.Type != PtoTypeEnum.None
+                                        if (pulseTrainOutput.Type != PtoTypeEnum.NotConfigured
                                             && (pulseTrainOutput.Type != PtoTypeEnum.PLS || functionBlockType != ProgramElementTypes.Pulse)
                                             && (pulseTrainOutput.Type != PtoTypeEnum.PWM || functionBlockType != ProgramElementTypes.ModulationPulse)
                                             && (pulseTrainOutput.Type != PtoTypeEnum.FREQGEN || functionBlockType != ProgramElementTypes.FrequencyGenerator))
@@ -205,9 +203,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
         public IEnumerable<string> GetSubroutineAvailableAddresses()
         {
-            IEnumerable<Subroutine> subroutines = _project.SoftwareConfiguration.AllSubroutines;
+            IEnumerable<Subroutine> subroutines = _project.SoftwareConfiguration.GetAllSubroutines().Cast<Subroutine>();
             // One "SR" entry per subroutine, built from its Number: subroutine 5 yields "SR5". The
-            // result follows the order of AllSubroutines.
+            // result follows the order of GetAllSubroutines.
             return subroutines.Select(subroutine =>
                                               string.Format("{0}{1}", "SR", subroutine.Number)).ToList();
         }
@@ -274,7 +272,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             _functionBlockReadablePropertySuggestions.Clear();
             _wordBitExtractionMainAddress.Clear();
 
-            // With no project loaded the index stays empty, though reordering and the rl
+            // With no project loaded the index stays empty, though reordering and the BaseEntityCollectionChanged
             // notification still run below.
             if (_project != null)
             {
@@ -468,9 +466,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
             // Listeners are notified only after the whole index has been rebuilt, whether or not a
             // project was loaded.
-            if (rl != null)
+            if (BaseEntityCollectionChanged != null)
             {
-                rl(this, new EventArgs());
+                BaseEntityCollectionChanged(this, new EventArgs());
             }
         }
 

@@ -3,11 +3,8 @@ using System.Linq;
 using System.Xml.Serialization;
 using Microsoft.Win32;
 // Resource
-using JaldeMex.SoMachineBasic.Common.CommonResources.Properties;
 using System.Windows;
-using JaldeMex.SoMachineBasic.CommonUtility;
-using JaldeMex.SoMachineBasic.LanguageModel;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.BaseObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 
@@ -24,7 +21,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         {
             if (_project != null && _applicationContext != null && _applicationContext.IsConnected)
             {
-                if (_project.SoftwareConfiguration.MemoryBitsMemoryAllocation.Allocation == MemoryAllocation.Automatic)
+                if (_project.SoftwareConfiguration.MemoryBitsMemoryAllocation.Allocation == AllocationModeEnum.Automatic)
                 {
                     // On upload, the configured forced count replaces the per-item allocated
                     // flags. The recorded item is the one whose index is ForcedCount - 1:
@@ -59,7 +56,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 }
                 // The word allocation setting alone decides whether words, double words and floats
                 // are recorded. Double words and floats have no automatic check of their own here.
-                if (_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == MemoryAllocation.Automatic)
+                if (_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == AllocationModeEnum.Automatic)
                 {
                     if (isUploading)
                     {
@@ -128,7 +125,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 }
                 // The constant word allocation setting decides whether constant words, constant
                 // double words and constant floats are recorded.
-                if (_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == MemoryAllocation.Automatic)
+                if (_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == AllocationModeEnum.Automatic)
                 {
                     if (isUploading)
                     {
@@ -191,7 +188,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 // Timers, counters, registers, drums, shift bit registers and step counters each
                 // check their own allocation setting. Each follows the same two rules: the item at
                 // ForcedCount - 1 on upload, otherwise the last allocated item.
-                if (_project.SoftwareConfiguration.TimersMemoryAllocation.Allocation == MemoryAllocation.Automatic)
+                if (_project.SoftwareConfiguration.TimersMemoryAllocation.Allocation == AllocationModeEnum.Automatic)
                 {
                     if (isUploading)
                     {
@@ -217,7 +214,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         }
                     }
                 }
-                if (_project.SoftwareConfiguration.CountersMemoryAllocation.Allocation == MemoryAllocation.Automatic)
+                if (_project.SoftwareConfiguration.CountersMemoryAllocation.Allocation == AllocationModeEnum.Automatic)
                 {
                     if (isUploading)
                     {
@@ -241,7 +238,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         }
                     }
                 }
-                if (_project.SoftwareConfiguration.RegistersMemoryAllocation.Allocation == MemoryAllocation.Automatic)
+                if (_project.SoftwareConfiguration.RegistersMemoryAllocation.Allocation == AllocationModeEnum.Automatic)
                 {
                     if (isUploading)
                     {
@@ -268,7 +265,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     }
                 }
 
-                if (_project.SoftwareConfiguration.DrumsMemoryAllocation.Allocation == MemoryAllocation.Automatic)
+                if (_project.SoftwareConfiguration.DrumsMemoryAllocation.Allocation == AllocationModeEnum.Automatic)
                 {
                     if (isUploading)
                     {
@@ -292,7 +289,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         }
                     }
                 }
-                if (_project.SoftwareConfiguration.SbrsMemoryAllocation.Allocation == MemoryAllocation.Automatic)
+                if (_project.SoftwareConfiguration.SbrsMemoryAllocation.Allocation == AllocationModeEnum.Automatic)
                 {
                     if (isUploading)
                     {
@@ -317,7 +314,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         }
                     }
                 }
-                if (_project.SoftwareConfiguration.ScsMemoryAllocation.Allocation == MemoryAllocation.Automatic)
+                if (_project.SoftwareConfiguration.ScsMemoryAllocation.Allocation == AllocationModeEnum.Automatic)
                 {
                     if (isUploading)
                     {

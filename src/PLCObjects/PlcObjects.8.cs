@@ -4,28 +4,13 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
-using JaldeMex.Automation.SoMachineBasic.Entities.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.Helpers;
-using JaldeMex.Automation.SoMachineBasic.Entities.I18N;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network;
-using JaldeMex.Automation.SoMachineBasic.Entities.Plc.HardwareConfiguration;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Drive;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Pid;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
-using JaldeMex.Automation.SoMachineBasic.Entities.Plc.HardwareConfiguration.Devices.BaseAndExpansions;
-using JaldeMex.Automation.SoMachineBasic.Entities.Plc.SoftwareConfiguration;
-using JaldeMex.Automation.SoMachineBasic.Entities.Plc.SoftwareConfiguration.FunctionsBlocks;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Emums;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.GRAFCET;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.MemoryBits;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.WordBitExtractions;
-using JaldeMex.Automation.SoMachineBasic.Entities.Plc.SoftwareConfiguration.FunctionBlocksInstances;
-using FunctionBlocksInstances = JaldeMex.Automation.SoMachineBasic.Entities.Plc.SoftwareConfiguration.FunctionBlocksInstances;
-using JaldeMex.Automation.SoMachineBasic.Entities.MotorControllerObjects.MessagesObjects;
-using JaldeMex.Automation.SoMachineBasic.Entities.UserHandledFunctions;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 {

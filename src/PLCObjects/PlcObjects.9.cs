@@ -682,7 +682,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     }
                 }
                 else if (e.PropertyName.Equals("IsAllocated")
-                    && ManagementLevel.Supports.SupportsPtoMultiAllocation(_project.ManagementLevel)
+                    && Common.CommonCore.ManagementLevel.Supports.SupportsPtoMultiAllocation(_project.ManagementLevel)
                     && _inProcess == false)
                 {
                     var functionBlockPlcObject = plcObject as IFunctionBlock;
@@ -759,11 +759,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                             modify |= UpdateIFunctionBlockCollection(type, maxAdministrativePtoObjectsStillAvailable);
                         }
                     }
-                    // The rl callback is raised once, after all families have been updated, and
+                    // The BaseEntityCollectionChanged event is raised once, after all families have been updated, and
                     // only when at least one collection actually changed.
-                    if (modify && rl != null)
+                    if (modify && BaseEntityCollectionChanged != null)
                     {
-                        rl(this, new EventArgs());
+                        BaseEntityCollectionChanged(this, new EventArgs());
                     }
                 }
             }

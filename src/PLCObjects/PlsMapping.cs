@@ -2,6 +2,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 {
     using System;
     using System.Collections.Generic;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
     /// <summary>

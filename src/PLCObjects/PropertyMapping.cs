@@ -42,6 +42,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// Copies only when the source is a PropertyMapping; any other type leaves this instance
         /// unchanged.
         /// </summary>
+        public override void SetDeepClean()
+        {
+            SetClean();
+        }
+
+        public override bool IsDeepDirty()
+        {
+            return Dirty;
+        }
+
+        public override bool IsLocalDeepDirty()
+        {
+            return LocalDirty;
+        }
+
+        public override void SetLocalDeepClean()
+        {
+            SetLocalClean();
+        }
+
         public override void Load(BaseEntity source)
         {
             var src = source as PropertyMapping;

@@ -8,6 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 
     /// <summary>

@@ -3,6 +3,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     using System;
     using System.Collections.Generic;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+    using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
     using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 
     /// <summary>

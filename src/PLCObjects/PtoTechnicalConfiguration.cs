@@ -465,6 +465,34 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 			SetLocalClean();
 		}
 
+		public override void Load(BaseEntity source)
+		{
+			var src = source as PtoTechnicalConfiguration;
+			if (src != null)
+			{
+				McPowerPtoMax = src.McPowerPtoMax;
+				McMoveVelPtoMax = src.McMoveVelPtoMax;
+				McMoveRelPtoMax = src.McMoveRelPtoMax;
+				McMoveAbsPtoMax = src.McMoveAbsPtoMax;
+				McHomePtoMax = src.McHomePtoMax;
+				McSetPosPtoMax = src.McSetPosPtoMax;
+				McStopPtoMax = src.McStopPtoMax;
+				McHaltPtoMax = src.McHaltPtoMax;
+				McReadActVelPtoMax = src.McReadActVelPtoMax;
+				McReadActPosPtoMax = src.McReadActPosPtoMax;
+				McReadStsPtoMax = src.McReadStsPtoMax;
+				McReadMotionStatePtoMax = src.McReadMotionStatePtoMax;
+				McReadAxisErrorPtoMax = src.McReadAxisErrorPtoMax;
+				McResetPtoMax = src.McResetPtoMax;
+				McTouchProbePtoMax = src.McTouchProbePtoMax;
+				McAbortTriggerPtoMax = src.McAbortTriggerPtoMax;
+				McReadParPtoMax = src.McReadParPtoMax;
+				McWriteParPtoMax = src.McWriteParPtoMax;
+				MotionTaskTableMax = src.MotionTaskTableMax;
+				McMotionTaskPtoMax = src.McMotionTaskPtoMax;
+			}
+		}
+
 		#endregion
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
@@ -41,6 +42,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// A source with no output mapping leaves the current mapping in place instead of clearing
         /// it.
         /// </summary>
+        public override void SetDeepClean()
+        {
+            SetClean();
+        }
+
+        public override bool IsDeepDirty()
+        {
+            return Dirty;
+        }
+
+        public override bool IsLocalDeepDirty()
+        {
+            return LocalDirty;
+        }
+
+        public override void SetLocalDeepClean()
+        {
+            SetLocalClean();
+        }
+
         public override void Load(BaseEntity source)
         {
             var src = source as PwmMapping;

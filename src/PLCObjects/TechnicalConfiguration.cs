@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
-using JaldeMex.Automation.SoMachineBasic.CommonCore.Resources;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IoDevices;
 using JaldeMex.Automation.SoMachineBasic.CommonHelper;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects

@@ -20,8 +20,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         /// <summary>
         /// Matches the start mode the constructor assigns.
         /// </summary>
-        public const PlcBehavior.StartingModes DefaultStartingMode = PlcBehavior.StartingModes.StartAsPreviousState;
-        private PlcBehavior.StartingModes _startingMode;
+        public const PLCObjects.PlcBehavior.StartingModes DefaultStartingMode = PLCObjects.PlcBehavior.StartingModes.StartAsPreviousState;
+        private PLCObjects.PlcBehavior.StartingModes _startingMode;
         private bool _autoSaveRamOnEeprom;
         /// <summary>
         /// Starts as an empty string because the constructor leaves it alone. Load can still copy a
@@ -30,9 +30,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         private string _runStopAddress = string.Empty;
         private int _watchdogPeriod;
         private bool _maintainOnFallback;
-        private PlcBehavior.StringEndChars _stringEndChar;
+        private PLCObjects.PlcBehavior.StringEndChars _stringEndChar;
 
-        public PlcBehavior.StartingModes StartingMode
+        public PLCObjects.PlcBehavior.StartingModes StartingMode
         {
             get
             {
@@ -98,7 +98,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             }
         }
 
-        public PlcBehavior.StringEndChars StringEndChar
+        public PLCObjects.PlcBehavior.StringEndChars StringEndChar
         {
             get
             {
@@ -120,9 +120,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             // Fields are assigned directly so that construction raises no change notifications.
             this._watchdogPeriod = 250;
             this._autoSaveRamOnEeprom = true;
-            this._startingMode = PlcBehavior.StartingModes.StartAsPreviousState;
+            this._startingMode = PLCObjects.PlcBehavior.StartingModes.StartAsPreviousState;
             this._maintainOnFallback = false;
-            this._stringEndChar = PlcBehavior.StringEndChars.CR;
+            this._stringEndChar = PLCObjects.PlcBehavior.StringEndChars.CR;
         }
 
         public object Clone()

@@ -1,7 +1,7 @@
 using System;
 using System.Security;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
 {

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Helpers;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Tools;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Extension;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
 {

@@ -1,7 +1,6 @@
 using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Helpers;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Tools;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 

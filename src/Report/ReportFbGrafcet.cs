@@ -1,9 +1,6 @@
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Bloc;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Bloc.Linker;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
-using JaldeMex.Automation.SoMachineBasic.Entities.Types;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
 {

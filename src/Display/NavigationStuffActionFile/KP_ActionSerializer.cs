@@ -1,6 +1,5 @@
 using System;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
-using JaldeMex.Automation.SoMachineBasic.Entities.Display.Serializer;
 
 // ReSharper disable once CheckNamespace
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile

@@ -1,5 +1,4 @@
 using System;
-using JaldeMex.Automation.SoMachineBasic.Entities.Display.Serializer;
 
 // ReSharper disable once CheckNamespace
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile

@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display;
-using EntityGeneralResources = JaldeMex.Automation.SoMachineBasic.Entities.Properties.Resources;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile
 {

@@ -11,6 +11,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.CopyPaste
     public abstract class HardwareCopyPaste : BaseEntity
     {
         public string Reference { get; set; }
+
+        public override void SetDeepClean()
+        {
+            SetClean();
+        }
+
+        public override bool IsDeepDirty()
+        {
+            return Dirty;
+        }
+
+        public override bool IsLocalDeepDirty()
+        {
+            return LocalDirty;
+        }
+
+        public override void SetLocalDeepClean()
+        {
+            SetLocalClean();
+        }
+
+        public override void Load(BaseEntity source)
+        {
+            var src = source as HardwareCopyPaste;
+            if (src != null)
+            {
+                Reference = src.Reference;
+            }
+        }
     }
     /// <summary>
     /// Each subclass carries one kind of hardware item.

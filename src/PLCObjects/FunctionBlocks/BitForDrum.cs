@@ -129,6 +129,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         }
 
 
+        public override void Load(BaseEntity source)
+        {
+            var src = source as BitForDrum;
+            if (src != null)
+            {
+                Index = src.Index;
+                Outputs = src.Outputs;
+                Steps = src.Steps.DeepCopy();
+            }
+        }
+
         #endregion
 
         /// <summary>

@@ -145,10 +145,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             }
         }
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D", TypeClass.Bool)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D", TypeClass.BOOL)]
         private bool? _done;
 
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D", TypeClass.Bool)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D", TypeClass.BOOL)]
         public bool? Done
         {
             get
@@ -165,10 +165,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             }
         }
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, EmptyPropertyName, "E", TypeClass.Bool)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, EmptyPropertyName, "E", TypeClass.BOOL)]
         private bool? _empty;
 
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, EmptyPropertyName, "E", TypeClass.Bool)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, EmptyPropertyName, "E", TypeClass.BOOL)]
         public bool? Empty
         {
             get
@@ -185,10 +185,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             }
         }
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, FullPropertyName, "F", TypeClass.Bool)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, FullPropertyName, "F", TypeClass.BOOL)]
         private bool? _full;
 
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, FullPropertyName, "F", TypeClass.Bool)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, FullPropertyName, "F", TypeClass.BOOL)]
         public bool? Full
         {
             get

@@ -140,10 +140,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             }
         }
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, FullPropertyName, "F", TypeClass.Bool)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, FullPropertyName, "F", TypeClass.BOOL)]
         private bool? _full;
 
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, FullPropertyName, "F", TypeClass.Bool)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, FullPropertyName, "F", TypeClass.BOOL)]
         public bool? Full
         {
             get

@@ -110,7 +110,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// Contains the "Done" property according to the UseDoubleWord value
         /// <remarks>Used for monitoring</remarks>
         /// </summary>
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D", TypeClass.Boolean)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D", TypeClass.BOOL)]
         private bool? _done;
 
         /// <summary>
@@ -400,7 +400,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// The Done value
         /// </summary>
         /// <value>The value.</value>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D", TypeClass.Boolean)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D", TypeClass.BOOL)]
         public bool? Done
         {
             get

@@ -1,5 +1,4 @@
 using System;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.AddressTree;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 {

@@ -100,59 +100,59 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// Each MonitorableField attribute repeats the name, extension and type of the matching
         /// MonitorableValue property; both must be kept in step when one changes.
         /// </summary>
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Th0", "TH0", TypeClass.Bool)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Th0", "TH0", TypeClass.BOOL)]
         private bool? _th0;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Th1", "TH1", TypeClass.Bool)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Th1", "TH1", TypeClass.BOOL)]
         private bool? _th1;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, "CountDirection", "U", TypeClass.Bool)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, "CountDirection", "U", TypeClass.BOOL)]
         private bool? _countDirection;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, "Overflow", "F", TypeClass.Bool)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, "Overflow", "F", TypeClass.BOOL)]
         private bool? _overflow;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, "Capture", "C", TypeClass.Word)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, "Capture", "C", TypeClass.WORD)]
         private ushort? _capture;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, "CaptureDouble", "CD", TypeClass.DoubleWord)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, "CaptureDouble", "CD", TypeClass.DWORD)]
         private uint? _captureDouble;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "TimeBase", "T", TypeClass.Word)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "TimeBase", "T", TypeClass.WORD)]
         private ushort? _timeBase;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Reflex0", "R", TypeClass.Bool)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Reflex0", "R", TypeClass.BOOL)]
         private bool? _reflex0;
 
         /// <summary>
         /// Reflex1 is monitored through the S extension, which is the same name as the S input in
         /// HighSpeedCounterInputs.
         /// </summary>
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Reflex1", "S", TypeClass.Bool)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Reflex1", "S", TypeClass.BOOL)]
         private bool? _reflex1;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Value", "V", TypeClass.Word)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Value", "V", TypeClass.WORD)]
         private ushort? _value;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "ValueDouble", "VD", TypeClass.DoubleWord)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "ValueDouble", "VD", TypeClass.DWORD)]
         private uint? _valueDouble;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimePreset", "P", TypeClass.Word)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimePreset", "P", TypeClass.WORD)]
         private ushort? _runtimePreset;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimePresetDouble", "PD", TypeClass.DoubleWord)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimePresetDouble", "PD", TypeClass.DWORD)]
         private uint? _runtimePresetDouble;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS0", "S0", TypeClass.Word)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS0", "S0", TypeClass.WORD)]
         private ushort? _runtimeThresholdS0;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS0Double", "S0D", TypeClass.DoubleWord)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS0Double", "S0D", TypeClass.DWORD)]
         private uint? _runtimeThresholdS0Double;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS1", "S1", TypeClass.Word)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS1", "S1", TypeClass.WORD)]
         private ushort? _runtimeThresholdS1;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS1Double", "S1D", TypeClass.DoubleWord)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS1Double", "S1D", TypeClass.DWORD)]
         private uint? _runtimeThresholdS1Double;
 
         #endregion
@@ -356,7 +356,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The accumulate runtime preset value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimePreset", "P", TypeClass.Word)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimePreset", "P", TypeClass.WORD)]
         public ushort? RuntimePreset
         {
             get
@@ -378,7 +378,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The accumulate runtime preset value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimePresetDouble", "PD", TypeClass.DoubleWord)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimePresetDouble", "PD", TypeClass.DWORD)]
         public uint? RuntimePresetDouble
         {
             get
@@ -398,7 +398,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The accumulate runtime threshold S0 value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS0", "S0", TypeClass.Word)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS0", "S0", TypeClass.WORD)]
         public ushort? RuntimeThresholdS0
         {
             get
@@ -418,7 +418,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The accumulate runtime threshold S0 value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS0Double", "S0D", TypeClass.DoubleWord)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS0Double", "S0D", TypeClass.DWORD)]
         public uint? RuntimeThresholdS0Double
         {
             get
@@ -438,7 +438,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The accumulate runtime threshold S1 value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS1", "S1", TypeClass.Word)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS1", "S1", TypeClass.WORD)]
         public ushort? RuntimeThresholdS1
         {
             get
@@ -458,7 +458,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The accumulate runtime threshold S1 value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS1Double", "S1D", TypeClass.DoubleWord)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "RuntimeThresholdS1Double", "S1D", TypeClass.DWORD)]
         public uint? RuntimeThresholdS1Double
         {
             get
@@ -478,7 +478,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The count direction.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, "CountDirection", "U", TypeClass.Bool)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, "CountDirection", "U", TypeClass.BOOL)]
         public bool? CountDirection
         {
             get
@@ -498,7 +498,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The HSC counting value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Value", "V", TypeClass.Word)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Value", "V", TypeClass.WORD)]
         public ushort? Value
         {
             get
@@ -518,7 +518,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The HSC counting value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "ValueDouble", "VD", TypeClass.DoubleWord)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "ValueDouble", "VD", TypeClass.DWORD)]
         public uint? ValueDouble
         {
             get
@@ -538,7 +538,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The TH0 (Threshold 0) value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Th0", "TH0", TypeClass.Bool)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Th0", "TH0", TypeClass.BOOL)]
         public bool? Th0
         {
             get
@@ -558,7 +558,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The TH1(Threshold 1) value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Th1", "TH1", TypeClass.Bool)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Th1", "TH1", TypeClass.BOOL)]
         public bool? Th1
         {
             get
@@ -578,7 +578,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The overflow flag.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, "Overflow", "F", TypeClass.Bool)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, "Overflow", "F", TypeClass.BOOL)]
         public bool? Overflow
         {
             get
@@ -598,7 +598,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The captured counting value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, "Capture", "C", TypeClass.Word)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, "Capture", "C", TypeClass.WORD)]
         public ushort? Capture
         {
             get
@@ -618,7 +618,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The captured counting value.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, "CaptureDouble", "CD", TypeClass.DoubleWord)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, "CaptureDouble", "CD", TypeClass.DWORD)]
         public uint? CaptureDouble
         {
             get
@@ -638,7 +638,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The time base value
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "TimeBase", "T", TypeClass.Word)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "TimeBase", "T", TypeClass.WORD)]
         public ushort? TimeBase
         {
             get
@@ -658,7 +658,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The reflex 0 value. 
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Reflex0", "R", TypeClass.Bool)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Reflex0", "R", TypeClass.BOOL)]
         public bool? Reflex0
         {
             get
@@ -679,7 +679,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// The reflex 1 value. 
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Reflex1", "S", TypeClass.Bool)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Reflex1", "S", TypeClass.BOOL)]
         public bool? Reflex1
         {
             get

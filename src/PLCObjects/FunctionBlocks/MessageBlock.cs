@@ -41,14 +41,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// Field attribute pairs with the MonitorableValue on Error; both carry the same name and
         /// the "E" suffix.
         /// </summary>
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, ErrorPropertyName, "E")] private bool? _error;
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, ErrorPropertyName, "E", TypeClass.BOOL)] private bool? _error;
 
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D")] private bool? _done;
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D", TypeClass.BOOL)] private bool? _done;
 
         /// <summary>
         /// The only monitored value tagged TypeINT, so it is read as a word rather than a bit.
         /// </summary>
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, ErrorCodePropertyName, "V", TypeClass.TypeINT)] private ushort? _errorCode;
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, ErrorCodePropertyName, "V", TypeClass.INT)] private ushort? _errorCode;
 
         public MessagePortEnum OutputPort 
         {
@@ -71,7 +71,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             _outputPort = MessagePortEnum.None;
         }
 
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, ErrorPropertyName, "E")]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, ErrorPropertyName, "E", TypeClass.BOOL)]
         public bool? Error
         {
             get
@@ -92,7 +92,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             }
         }
 
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D")]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, DonePropertyName, "D", TypeClass.BOOL)]
         public bool? Done
         {
             get
@@ -109,7 +109,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             }
         }
 
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, ErrorCodePropertyName, "V", TypeClass.TypeINT)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, ErrorCodePropertyName, "V", TypeClass.INT)]
         public ushort? ErrorCode
         {
             get

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using JaldeMex.Automation.SoMachineBasic.CommonUtility;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 {
@@ -67,6 +66,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         #endregion
 
         #region Others interfaces
+
+        public override void Load(BaseEntity source)
+        {
+            var src = source as Step;
+            if (src != null)
+            {
+                Used = src.Used;
+                Available = src.Available;
+            }
+        }
 
         public override void SetDeepClean()
         {

@@ -10,21 +10,11 @@ using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Converters;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.ConnectionHelper;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Dialogs.Service;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Dialogs.ViewModel;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.DragDrop;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Styles;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.LocalizedException;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Strings;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.MotionObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using System.Windows.Threading;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.Exceptions;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.Extensions;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
 {
@@ -111,7 +101,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// attribute must match ValuePropertyName so that field and property resolve to the same
         /// monitored item.
         /// </summary>
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, ValuePropertyName, null, TypeClass.ElementaryInt)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, ValuePropertyName, null, TypeClass.INT)]
         private Nullable<short> _value;
 
         #endregion
@@ -494,7 +484,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// <summary>
         /// The live value is null until the controller has reported one.
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, ValuePropertyName, null, TypeClass.ElementaryInt)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, ValuePropertyName, null, TypeClass.INT)]
         public Nullable<short> Value
         {
             get
@@ -509,9 +499,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (oldValue != value)
                 {
                     this._value = value;
-                    // The argument raiseBeforeDirtying: false is passed on live value changes,
+                    // The argument isDirty: false is passed on live value changes,
                     // whereas configuration setters pass true.
-                    RaisePropertyChanged(ValuePropertyName, raiseBeforeDirtying: false);
+                    RaisePropertyChanged(ValuePropertyName, isDirty: false);
                 }
             }
         }

@@ -30,7 +30,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
             AccessRight.ReadWrite,
             ValuePropertyName,
             "",
-                   TypeClass.Int)]
+                   TypeClass.INT)]
         private Int16? _value;
 
         #endregion
@@ -102,7 +102,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
             AccessRight.ReadWrite,
             ValuePropertyName,
             "",
-            TypeClass.Int)]
+            TypeClass.INT)]
         public Int16? Value
         {
             get

@@ -6,21 +6,12 @@ using System.Xml.Serialization;
 using System.Windows;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.Exceptions;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Converters;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.ConnectionHelper;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Dialogs.Service;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Dialogs.ViewModel;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.DragDrop;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.Styles;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.LocalizedException;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Strings;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.KSYObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SystemObjects;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
@@ -54,7 +45,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// <summary>
         /// The access right is Read, unlike the outputs. The value comes only from the controller.
         /// </summary>
-        [MonitorableField(MonitoredItem.Program, AccessRight.Read, ValuePropertyName, null, TypeClass.Bool)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.Read, ValuePropertyName, null, TypeClass.BOOL)]
         private Nullable<bool> _value;
 
         private Enums.ForceIoEnum _force = Enums.ForceIoEnum.NotForced;
@@ -227,7 +218,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
             }
         }
 
-        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, ValuePropertyName, null, TypeClass.Bool)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.Read, ValuePropertyName, null, TypeClass.BOOL)]
         public Nullable<bool> Value
         {
             get
@@ -240,7 +231,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (oldValue != value)
                 {
                     this._value = value;
-                    RaisePropertyChanged(ValuePropertyName, raiseBeforeDirtying: false);
+                    RaisePropertyChanged(ValuePropertyName, isDirty: false);
                 }
             }
         }

@@ -1,12 +1,9 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
 {
     using Common.CommonCore;
-    using Common.CommonHelper.DataConversion;
     using Common.CommonHelper.Exceptions;
     using Common.CommonUtility;
-    using Common.CommonUtility.Debug;
-    using Microsoft.Practices.Prism.Logging;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Monitoring;
     using System;
     using System.Collections.Generic;
@@ -18,7 +15,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
     using Entities.Program;
     using FunctionBlocks;
     using Enums;
-    using Common.UserLabelsInterfaces;
     using LanguageModel;
 
     /// <summary>

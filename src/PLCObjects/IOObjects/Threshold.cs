@@ -264,6 +264,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
             this.SetLocalClean();
         }
 
+        public override void Load(BaseEntity source)
+        {
+            var src = source as Threshold;
+            if (src != null)
+            {
+                Index = src.Index;
+                ThresholdType = src.ThresholdType;
+                Priority = src.Priority;
+                SubroutineNumber = src.SubroutineNumber;
+                ThresholdValue = src.ThresholdValue;
+            }
+        }
+
         /// <summary>
         /// Clone a new threshold object
         /// </summary>

@@ -172,7 +172,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring
         /// </summary>
         /// <param name="baseObject"></param>
         /// <param name="extension">The extension of function block instance (ex:.Q)</param>
-        public static void ResetMonitorableValues(BasePlcObject baseObject, string extension = null)
+        public static void ResetMonitorableValues(this BasePlcObject baseObject, string extension = null)
         {
             // Only public instance properties declared on the concrete type are visited; inherited
             // monitorable properties are not reset here.
@@ -608,7 +608,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring
         /// <param name="baseObject"></param>
         /// <param name="propertyName"></param>
         /// <returns></returns>
-        public static string GetMonitorableValue(BasePlcObject baseObject, string propertyName)
+        public static string GetMonitorableValue(this BasePlcObject baseObject, string propertyName)
         {
             string functionBlockExtension;
             return GetMonitorableValue(baseObject, propertyName, out functionBlockExtension);
@@ -640,7 +640,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring
         /// <param name="propertyName"></param>
         /// <param name="functionBlockExtension">Function block value extension</param>
         /// <returns></returns>
-        public static string GetMonitorableValue(BasePlcObject baseObject, string propertyName, out string functionBlockExtension)
+        public static string GetMonitorableValue(this BasePlcObject baseObject, string propertyName, out string functionBlockExtension)
         {
             var stepCounter = baseObject as StepCounter;
             if (stepCounter != null)

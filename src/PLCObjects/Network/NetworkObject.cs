@@ -28,7 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network
         /// Runtime value read from the PLC; null means no value has been read yet. It is neither
         /// cloned nor loaded.
         /// </summary>
-        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Value", "", TypeClass.Ts_INT)]
+        [MonitorableField(MonitoredItem.Program, AccessRight.ReadWrite, "Value", "", TypeClass.INT)]
         private short? _value;
 
         #endregion
@@ -69,7 +69,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network
         /// <summary>
         /// Value
         /// </summary>
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Value", "", TypeClass.Ts_INT)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, "Value", "", TypeClass.INT)]
         public short? Value
         {
             get { return _value; }

@@ -1,34 +1,5 @@
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
 {
-    public enum Parity
-    { 
-        ParityNone,
-        ParityOdd,
-        ParityEven
-    }
-
-    public enum Baud
-    { 
-        Baud1200,
-        Baud2400,
-        Baud4800,
-        Baud9600,
-        Baud19200,
-        Baud38400
-    }
-
-    public enum DataBits
-    { 
-        DataBits7,
-        DataBits8
-    }
-
-    public enum StopBits
-    { 
-        StopBits1,
-        StopBits2
-    }
-
     /// <summary>
     /// Holds serial line parameters. Derived types start at 19200 baud, even parity, 8 data bits
     /// and 1 stop bit, with no modem.

@@ -2,6 +2,7 @@ using System;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.Exceptions;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
+using JaldeMex.Automation.SoMachineBasic.LanguageModel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
 {
@@ -13,7 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         public const string ValuePropertyName = "Value";
         private bool? _value = new bool?();
 
-        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, ValuePropertyName, false)]
+        [MonitorableValue(MonitoredItem.Program, AccessRight.ReadWrite, ValuePropertyName, "", TypeClass.BOOL)]
         public bool? Value
         {
             get
@@ -39,6 +40,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         }
 
         ///<inheritdoc />
+        public string MonitorableObjectPropertyName
+        {
+            get { return ValuePropertyName; }
+        }
+
         public void ResetRuntimeValues(string param = null)
         {
             // Resets every monitorable value of this object, not only Value.
@@ -106,7 +112,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         }
 
         /// <inheritdoc />
-        public object Clone()
+        public override object Clone()
         {
             // Value is not copied; the clone starts with no runtime reading.
             var objectClone = new DigitalIoScannerStatus();

@@ -1,7 +1,3 @@
-using Zallanex.XPertSmbPro.MetaModel.Entities;
-using Zallanex.XPertSmbPro.MetaModelGeneration;
-using Zallanex.XPertSmbPro.MetaModel.Entities.Description;
-using Zallanex.XPertSmbPro.MetaModel.Validations;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Drive;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.Exceptions;

@@ -1,8 +1,4 @@
 using System;
-using Zallanex.XPertSmbPro.MetaModel.Entities;
-using Zallanex.XPertSmbPro.MetaModelGeneration;
-using Zallanex.XPertSmbPro.MetaModel.Entities.Description;
-using Zallanex.XPertSmbPro.MetaModel.Validations;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
 {

@@ -1,10 +1,5 @@
 using System;
-using Zallanex.XPertSmbPro.MetaModel.Entities;
-using Zallanex.XPertSmbPro.MetaModelGeneration;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
-using Zallanex.XPertSmbPro.MetaModel.Entities.Description;
-using Zallanex.XPertSmbPro.MetaModel.Validations;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.ValidationRule;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects

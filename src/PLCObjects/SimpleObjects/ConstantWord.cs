@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Zallanex.XPertSmbPro.MetaModel.Entities;
-using Zallanex.XPertSmbPro.MetaModel.Entities.Description;
-using Zallanex.XPertSmbPro.MetaModel.Validations;
-using Zallanex.XPertSmbPro.MetaModelGeneration;
-using JaldeMex.Automation.SoMachineBasic.CommonCore.Validations;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.ValidationRule;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Zallanex.XPertSmbPro.MetaModel.Entities;
-using Zallanex.XPertSmbPro.MetaModelGeneration;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
@@ -24,7 +22,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
         private readonly List<BaseEntity> _definitions;
 
         [MonitorableField(MonitoredItem.Program, FunctionBlocks.AccessRight.Read, ValuePropertyName,
-            "Value", TypeClass.Bool)]
+            "Value", TypeClass.BOOL)]
         private bool? _value;
 
 
@@ -129,7 +127,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
         }
 
         [MonitorableValue(MonitoredItem.Program, FunctionBlocks.AccessRight.Read, ValuePropertyName,
-            "Value", TypeClass.Bool)]
+            "Value", TypeClass.BOOL)]
         public bool? Value
         {
             get { return _value; }

@@ -1,8 +1,5 @@
 using System;
-using Zallanex.XPertSmbPro.MetaModel.Entities;
-using Zallanex.XPertSmbPro.MetaModelGeneration;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Libraries;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 {

@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Zallanex.XPertSmbPro.MetaModel.Entities;
-using Zallanex.XPertSmbPro.MetaModel.Entities.Description;
-using Zallanex.XPertSmbPro.MetaModel.Validations;
-using Zallanex.XPertSmbPro.MetaModelGeneration;
-using JaldeMex.Automation.SoMachineBasic.CommonCore.Validations;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.ValidationRule;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
 
@@ -21,7 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
     {
         public const string ValuePropertyName = "Value";
 
-        [MonitorableField(MonitoredItem.Program, FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "Value", TypeClass.Word)]
+        [MonitorableField(MonitoredItem.Program, FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "Value", TypeClass.WORD)]
         private ushort? _value;
 
         #region IMonitorableObject
@@ -31,7 +25,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
             get { return ValuePropertyName; }
         }
 
-        [MonitorableValue(MonitoredItem.Program, FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "Value", TypeClass.Word)]
+        [MonitorableValue(MonitoredItem.Program, FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "Value", TypeClass.WORD)]
         public ushort? Value
         {
             get { return _value; }

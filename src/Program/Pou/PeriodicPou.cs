@@ -46,7 +46,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
         }
 
         public PeriodicPou(IlLadderPou pou)
-            : base(pou)
+            : base(pou, null)
         {
         }
 

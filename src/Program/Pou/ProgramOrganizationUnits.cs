@@ -3,7 +3,6 @@ using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet;
 using System.Xml.Serialization;
-using JaldeMex.Automation.SoMachineBasic.Entities.Services;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
 {

@@ -12,7 +12,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Vali
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com.Validation;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
-using PlcObjects = JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObject.PlcObjects;
+using PlcObjects = JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com
 {
     /// <summary>
@@ -245,30 +245,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         {
             // Link defaults to SerialLine1. Its minimum and maximum are left at the enum default,
             // so the allowed values depend on the IsValidLink contextual check.
-            var linkAttribute = new FunctionBlockParameterAttribute<FBComLinkParameterEnums>(FbParameterElementType.Enumeration, TypeClass.UnsignedInt, "", "", "",
+            var linkAttribute = new FunctionBlockParameterAttribute<FBComLinkParameterEnums>(FbParameterElementType.Enumeration, TypeClass.UINT, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, FBComLinkParameterEnums.SerialLine1, default(FBComLinkParameterEnums), default(FBComLinkParameterEnums), false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidLink));
             Link = ParameterFactory.Create<FBComLinkParameterEnums>("Link", linkAttribute);
 
             // RemoteDeviceId defaults to 1 and is bounded to 1..247 here. Derived blocks may
             // rebuild it with other bounds.
-            var remoteDeviceIdAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedInt, "Id", "", "",
+            var remoteDeviceIdAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "Id", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 247, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComId));
             RemoteDeviceId = ParameterFactory.Create<int>("RemoteDeviceId", remoteDeviceIdAttribute);
 
             // Timeout defaults to 100 within 0..255 and has no contextual validator.
-            var timeoutAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedInt, "", "", "",
+            var timeoutAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 100, 0, 255, false, null);
             Timeout = ParameterFactory.Create<int>("Timeout", timeoutAttribute);
 
             // CommError and OperError are read-only in both access rights and start at 0.
             // CommError is bounded to 0..255 and OperError to 0..15.
-            var commErrorAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedInt, "", "", "",
+            var commErrorAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "", "", "",
                 AccessRight.Read, AccessRight.Read, true, 0, 0, 255, false, null);
             CommError = ParameterFactory.Create<int>("CommError", commErrorAttribute);
 
-            var operErrorAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.Byte, "", "", "",
+            var operErrorAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.BYTE, "", "", "",
                 AccessRight.Read, AccessRight.Read, true, 0, 0, 15, false, null);
             OperError = ParameterFactory.Create<int>("OperError", operErrorAttribute);
         }

@@ -460,7 +460,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // validator; no other parameter here gets one.
             this.Link = ParameterFactory.Create<FBComLinkParameterEnums>("Link", linkAttribute);
 
-            FunctionBlockParameterAttribute<Int32> timeoutAttribute = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Integer, TypeClass.INT,
+            FunctionBlockParameterAttribute<Int32> timeoutAttribute = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Range, TypeClass.INT,
                                                                                                   String.Empty,
                                                                                                   String.Empty, String.Empty, AccessRight.ReadWrite,
                                                                                                   AccessRight.ReadWrite,
@@ -471,34 +471,34 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                                                                                                   false, null);
             this.Timeout = ParameterFactory.Create<Int32>("Timeout", timeoutAttribute);
 
-            FunctionBlockParameterAttribute<Int32> wrongCommAttribute = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Integer, TypeClass.UINT,
+            FunctionBlockParameterAttribute<Int32> wrongCommAttribute = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Range, TypeClass.UINT,
                                                                                                 String.Empty, String.Empty, string.Empty, AccessRight.Read, AccessRight.Read,
                                                                                                 true, 0, 0, 255, false, null);
             this.CommError = ParameterFactory.Create<Int32>("CommError", wrongCommAttribute);
 
-            FunctionBlockParameterAttribute<Int32> operationError = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Integer, TypeClass.UDINT,
+            FunctionBlockParameterAttribute<Int32> operationError = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Range, TypeClass.UDINT,
                                                                                                 String.Empty, String.Empty, string.Empty, AccessRight.Read, AccessRight.Read,
                                                                                                 true, 0, 0, Int32.MaxValue, false, null);
             this.OperError = ParameterFactory.Create<Int32>("OperError", operationError);
 
-            FunctionBlockParameterAttribute<Int32> tableIndex = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Integer, TypeClass.INT,
+            FunctionBlockParameterAttribute<Int32> tableIndex = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Range, TypeClass.INT,
                                                                                                 "Index", String.Empty, string.Empty, AccessRight.ReadWrite, AccessRight.ReadWrite,
                                                                                                 true, 0, 0, 15, false, null);
             this.TableIndex = ParameterFactory.Create<Int32>("TableIndex", tableIndex);
 
-            FunctionBlockParameterAttribute<Int32> valueA = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Integer, TypeClass.DINT,
+            FunctionBlockParameterAttribute<Int32> valueA = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Range, TypeClass.DINT,
                                                                                                 "VAD", String.Empty, String.Empty, AccessRight.ReadWrite, AccessRight.ReadWrite,
                                                                                                 true, 0, MinValueAValue, MaxValueAValue, false, null);
             this.ValueA = ParameterFactory.Create<Int32>("ValueA", valueA);
 
-            FunctionBlockParameterAttribute<Int32> valueB = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Integer, TypeClass.DINT,
+            FunctionBlockParameterAttribute<Int32> valueB = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Range, TypeClass.DINT,
                                                                                                 "VBD", String.Empty, string.Empty, AccessRight.ReadWrite, AccessRight.ReadWrite,
                                                                                                 true, 0, MinValueBValue, MaxValueBValue, false, null);
             this.ValueB = ParameterFactory.Create<Int32>("ValueB", valueB);
 
             // The upper bound UInt16.MaxValue (65535) keeps the value within the unsigned 16-bit
             // UINT type while stored as Int32.
-            FunctionBlockParameterAttribute<Int32> maskPhone = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Integer, TypeClass.UINT,
+            FunctionBlockParameterAttribute<Int32> maskPhone = new FunctionBlockParameterAttribute<Int32>(FbParameterElementType.Range, TypeClass.UINT,
                                                                                                 "MaskPhone", String.Empty, String.Empty, AccessRight.ReadWrite, AccessRight.ReadWrite,
                                                                                                 true, 0, 0, UInt16.MaxValue, false, null);
             this.MaskPhone = ParameterFactory.Create<Int32>("MaskPhone", maskPhone);

@@ -8,7 +8,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Vali
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com.Validation;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
-using PlcObjects = JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObject.PlcObjects;
+using PlcObjects = JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com
 {
     /// <summary>
@@ -150,39 +150,39 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // ObjType is fixed to MW through its default and bounds, unlike WriteVarBasic. That is
             // why usage below treats both quantities as word counts, with no bit-to-word
             // conversion.
-            var objTypeAttribute = new FunctionBlockParameterAttribute<FBComObjTypeParameterEnums>(FbParameterElementType.Enumeration, TypeClass.UnsignedInt, "", "", "",
+            var objTypeAttribute = new FunctionBlockParameterAttribute<FBComObjTypeParameterEnums>(FbParameterElementType.Enumeration, TypeClass.UINT, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, FBComObjTypeParameterEnums.MW, FBComObjTypeParameterEnums.MW, FBComObjTypeParameterEnums.MW, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComObjectType));
             ObjType = ParameterFactory.Create<FBComObjTypeParameterEnums>("ObjType", objTypeAttribute);
 
             // IndexDataIn and IndexDataOut share the same 0..65535 range and the same validator.
-            var indexDataInAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedWord, "", "", "",
+            var indexDataInAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComIndexData));
             IndexDataIn = ParameterFactory.Create<int>("IndexDataIn", indexDataInAttribute);
 
-            var indexDataOutAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedWord, "", "", "",
+            var indexDataOutAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComIndexData));
             IndexDataOut = ParameterFactory.Create<int>("IndexDataOut", indexDataOutAttribute);
 
             // The read and write quantities have separate upper limits: 2000 for ReadQuantity and
             // 1936 for WriteQuantity.
-            var readQuantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedInt, "", "", "",
+            var readQuantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 2000, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidQuantity));
             ReadQuantity = ParameterFactory.Create<int>("ReadQuantity", readQuantityAttribute);
 
-            var writeQuantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedInt, "", "", "",
+            var writeQuantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 1936, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidQuantity));
             WriteQuantity = ParameterFactory.Create<int>("WriteQuantity", writeQuantityAttribute);
 
-            var firstReadObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedWord, "", "", "",
+            var firstReadObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false, null);
             FirstReadObj = ParameterFactory.Create<int>("FirstReadObj", firstReadObjAttribute);
 
-            var firstWriteObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedWord, "", "", "",
+            var firstWriteObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false, null);
             FirstWriteObj = ParameterFactory.Create<int>("FirstWriteObj", firstWriteObjAttribute);
         }

@@ -8,7 +8,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Vali
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com.Validation;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
-using PlcObjects = JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObject.PlcObjects;
+using PlcObjects = JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.PlcObjects;
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Com
 {
     /// <summary>
@@ -109,30 +109,30 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             base.BuildParameters();
             // RemoteDeviceId is rebuilt after the base call and replaces the base element. Here
             // the lower bound is 0 instead of 1.
-            var remoteDeviceIdAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedInt, "Id", "", "",
+            var remoteDeviceIdAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "Id", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 0, 247, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComId));
             RemoteDeviceId = ParameterFactory.Create<int>("RemoteDeviceId", remoteDeviceIdAttribute);
 
             // ObjType has MW as its default, minimum and maximum. Any other value depends on
             // IsValidComObjectType.
-            var objTypeAttribute = new FunctionBlockParameterAttribute<FBComObjTypeParameterEnums>(FbParameterElementType.Enumeration, TypeClass.UnsignedInt, "", "", "",
+            var objTypeAttribute = new FunctionBlockParameterAttribute<FBComObjTypeParameterEnums>(FbParameterElementType.Enumeration, TypeClass.UINT, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, FBComObjTypeParameterEnums.MW, FBComObjTypeParameterEnums.MW, FBComObjTypeParameterEnums.MW, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComObjectType));
             ObjType = ParameterFactory.Create<FBComObjTypeParameterEnums>("ObjType", objTypeAttribute);
 
-            var indexDataAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedWord, "", "", "",
+            var indexDataAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComIndexData));
             IndexData = ParameterFactory.Create<int>("IndexData", indexDataAttribute);
 
             // Quantity is bounded to 1..1968.
-            var quantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedInt, "", "", "",
+            var quantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 1968, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidQuantity));
             Quantity = ParameterFactory.Create<int>("Quantity", quantityAttribute);
 
-            var firstObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Simple, TypeClass.UnsignedWord, "", "", "",
+            var firstObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false, null);
             FirstObj = ParameterFactory.Create<int>("FirstObj", firstObjAttribute);
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Microsoft.Practices.Prism;
-using JaldeMex.Automation.SoMachineBasic.CommonHelper.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
 using System.Xml.Serialization;
@@ -129,7 +128,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             var errorIdAttribute = new FunctionBlockParameterAttribute<DataLoggingErrorId>(FbParameterElementType.Enumeration, TypeClass.TIME, String.Empty, String.Empty, String.Empty, AccessRight.Read, AccessRight.Read, true, DataLoggingErrorId.NoError, DataLoggingErrorId.NoError, DataLoggingErrorId.NoError, false);
             ErrorId = ParameterFactory.Create<DataLoggingErrorId>("ErrorId", errorIdAttribute);
 
-            var currentSizeAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Internal, TypeClass.UINT, String.Empty, String.Empty, "", AccessRight.Read, AccessRight.Read, true, 0, 0, int.MaxValue, false);
+            var currentSizeAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, String.Empty, String.Empty, "", AccessRight.Read, AccessRight.Read, true, 0, 0, int.MaxValue, false);
             // CurrentSize ranges from 0 to int.MaxValue and starts at 0.
             CurrentSize = ParameterFactory.Create<int>("CurrentSize", currentSizeAttribute);
         }

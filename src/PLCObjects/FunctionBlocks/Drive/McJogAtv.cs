@@ -112,7 +112,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         {
             base.BuildParameters();
             // Vel is a read-write INT literal that defaults to 0, within -32768 to 32767.
-            FunctionBlockParameterAttribute<short> velAttribute = new FunctionBlockParameterAttribute<short>(FbParameterElementType.Literal, TypeClass.INT, "",
+            FunctionBlockParameterAttribute<short> velAttribute = new FunctionBlockParameterAttribute<short>(FbParameterElementType.None, TypeClass.INT, "",
                                                                                                               "", "", AccessRight.ReadWrite, AccessRight.ReadWrite,
                                                                                                               true, 0, MinVelValue, MaxVelValue);
 

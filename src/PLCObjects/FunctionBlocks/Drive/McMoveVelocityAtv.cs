@@ -109,7 +109,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             base.BuildParameters();
             // Same range and default as the jog block: a read-write INT from -32768 to 32767,
             // starting at 0.
-            FunctionBlockParameterAttribute<short> velAttribute = new FunctionBlockParameterAttribute<short>(FbParameterElementType.Literal, TypeClass.INT, "",
+            FunctionBlockParameterAttribute<short> velAttribute = new FunctionBlockParameterAttribute<short>(FbParameterElementType.None, TypeClass.INT, "",
                                                                                                               "", "", AccessRight.ReadWrite, AccessRight.ReadWrite,
                                                                                                               true, 0, MinVelValue, MaxVelValue);
 

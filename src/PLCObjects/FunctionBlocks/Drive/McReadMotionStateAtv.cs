@@ -78,7 +78,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // back are added.
             base.BuildParameters();
             // ActualVel is read-only, defaults to 0 and may span the whole short range.
-            FunctionBlockParameterAttribute<short> actualVelAttribute = new FunctionBlockParameterAttribute<short>(FbParameterElementType.Literal, TypeClass.INT,
+            FunctionBlockParameterAttribute<short> actualVelAttribute = new FunctionBlockParameterAttribute<short>(FbParameterElementType.None, TypeClass.INT,
                                                                                                                     string.Empty,
                                                                                                                     string.Empty,
                                                                                                                     string.Empty,

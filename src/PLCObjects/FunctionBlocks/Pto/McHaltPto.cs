@@ -110,7 +110,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 ParameterFactory.Create<int>(
                     "Deceleration",
                     new FunctionBlockParameterAttribute<int>(
-                        FbParameterElementType.RangeType,
+                        FbParameterElementType.Range,
                         TypeClass.Variable, "Dec", string.Empty, string.Empty,
                         AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 100000, true,
                         PtoFbParameterValidation.IsValidDeceleration));
@@ -119,7 +119,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                  ParameterFactory.Create<int>(
                      "JerkRatio",
                      new FunctionBlockParameterAttribute<int>(
-                         FbParameterElementType.RangeType,
+                         FbParameterElementType.Range,
                          TypeClass.Literal, string.Empty, string.Empty, string.Empty,
                          AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 100, true, null));
 

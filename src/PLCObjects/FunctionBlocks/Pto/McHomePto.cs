@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Dt;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto.Validation;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
@@ -74,7 +73,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         {
             // The only input is EX, and it is flagged as a task input. Its name comes from the
             // enum member's name, and its label comes from the member's string value.
-            Execute = new FbInputElement(PtoFunctionBlockInputs.EX.ToString("g"), PtoFunctionBlockInputs.EX.GetStringValue(), isTaskInput: true);
+            Execute = new FbInputElement(PtoFunctionBlockInputs.EX.ToString("g"), PtoFunctionBlockInputs.EX.GetStringValue(), isEntryPoint: true);
         }
 
         protected override void BuildOutputs()
@@ -96,8 +95,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // Parameters of this kind can be written through I/O. fixedId marks parameters whose
             // value the user does not choose freely.
-            const FbParameterElementType id = FbParameterElementType.AccessibleIoWritableParameter;
-            const FbParameterElementType fixedId = FbParameterElementType.FixedParameter;
+            const FbParameterElementType id = FbParameterElementType.Range;
+            const FbParameterElementType fixedId = FbParameterElementType.Enumeration;
             const TypeClass baseTypeMode = TypeClass.TINT;
             const TypeClass baseTypePos = TypeClass.TDINT;
             const TypeClass baseTypeDirection = TypeClass.TINT;
@@ -112,10 +111,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 "",
                 "",
                 "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: HomeMode.PositionSetting,
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: HomeMode.PositionSetting,
                 minValue: HomeMode.PositionSetting,
                 maxValue: HomeMode.PositionSetting);
             Mode = ParameterFactory.Create<HomeMode>("Mode", modeAttribute);
@@ -128,10 +127,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 "Pos",
                 "",
                 "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 0,
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 0,
                 minValue: int.MinValue,
                 maxValue: int.MaxValue);
             Position = ParameterFactory.Create<int>("Position", positionAttribute);
@@ -144,10 +143,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 "",
                 "",
                 "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: Pto.Direction.McPositiveDirection,
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: Pto.Direction.McPositiveDirection,
                 minValue: Pto.Direction.McNegativeDirection,
                 maxValue: Pto.Direction.McNegativeDirection);
             Direction = ParameterFactory.Create<Direction>("Direction", directionAttribute);
@@ -155,83 +154,83 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // HighVel is limited to 0 to 100000. It also passes through IsValidVelocity, so a
             // value inside the range can still be rejected.
             var highVelocityAttribute = new FunctionBlockParameterAttribute<int>(
-                id: id,
-                baseType: baseTypeVelocity,
-                inputName: "HighVel",
-                shortDescription: "",
-                longDescription: "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 0,
+                parameterType: id,
+                compiledType: baseTypeVelocity,
+                forcedFieldName: "HighVel",
+                forcedPropertyName: "",
+                forcedRuntimePropertyName: "",
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 0,
                 minValue: 0,
                 maxValue: 100000,
-                validate: PtoFbParameterValidation.IsValidVelocity);
+                contextualValidationDelegate: PtoFbParameterValidation.IsValidVelocity);
             HighVelocity = ParameterFactory.Create<int>("HighVelocity", highVelocityAttribute);
 
             // LowVel has the same 0 to 100000 range as HighVel, but it is checked by its own
             // validator, IsValidLowVelocity.
             var lowVelocityAttribute = new FunctionBlockParameterAttribute<int>(
-                id: id,
-                baseType: baseTypeVelocity,
-                inputName: "LowVel",
-                shortDescription: "",
-                longDescription: "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 0,
+                parameterType: id,
+                compiledType: baseTypeVelocity,
+                forcedFieldName: "LowVel",
+                forcedPropertyName: "",
+                forcedRuntimePropertyName: "",
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 0,
                 minValue: 0,
                 maxValue: 100000,
-                validate: PtoFbParameterValidation.IsValidLowVelocity);
+                contextualValidationDelegate: PtoFbParameterValidation.IsValidLowVelocity);
             LowVelocity = ParameterFactory.Create<int>("LowVelocity", lowVelocityAttribute);
 
             // Acc starts at 1, not 0, and its default is also 1, so a freshly created block
             // already satisfies the minimum.
             var accelerationAttribute = new FunctionBlockParameterAttribute<int>(
-                id: id,
-                baseType: baseTypeVelocity,
-                inputName: "Acc",
-                shortDescription: "",
-                longDescription: "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 1,
+                parameterType: id,
+                compiledType: baseTypeVelocity,
+                forcedFieldName: "Acc",
+                forcedPropertyName: "",
+                forcedRuntimePropertyName: "",
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 1,
                 minValue: 1,
                 maxValue: 100000,
-                validate: PtoFbParameterValidation.IsValidAcceleration);
+                contextualValidationDelegate: PtoFbParameterValidation.IsValidAcceleration);
             Acceleration = ParameterFactory.Create<int>("Acceleration", accelerationAttribute);
 
             // Dec mirrors Acc: the range is 1 to 100000, the default is 1, and it is checked by
             // its own validator.
             var decelerationAttribute = new FunctionBlockParameterAttribute<int>(
-                id: id,
-                baseType: baseTypeVelocity,
-                inputName: "Dec",
-                shortDescription: "",
-                longDescription: "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 1,
+                parameterType: id,
+                compiledType: baseTypeVelocity,
+                forcedFieldName: "Dec",
+                forcedPropertyName: "",
+                forcedRuntimePropertyName: "",
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 1,
                 minValue: 1,
                 maxValue: 100000,
-                validate: PtoFbParameterValidation.IsValidDeceleration);
+                contextualValidationDelegate: PtoFbParameterValidation.IsValidDeceleration);
             Deceleration = ParameterFactory.Create<int>("Deceleration", decelerationAttribute);
 
             // JerkRatio is a 16-bit INT limited to 0 to 100. It has no input name and no validator
             // beyond the range.
             var jerkRatioAttribute = new FunctionBlockParameterAttribute<int>(
-                id: id,
-                baseType: baseTypeJerkRatio,
-                inputName: "",
-                shortDescription: "",
-                longDescription: "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 0,
+                parameterType: id,
+                compiledType: baseTypeJerkRatio,
+                forcedFieldName: "",
+                forcedPropertyName: "",
+                forcedRuntimePropertyName: "",
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 0,
                 minValue: 0,
                 maxValue: 100);
             JerkRatio = ParameterFactory.Create<int>("JerkRatio", jerkRatioAttribute);
@@ -240,15 +239,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // defaults to 0.
             const TypeClass baseTypeOffset = TypeClass.TDINT;
             var offsetAttribute = new FunctionBlockParameterAttribute<int>(
-                id: id,
-                baseType: baseTypeOffset,
-                inputName: "",
-                shortDescription: "",
-                longDescription: "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 0,
+                parameterType: id,
+                compiledType: baseTypeOffset,
+                forcedFieldName: "",
+                forcedPropertyName: "",
+                forcedRuntimePropertyName: "",
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 0,
                 minValue: int.MinValue,
                 maxValue: int.MaxValue);
             Offset = ParameterFactory.Create<int>("Offset", offsetAttribute);

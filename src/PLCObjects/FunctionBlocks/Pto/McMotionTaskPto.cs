@@ -230,12 +230,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // StartStep runs from 1 to 16 and defaults to 1, so a new block covers every step from
             // the first.
-            FunctionBlockParameterAttribute<int> startStepAttribute  = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Literal, TypeClass.BYTE, "StartStep", "", "", AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 16, false, PtoFbParameterValidation.IsValidStartStep);
+            FunctionBlockParameterAttribute<int> startStepAttribute  = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.BYTE, "StartStep", "", "", AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 16, false, PtoFbParameterValidation.IsValidStartStep);
             StartStep = ParameterFactory.Create("StartStep", startStepAttribute);
 
             // EndStep runs from 1 to 16 and defaults to 16; how it relates to StartStep is left to
             // IsValidEndStep.
-            FunctionBlockParameterAttribute<int> endStepAttribute  = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Literal, TypeClass.BYTE, "EndStep", "", "", AccessRight.ReadWrite, AccessRight.ReadWrite, true, 16, 1, 16, false, PtoFbParameterValidation.IsValidEndStep);
+            FunctionBlockParameterAttribute<int> endStepAttribute  = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.BYTE, "EndStep", "", "", AccessRight.ReadWrite, AccessRight.ReadWrite, true, 16, 1, 16, false, PtoFbParameterValidation.IsValidEndStep);
             EndStep = ParameterFactory.Create("EndStep", endStepAttribute);
 
             // ActiveStep is read-only with no element type and a range fixed at 0, so it only

@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
-using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Dt;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.Pto.Validation;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
@@ -68,7 +67,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         protected override void BuildInputs()
         {
             // EX is the only input, and it is flagged as a task input, just as in the home block.
-            this.Execute = new FbInputElement(PtoFunctionBlockInputs.EX.ToString("g"), PtoFunctionBlockInputs.EX.GetStringValue(), isTaskInput: true);
+            this.Execute = new FbInputElement(PtoFunctionBlockInputs.EX.ToString("g"), PtoFunctionBlockInputs.EX.GetStringValue(), isEntryPoint: true);
         }
 
         protected override void BuildOutputs()
@@ -87,8 +86,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // The base parameters are built before the move-specific ones are added.
             base.BuildParameters();
 
-            const FbParameterElementType id      = FbParameterElementType.AccessibleIoWritableParameter;
-            const FbParameterElementType fixedId = FbParameterElementType.FixedParameter;
+            const FbParameterElementType id      = FbParameterElementType.Range;
+            const FbParameterElementType fixedId = FbParameterElementType.Enumeration;
             const TypeClass baseTypePos = TypeClass.TDINT;
             const TypeClass baseTypeVelocity = TypeClass.TDINT;
             const TypeClass baseTypeJerkRatio = TypeClass.TINT;
@@ -101,97 +100,97 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 "Pos",
                 "",
                 "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 0,
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 0,
                 minValue: int.MinValue,
                 maxValue: int.MaxValue,
-                isEditable: true);
+                isRwInPgIfUsedInMotionTask: true);
             this.Position = ParameterFactory.Create<int>("Position", positionAttribute);
 
             // Vel is limited to 0 to 100000 and also passes through IsValidVelocity, the same
             // check used for the home block's HighVel.
             var velocityAttribute = new FunctionBlockParameterAttribute<int>(
-                id: id,
-                baseType: baseTypeVelocity,
-                inputName: "Vel",
-                shortDescription: "",
-                longDescription: "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 0,
+                parameterType: id,
+                compiledType: baseTypeVelocity,
+                forcedFieldName: "Vel",
+                forcedPropertyName: "",
+                forcedRuntimePropertyName: "",
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 0,
                 minValue: 0,
                 maxValue: 100000,
-                isEditable: true,
-                validate: PtoFbParameterValidation.IsValidVelocity);
+                isRwInPgIfUsedInMotionTask: true,
+                contextualValidationDelegate: PtoFbParameterValidation.IsValidVelocity);
             this.Velocity = ParameterFactory.Create<int>("Velocity", velocityAttribute);
 
             // Acc has a minimum and default of 1, and IsValidAcceleration may reject values that
             // are inside the range.
             var accelerationAttribute = new FunctionBlockParameterAttribute<int>(
-                id: id,
-                baseType: baseTypeVelocity,
-                inputName: "Acc",
-                shortDescription: "",
-                longDescription: "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 1,
+                parameterType: id,
+                compiledType: baseTypeVelocity,
+                forcedFieldName: "Acc",
+                forcedPropertyName: "",
+                forcedRuntimePropertyName: "",
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 1,
                 minValue: 1,
                 maxValue: 100000,
-                isEditable: true,
-                validate: PtoFbParameterValidation.IsValidAcceleration);
+                isRwInPgIfUsedInMotionTask: true,
+                contextualValidationDelegate: PtoFbParameterValidation.IsValidAcceleration);
             this.Acceleration = ParameterFactory.Create<int>("Acceleration", accelerationAttribute);
 
             // Dec uses the same 1 to 100000 range and default of 1 as Acc, with its own validator.
             var decelerationAttribute = new FunctionBlockParameterAttribute<int>(
-                id: id,
-                baseType: baseTypeVelocity,
-                inputName: "Dec",
-                shortDescription: "",
-                longDescription: "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 1,
+                parameterType: id,
+                compiledType: baseTypeVelocity,
+                forcedFieldName: "Dec",
+                forcedPropertyName: "",
+                forcedRuntimePropertyName: "",
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 1,
                 minValue: 1,
                 maxValue: 100000,
-                isEditable: true,
-                validate: PtoFbParameterValidation.IsValidDeceleration);
+                isRwInPgIfUsedInMotionTask: true,
+                contextualValidationDelegate: PtoFbParameterValidation.IsValidDeceleration);
             this.Deceleration = ParameterFactory.Create<int>("Deceleration", decelerationAttribute);
 
             // JerkRatio is an editable 16-bit INT from 0 to 100, and it has no validator.
             var jerkRatioAttribute = new FunctionBlockParameterAttribute<int>(
-                id: id,
-                baseType: baseTypeJerkRatio,
-                inputName: "",
-                shortDescription: "",
-                longDescription: "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: 0,
+                parameterType: id,
+                compiledType: baseTypeJerkRatio,
+                forcedFieldName: "",
+                forcedPropertyName: "",
+                forcedRuntimePropertyName: "",
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: 0,
                 minValue: 0,
                 maxValue: 100,
-                isEditable: true);
+                isRwInPgIfUsedInMotionTask: true);
             this.JerkRatio = ParameterFactory.Create<int>("JerkRatio", jerkRatioAttribute);
 
             // BufferMode is fixed, and its default, minimum and maximum are all McAborting, so
             // only that mode is accepted.
             const TypeClass baseTypeBufferMode = TypeClass.TINT;
             var bufferModeAttribute = new FunctionBlockParameterAttribute<BufferMode>(
-                id: fixedId,
-                baseType: baseTypeBufferMode,
-                inputName: "",
-                shortDescription: "",
-                longDescription: "",
-                access: AccessRight.ReadWrite,
-                creatorClassAccess: AccessRight.ReadWrite,
-                isCloneable: true,
-                defaultDataValue: Pto.BufferMode.McAborting,
+                parameterType: fixedId,
+                compiledType: baseTypeBufferMode,
+                forcedFieldName: "",
+                forcedPropertyName: "",
+                forcedRuntimePropertyName: "",
+                offlineAccessRight: AccessRight.ReadWrite,
+                onlineAccessRight: AccessRight.ReadWrite,
+                isRuntime: true,
+                defaultValue: Pto.BufferMode.McAborting,
                 minValue: Pto.BufferMode.McAborting,
                 maxValue: Pto.BufferMode.McAborting);
             this.BufferMode = ParameterFactory.Create<BufferMode>("BufferMode", bufferModeAttribute);

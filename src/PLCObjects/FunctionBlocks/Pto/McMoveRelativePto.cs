@@ -327,7 +327,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // Distance
             var distanceParameterAttribute = new FunctionBlockParameterAttribute<int>(
-                FbParameterElementType.ControllerHardwareRelatedParameter,
+                FbParameterElementType.Range,
                 TypeClass.DINT,
                 string.Empty,
                 string.Empty,
@@ -349,7 +349,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // Velocity
             var velocityParameterAttribute = new FunctionBlockParameterAttribute<int>(
-                FbParameterElementType.ControllerHardwareRelatedParameter,
+                FbParameterElementType.Range,
                 TypeClass.DINT,
                 "Vel",
                 string.Empty,
@@ -370,7 +370,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // Acceleration
             var accelerationParameterAttribute = new FunctionBlockParameterAttribute<int>(
-                FbParameterElementType.ControllerHardwareRelatedParameter,
+                FbParameterElementType.Range,
                 TypeClass.DINT,
                 "Acc",
                 string.Empty,
@@ -390,7 +390,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // Deceleration
             var decelerationParameterAttribute = new FunctionBlockParameterAttribute<int>(
-                FbParameterElementType.ControllerHardwareRelatedParameter,
+                FbParameterElementType.Range,
                 TypeClass.DINT,
                 "Dec",
                 string.Empty,
@@ -410,7 +410,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // JerkRatio
             var jerkRatioParameterAttribute = new FunctionBlockParameterAttribute<int>(
-                FbParameterElementType.ControllerHardwareRelatedParameter,
+                FbParameterElementType.Range,
                 TypeClass.INT,
                 string.Empty,
                 string.Empty,
@@ -431,7 +431,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // BufferMode
             var bufferModeParameterAttribute = new FunctionBlockParameterAttribute<BufferMode>(
-                FbParameterElementType.ControllerSoftwareRelatedParameter,
+                FbParameterElementType.Enumeration,
                 TypeClass.INT,
                 string.Empty,
                 string.Empty,
@@ -439,9 +439,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 AccessRight.ReadWrite,
                 AccessRight.ReadWrite,
                 true,
-                BufferMode.McAborting,
-                BufferMode.McAborting,
-                BufferMode.McAborting,
+                Pto.BufferMode.McAborting,
+                Pto.BufferMode.McAborting,
+                Pto.BufferMode.McAborting,
                 false,
                 null);
 

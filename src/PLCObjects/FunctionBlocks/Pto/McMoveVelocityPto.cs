@@ -348,7 +348,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // Direction
             var directionParameterAttribute = new FunctionBlockParameterAttribute<Direction>(
-                FbParameterElementType.ControllerSoftwareRelatedParameter,
+                FbParameterElementType.Enumeration,
                 TypeClass.INT,
                 string.Empty,
                 string.Empty,
@@ -356,7 +356,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 AccessRight.ReadWrite,
                 AccessRight.ReadWrite,
                 true,
-                Direction.McPositiveDirection,
+                Pto.Direction.McPositiveDirection,
                 default(Direction),
                 default(Direction),
                 true,
@@ -369,7 +369,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // Velocity
             var velocityParameterAttribute = new FunctionBlockParameterAttribute<int>(
-                FbParameterElementType.ControllerHardwareRelatedParameter,
+                FbParameterElementType.Range,
                 TypeClass.DINT,
                 "Vel",
                 string.Empty,
@@ -390,7 +390,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // Acceleration
             var accelerationParameterAttribute = new FunctionBlockParameterAttribute<int>(
-                FbParameterElementType.ControllerHardwareRelatedParameter,
+                FbParameterElementType.Range,
                 TypeClass.DINT,
                 "Acc",
                 string.Empty,
@@ -410,7 +410,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // Deceleration
             var decelerationParameterAttribute = new FunctionBlockParameterAttribute<int>(
-                FbParameterElementType.ControllerHardwareRelatedParameter,
+                FbParameterElementType.Range,
                 TypeClass.DINT,
                 "Dec",
                 string.Empty,
@@ -430,7 +430,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // JerkRatio
             var jerkRatioParameterAttribute = new FunctionBlockParameterAttribute<int>(
-                FbParameterElementType.ControllerHardwareRelatedParameter,
+                FbParameterElementType.Range,
                 TypeClass.INT,
                 string.Empty,
                 string.Empty,
@@ -450,7 +450,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // BufferMode
             var bufferModeParameterAttribute = new FunctionBlockParameterAttribute<BufferMode>(
-                FbParameterElementType.ControllerSoftwareRelatedParameter,
+                FbParameterElementType.Enumeration,
                 TypeClass.INT,
                 string.Empty,
                 string.Empty,
@@ -458,9 +458,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 AccessRight.ReadWrite,
                 AccessRight.ReadWrite,
                 true,
-                BufferMode.McAborting,
-                BufferMode.McAborting,
-                BufferMode.McAborting,
+                Pto.BufferMode.McAborting,
+                Pto.BufferMode.McAborting,
+                Pto.BufferMode.McAborting,
                 false,
                 null);
 

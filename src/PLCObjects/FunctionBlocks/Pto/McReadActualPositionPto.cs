@@ -67,7 +67,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             Position =
                 ParameterFactory.Create<int>(
                     "Position",
-                    new FunctionBlockParameterAttribute<int>(FbParameterElementType.Literal,
+                    new FunctionBlockParameterAttribute<int>(FbParameterElementType.None,
                                                      TypeClass.Variable, "Pos", string.Empty, string.Empty,
                                                      AccessRight.Read, AccessRight.Read,
                                                      true, 0, 0, 0, false, null));

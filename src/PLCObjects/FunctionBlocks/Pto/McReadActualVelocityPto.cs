@@ -66,7 +66,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             Velocity =
                 ParameterFactory.Create<int>(
                     "Velocity",
-                    new FunctionBlockParameterAttribute<int>(FbParameterElementType.Literal,
+                    new FunctionBlockParameterAttribute<int>(FbParameterElementType.None,
                                                      TypeClass.Variable, "Vel", string.Empty, string.Empty,
                                                      AccessRight.Read, AccessRight.Read,
                                                      true, 0, 0, 0, false, null));

@@ -106,7 +106,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             var functionBlockParameterAttribute = new FunctionBlockParameterAttribute<int>
                                                       (
                                                       FbParameterElementType.None,
-                                                      TypeClass.Int,
+                                                      TypeClass.INT,
                                                       "",
                                                       "",
                                                       "",

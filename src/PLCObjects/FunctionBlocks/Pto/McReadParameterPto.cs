@@ -96,7 +96,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 ParameterFactory.Create<int>(
                     "ParameterValue",
                     new FunctionBlockParameterAttribute<int>(
-                        FbParameterElementType.Literal, TypeClass.Variable, "Value", string.Empty, string.Empty,
+                        FbParameterElementType.None, TypeClass.Variable, "Value", string.Empty, string.Empty,
                         AccessRight.Read, AccessRight.Read, true, 0, 0, 0, false, null));
         }
         

@@ -65,7 +65,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 ParameterFactory.Create<int>(
                     "Position",
                     new FunctionBlockParameterAttribute<int>(
-                        FbParameterElementType.RangeType,
+                        FbParameterElementType.Range,
                         TypeClass.Variable, "Pos", string.Empty,
                         string.Empty, AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, Int32.MinValue,
                         Int32.MaxValue, true, null));

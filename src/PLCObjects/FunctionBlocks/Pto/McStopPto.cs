@@ -94,7 +94,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 ParameterFactory.Create<int>(
                     "Deceleration",
                     new FunctionBlockParameterAttribute<int>(
-                        FbParameterElementType.RangeType,
+                        FbParameterElementType.Range,
                         TypeClass.Variable, "Dec", string.Empty, string.Empty,
                         AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 100000, false,
                         PtoFbParameterValidation.IsValidDeceleration));
@@ -105,7 +105,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 ParameterFactory.Create<int>(
                     "JerkRatio",
                     new FunctionBlockParameterAttribute<int>(
-                        FbParameterElementType.RangeType,
+                        FbParameterElementType.Range,
                         TypeClass.Literal, string.Empty, string.Empty, string.Empty,
                         AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 100, false, null));
         }

@@ -191,8 +191,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // 32-bit span of a Dint, so no position the type can hold is rejected by the range.
             var functionBlockParameterAttribute = new FunctionBlockParameterAttribute<int>
                                                       (
-                                                      FbParameterElementType.IecValue,
-                                                      TypeClass.Dint,
+                                                      FbParameterElementType.None,
+                                                      TypeClass.DINT,
                                                       "FirstPos",
                                                       "",
                                                       "",
@@ -213,7 +213,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             var functionBlockParameterAttribute2 = new FunctionBlockParameterAttribute<int>
                                                       (
                                                       FbParameterElementType.None,
-                                                      TypeClass.Dint,
+                                                      TypeClass.DINT,
                                                       "RecordedPos",
                                                       "",
                                                       "",
@@ -233,8 +233,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // target parameter differ.
             var functionBlockParameterAttribute3 = new FunctionBlockParameterAttribute<int>
                                                       (
-                                                      FbParameterElementType.IecValue,
-                                                      TypeClass.Dint,
+                                                      FbParameterElementType.None,
+                                                      TypeClass.DINT,
                                                       "LastPos",
                                                       "",
                                                       "",

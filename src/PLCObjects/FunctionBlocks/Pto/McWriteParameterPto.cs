@@ -115,8 +115,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // declared as an Int, while the value below is a Dint.
             var functionBlockParameterAttribute = new FunctionBlockParameterAttribute<PtoParameter>
                                                       (
-                                                      FbParameterElementType.Radio,
-                                                      TypeClass.Int,
+                                                      FbParameterElementType.Enumeration,
+                                                      TypeClass.INT,
                                                       "ParNumber",
                                                       "",
                                                       "",
@@ -137,7 +137,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             var functionBlockParameterAttribute2 = new FunctionBlockParameterAttribute<int>
                                                        (
                                                        FbParameterElementType.None,
-                                                       TypeClass.Dint,
+                                                       TypeClass.DINT,
                                                        "Value",
                                                        "",
                                                        "",

@@ -91,9 +91,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                                                                                                                                     AccessRight.Read,
                                                                                                                                     AccessRight.Read,
                                                                                                                                     true,
-                                                                                                                                    ErrorId.NoError,
-                                                                                                                                    ErrorId.NoError,
-                                                                                                                                    ErrorId.NoError);
+                                                                                                                                    Pto.ErrorId.NoError,
+                                                                                                                                    Pto.ErrorId.NoError,
+                                                                                                                                    Pto.ErrorId.NoError);
             ErrorId = ParameterFactory.Create("ErrorId", errorIdAttribute);
         }
 

@@ -8,7 +8,6 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 using System.Globalization;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
-using JaldeMex.Automation.SoMachineBasic.Properties;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock
 {

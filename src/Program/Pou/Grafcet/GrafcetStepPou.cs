@@ -56,7 +56,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet
 		/// constructor already forwards rung changes, so this handler adds a second notification
 		/// per change.
 		/// </summary>
-		public GrafcetStepPou(GrafcetStepPou grafcetStepPou, System.Guid? idRestored) : base(grafcetStepPou, idRestored)
+		public GrafcetStepPou(GrafcetStepPou grafcetStepPou, System.Guid? idRestored = null) : base(grafcetStepPou, idRestored)
 		{
 			RungEntities.CollectionChanged += (sender, args) => RaisePropertyChanged("RungEntities");
 		}

@@ -168,7 +168,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.IlLadder
         /// When it is null, each child gets the id the base assigns for null. Compiled instructions
         /// are copied, but BodyCompiledInstructions always starts empty.
         /// </summary>
-        public RungEntity(RungEntity rungEntity, Guid? rungGuid)
+        public RungEntity(RungEntity rungEntity, Guid? rungGuid = null)
             : base(rungGuid)
         {
             _ladderElements = new ObservableCollectionExtended<LadderEntity>();

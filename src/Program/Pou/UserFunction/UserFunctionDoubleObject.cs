@@ -10,10 +10,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction
     [Serializable]
     public class UserFunctionDoubleObject : UserFunctionObject, IWritableValue<int>
     {
-        [MonitorableField(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.dint)]
+        [MonitorableField(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.DINT)]
         private int? _value;
 
-        [MonitorableValue(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.dint)]
+        [MonitorableValue(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.DINT)]
         public int? Value
         {
             get

@@ -11,10 +11,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction
     [Serializable]
     public class UserFunctionFloatObject : UserFunctionObject, IWritableValue<float>
     {
-        [MonitorableField(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.real)]
+        [MonitorableField(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.REAL)]
         private float? _value;
 
-        [MonitorableValue(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.real)]
+        [MonitorableValue(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.REAL)]
         public float? Value
         {
             get

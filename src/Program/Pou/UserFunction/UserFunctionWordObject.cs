@@ -13,10 +13,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction
     [Serializable]
     public class UserFunctionWordObject : UserFunctionObject, IWritableValue<Int16>, IWordBitExtraction
     {
-        [MonitorableField(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.Int)]
+        [MonitorableField(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.INT)]
         private Int16? _value;
 
-        [MonitorableValue(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.Int)]
+        [MonitorableValue(MonitoredItem.Program, PLCObjects.FunctionBlocks.AccessRight.ReadWrite, ValuePropertyName, "", LanguageModel.TypeClass.INT)]
         public Int16? Value
         {
             get

@@ -63,9 +63,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBl
         /// </summary>
         public override void SetLocalDeepClean()
         {
-            // Local deep clean goes through SetDeepClean, so it also clears the full dirty state,
-            // not just the local flag.
-            SetDeepClean();
+            SetLocalClean();
         }
 
         #endregion

@@ -135,5 +135,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBl
             _index = index;
         }
         #endregion
+
+        public override void Load(BaseEntity source)
+        {
+            var src = source as UserDefineFunctionBlockIo;
+            if (src != null)
+            {
+                UserFunctionObject = src.UserFunctionObject;
+                Name = src.Name;
+                Index = src.Index;
+            }
+        }
     }
 }

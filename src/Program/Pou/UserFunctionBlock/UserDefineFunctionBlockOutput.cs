@@ -64,9 +64,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBl
         /// </summary>
         public override void SetLocalDeepClean()
         {
-            // Like the input class, this routes through SetDeepClean and so clears more than the
-            // local flag.
-            SetDeepClean();
+            SetLocalClean();
         }
 
         #endregion

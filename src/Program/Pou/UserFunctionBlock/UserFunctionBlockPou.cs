@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock
 {

@@ -171,7 +171,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // Verify if value of the parameter ObjType is valid for the related 
             // function block (e.g. %II is only authorized for ReadVar)
 
-            if ((fb is ReadVarBasic) && (objTypeValue != FBComObjTypeParameterEnums.VIRTUAL)
+            if ((fb is ReadVarBasic) && (objTypeValue != FBComObjTypeParameterEnums.MW)
                     && (objTypeValue != FBComObjTypeParameterEnums.I)
                     && (objTypeValue != FBComObjTypeParameterEnums.Q)
                     && (objTypeValue != FBComObjTypeParameterEnums.IW))
@@ -180,7 +180,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 return false;
             }
 
-            if ((fb is WriteVarBasic) && (objTypeValue != FBComObjTypeParameterEnums.VIRTUAL)
+            if ((fb is WriteVarBasic) && (objTypeValue != FBComObjTypeParameterEnums.MW)
                     && (objTypeValue != FBComObjTypeParameterEnums.Q)
                     && (objTypeValue != FBComObjTypeParameterEnums.SINGLE_COIL)
                     && (objTypeValue != FBComObjTypeParameterEnums.SINGLE_REG))
@@ -189,18 +189,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 return false;
             }
 
-            if ((fb is WriteReadVarBasic) && (objTypeValue != FBComObjTypeParameterEnums.VIRTUAL))
+            if ((fb is WriteReadVarBasic) && (objTypeValue != FBComObjTypeParameterEnums.MW))
             {
                 errors.Add(string.Format(LocalizationResources.UnsupportedFbParameterValue, (FBComObjTypeParameterEnums)value, fbParameter.VisibleName, fb.BaseAddress));
                 return false;
             }
 
-            ProjectDescriptor project = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject;
+            ProjectDescriptor project = CommonServiceLocator.ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject;
 
             // Even when the type is in WriteVar's allowed set, the single coil/register types also
             // need support from the project's management level; this check runs after the type-set
             // checks, so the more general message wins.
-            if ((fb is WriteVarBasic) && !ManagementLevel.Supports.SupportsWriteVarSingle(project.ManagementLevel))
+            if ((fb is WriteVarBasic) && !Common.CommonCore.ManagementLevel.Supports.SupportsWriteVarSingle(project.ManagementLevel))
             {
                 if ((objTypeValue == FBComObjTypeParameterEnums.SINGLE_COIL)
                     || (objTypeValue == FBComObjTypeParameterEnums.SINGLE_REG))
@@ -278,7 +278,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             int iQuantity = (int)quantity.Value;
 
             // The quantity in case of a IW is a multiple of 16 and the memory period is 16 bits
-            int iSizeUsedOnMemory = (objTypeValue == FBComObjTypeParameterEnums.IW || objTypeValue == FBComObjTypeParameterEnums.VIRTUAL) ?
+            int iSizeUsedOnMemory = (objTypeValue == FBComObjTypeParameterEnums.IW || objTypeValue == FBComObjTypeParameterEnums.MW) ?
                 iQuantity :
                 (iQuantity + 15) / 16;
 
@@ -349,7 +349,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             FBComObjTypeParameterEnums objTypeValue = (FBComObjTypeParameterEnums)objType.Value;
 
             // Depending on ObjType, the symbol max value is divided by 16
-            int iMaxValue = objTypeValue == FBComObjTypeParameterEnums.IW || objTypeValue == FBComObjTypeParameterEnums.VIRTUAL ?
+            int iMaxValue = objTypeValue == FBComObjTypeParameterEnums.IW || objTypeValue == FBComObjTypeParameterEnums.MW ?
                 (int)fbParameter.MaxValue / 16 :
                 (int)fbParameter.MaxValue;
 

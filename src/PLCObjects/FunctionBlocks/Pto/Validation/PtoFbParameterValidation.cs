@@ -100,8 +100,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                     // pass, while -1 and 1001 fail.
                     if (val < 0 || val > ptoAxis.PtoObject.MaximumVelocity)
                     {
-                        errors.Add(string.Format(CommonResources.LocalizationResources.OutOfRangeParameterValueError1, fbParameter.VisibleName, 0, null,
-                            CommonResources.LocalizationResources.PtoMaxVelocity, "(" + ptoAxis.PtoObject.MaximumVelocity + ")"));
+                        errors.Add(string.Format(Common.CommonResources.LocalizationResources.OutOfRangeParameterValueError1, fbParameter.VisibleName, 0, null,
+                            Common.CommonResources.LocalizationResources.PtoMaxVelocity, "(" + ptoAxis.PtoObject.MaximumVelocity + ")"));
                         return false;
                     }
                 }
@@ -130,8 +130,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                     // to 500 pass and 0 fails.
                     if (val < 1 || val > ptoAxis.PtoObject.MaximumAcceleration)
                     {
-                        errors.Add(string.Format(CommonResources.LocalizationResources.OutOfRangeParameterValueError1, fbParameter.VisibleName, 1, null,
-                            CommonResources.LocalizationResources.PtoMaxAcceleration, "(" + ptoAxis.PtoObject.MaximumAcceleration + ")"));
+                        errors.Add(string.Format(Common.CommonResources.LocalizationResources.OutOfRangeParameterValueError1, fbParameter.VisibleName, 1, null,
+                            Common.CommonResources.LocalizationResources.PtoMaxAcceleration, "(" + ptoAxis.PtoObject.MaximumAcceleration + ")"));
                         return false;
                     }
                 }
@@ -159,8 +159,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                     // Same rule as acceleration: 1 up to MaximumDeceleration, inclusive.
                     if (val < 1 || val > ptoAxis.PtoObject.MaximumDeceleration)
                     {
-                        errors.Add(string.Format(CommonResources.LocalizationResources.OutOfRangeParameterValueError1, fbParameter.VisibleName, 1, null,
-                            CommonResources.LocalizationResources.PtoMaxDeceleration, "(" + ptoAxis.PtoObject.MaximumDeceleration + ")"));
+                        errors.Add(string.Format(Common.CommonResources.LocalizationResources.OutOfRangeParameterValueError1, fbParameter.VisibleName, 1, null,
+                            Common.CommonResources.LocalizationResources.PtoMaxDeceleration, "(" + ptoAxis.PtoObject.MaximumDeceleration + ")"));
                         return false;
                     }
                 }
@@ -195,18 +195,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                     // 400 passes.
                     if (val < 0)
                     {
-                        errors.Add(string.Format(CommonResources.LocalizationResources.NotGreaterOrEqualParameterValueError, fbParameter.VisibleName, 0, null));
+                        errors.Add(string.Format(Common.CommonResources.LocalizationResources.NotGreaterOrEqualParameterValueError, fbParameter.VisibleName, 0, null));
                         return false;
                     }
                     if (val > ptoAxis.PtoObject.MaximumVelocity)
                     {
-                        errors.Add(string.Format(CommonResources.LocalizationResources.NotLessOrEqualParameterValueError, fbParameter.VisibleName,
-                            CommonResources.LocalizationResources.PtoMaxVelocity, "(" + ptoAxis.PtoObject.MaximumVelocity + ")"));
+                        errors.Add(string.Format(Common.CommonResources.LocalizationResources.NotLessOrEqualParameterValueError, fbParameter.VisibleName,
+                            Common.CommonResources.LocalizationResources.PtoMaxVelocity, "(" + ptoAxis.PtoObject.MaximumVelocity + ")"));
                         return false;
                     }
                     if (val > high)
                     {
-                        errors.Add(string.Format(CommonResources.LocalizationResources.NotLessOrEqualParameterValueError, fbParameter.VisibleName, homePtoFB.HighVelocity.VisibleName,
+                        errors.Add(string.Format(Common.CommonResources.LocalizationResources.NotLessOrEqualParameterValueError, fbParameter.VisibleName, homePtoFB.HighVelocity.VisibleName,
                             "(" + high + ")"));
                         return false;
                     }

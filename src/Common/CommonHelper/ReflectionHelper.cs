@@ -1,0 +1,72 @@
+using System;
+using System.Reflection;
+using System.Runtime.Serialization;
+
+namespace JaldeMex.Automation.SoMachineBasic.Common.CommonHelper
+{
+    public static class ReflectionHelper
+    {
+        /// <summary>
+        /// Creates an instance through its parameterless constructor, public or not; null when
+        /// the type has none or the constructor throws.
+        /// </summary>
+        public static object Instanciate(Type type)
+        {
+            try
+            {
+                return Activator.CreateInstance(type, true);
+            }
+            catch (MissingMethodException)
+            {
+                return null;
+            }
+            catch (TargetInvocationException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Copies every field of the source, down its whole class chain, into a new instance of
+        /// the same type. Event handlers are not copied, so the copy starts with no subscriber;
+        /// reference fields are shared with the source.
+        /// </summary>
+        public static T Clone<T>(this T source)
+        {
+            if (source == null)
+            {
+                return default(T);
+            }
+            Type type = source.GetType();
+            object copy = Instanciate(type) ?? FormatterServices.GetUninitializedObject(type);
+            for (Type current = type; current != null; current = current.BaseType)
+            {
+                foreach (FieldInfo field in current.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (typeof(Delegate).IsAssignableFrom(field.FieldType))
+                    {
+                        continue;
+                    }
+                    field.SetValue(copy, field.GetValue(source));
+                }
+            }
+            return (T)copy;
+        }
+    }
+
+    public static class StringComparisonExtensions
+    {
+        public static bool Contains(this string source, string value, StringComparison comparison)
+        {
+            return source.IndexOf(value, comparison) >= 0;
+        }
+    }
+
+    public static class ConvertValueHelper
+    {
+        /// <summary>
+        /// The value a filter takes while filtering is off.
+        /// </summary>
+        public const string FilteringDefaultValue = "0";
+    }
+}

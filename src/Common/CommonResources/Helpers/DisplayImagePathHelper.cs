@@ -1,0 +1,70 @@
+using System;
+
+namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Helpers
+{
+    /// <summary>
+    /// Builds the relative paths of the display images, such as
+    /// "Images/Display/48x48/AlarmPage.png". Only the text is built; whether the file exists is
+    /// up to the caller.
+    /// </summary>
+    public static class DisplayImagePathHelper
+    {
+        /// <summary>
+        /// Folder holding the display images, relative to the application.
+        /// </summary>
+        public const string DisplayImagesFolder = "Images/Display";
+
+        /// <summary>
+        /// Extension of the display image files.
+        /// </summary>
+        public const string ImageExtension = ".png";
+
+        /// <summary>
+        /// Display images; the member name is the file name without extension.
+        /// </summary>
+        public enum EDisplayImage
+        {
+            AlarmPage,
+            BarGraph,
+            DisplayMenu,
+            DisplayMonitor,
+            LampBinary,
+            VUMeter
+        }
+
+        /// <summary>
+        /// Sizes in which the display images exist; each size has its own folder.
+        /// </summary>
+        public enum EImageSize
+        {
+            Size48x48
+        }
+
+        /// <summary>
+        /// Returns the relative path of an image in a size, for example
+        /// PathFrom(EDisplayImage.BarGraph, EImageSize.Size48x48) gives
+        /// "Images/Display/48x48/BarGraph.png". A value outside the enums throws
+        /// ArgumentOutOfRangeException.
+        /// </summary>
+        public static string PathFrom(EDisplayImage image, EImageSize size)
+        {
+            if (!Enum.IsDefined(typeof(EDisplayImage), image))
+            {
+                throw new ArgumentOutOfRangeException("image", image, "Unknown display image.");
+            }
+
+            return DisplayImagesFolder + "/" + SizeFolder(size) + "/" + image + ImageExtension;
+        }
+
+        private static string SizeFolder(EImageSize size)
+        {
+            switch (size)
+            {
+                case EImageSize.Size48x48:
+                    return "48x48";
+                default:
+                    throw new ArgumentOutOfRangeException("size", size, "Unknown image size.");
+            }
+        }
+    }
+}

@@ -1,0 +1,141 @@
+// The glyph bitmaps written by this generator come from StandInGlyphRasterizer, a deterministic
+// stand-in for the real glyph rasterizer, which is not available here (see that file). The file
+// format around the glyphs is the real one.
+
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
+{
+    /// <summary>
+    /// Writes the UMS user fonts file.
+    /// </summary>
+    /// <remarks>
+    /// Layout; every 16-bit value is big-endian:
+    /// <code>
+    /// 0x00  u8   reserved, 0                       (bytes 0-7 are UmasUserFontsFileStruct)
+    /// 0x01  u16  file size (whole file, footer included)
+    /// 0x03  u8   glyph width in pixels, 8
+    /// 0x04  u8   glyph height in pixels, 8
+    /// 0x05  u8   bytes per glyph, 8
+    /// 0x06  u16  N, number of characters
+    /// 0x08  N x { u16 UTF-16 code of the character, glyph bitmap (bytes per glyph) }
+    ///       [CRC-16/MODBUS of all bytes before it, 2 bytes][UMAS frame "UF" + version, 4 bytes]
+    /// </code>
+    /// The entries are sorted by ascending character code, each code once, so that the keypad can
+    /// search them by dichotomy. Control characters are left out (or make the generation fail, see
+    /// Initialize). The generation fails (no exception) when the label version is not 0xDD01xxxx,
+    /// when a required character is a surrogate (the display only has 16-bit characters), or when
+    /// the file would exceed 65535 bytes (6551 characters with the footer).
+    /// </remarks>
+    public sealed class UmsFontsFileGenerator : IUmsFontsFileGenerator, IUmsFileGenerator
+    {
+        /// <summary>
+        /// File type written in the UMAS frame.
+        /// </summary>
+        private const string FileTypeTag = "UF";
+
+        /// <summary>
+        /// Length of the header, where the first entry starts.
+        /// </summary>
+        private static readonly int HeaderLength = Marshal.SizeOf(typeof(UmasUserFontsFileStruct));
+
+        private char[] _requiredCharacters;
+        private uint _labelVersion;
+        private bool _rejectControlCharacters;
+
+        /// <summary>
+        /// Sets the input of the next generations.
+        /// </summary>
+        /// <param name="requiredCharacters">The characters to provide, never null.</param>
+        /// <param name="labelVersion">Version of the display label format, 0xDD01xxxx.</param>
+        /// <param name="rejectControlCharacters">true to fail on a control character.</param>
+        public void Initialize(char[] requiredCharacters, uint labelVersion, bool rejectControlCharacters)
+        {
+            if (requiredCharacters == null)
+            {
+                throw new ArgumentNullException("requiredCharacters");
+            }
+
+            _requiredCharacters = (char[])requiredCharacters.Clone();
+            _labelVersion = labelVersion;
+            _rejectControlCharacters = rejectControlCharacters;
+        }
+
+        /// <summary>
+        /// Generates the fonts file.
+        /// </summary>
+        /// <param name="appendFooter">true to append the CRC and the UMAS frame.</param>
+        /// <returns>The result, never null.</returns>
+        public IUmsFileGenerationResult Generate(bool appendFooter)
+        {
+            if (_requiredCharacters == null)
+            {
+                throw new InvalidOperationException("Initialize must be called before Generate.");
+            }
+
+            byte[] data;
+            if (!TryGenerate(appendFooter, out data))
+            {
+                return UmsFileGenerationResult.Failure();
+            }
+
+            return UmsFileGenerationResult.Success(data);
+        }
+
+        private bool TryGenerate(bool appendFooter, out byte[] data)
+        {
+            data = null;
+
+            if (!UmsFileBuilder.IsSupportedVersion(_labelVersion))
+            {
+                return false;
+            }
+
+            // Sorting by char is ordinal, by UTF-16 code.
+            var characters = new SortedSet<char>();
+            foreach (char character in _requiredCharacters)
+            {
+                if (char.IsSurrogate(character))
+                {
+                    return false;
+                }
+
+                if (char.IsControl(character))
+                {
+                    if (_rejectControlCharacters)
+                    {
+                        return false;
+                    }
+
+                    continue;
+                }
+
+                characters.Add(character);
+            }
+
+            int entryLength = 2 + StandInGlyphRasterizer.BytesPerGlyph;
+            if (HeaderLength + ((long)characters.Count * entryLength) > UmsFileBuilder.MaxFileSize)
+            {
+                return false;
+            }
+
+            var builder = new UmsFileBuilder();
+            builder.WriteByte(0);
+            builder.WriteUInt16(0); // file size, written by TryComplete
+            builder.WriteByte(StandInGlyphRasterizer.GlyphWidth);
+            builder.WriteByte(StandInGlyphRasterizer.GlyphHeight);
+            builder.WriteByte(StandInGlyphRasterizer.BytesPerGlyph);
+            builder.WriteUInt16(characters.Count);
+
+            foreach (char character in characters)
+            {
+                builder.WriteUInt16(character);
+                builder.WriteBytes(StandInGlyphRasterizer.GetGlyph(character));
+            }
+
+            return builder.TryComplete(FileTypeTag, _labelVersion, appendFooter, out data);
+        }
+    }
+}
