@@ -158,8 +158,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
         }
 
         /// <summary>
-        /// Fields are assigned directly, so no notification is raised and
-        /// HasChangedSinceLastCompile is not set. A source of another type is ignored.
+        /// The name is assigned directly, so it raises no Renaming. The items go into the list's
+        /// own collection, whose handlers stay attached and report the change. A source of another
+        /// type is ignored.
         /// </summary>
         public override void Load(BaseEntity source)
         {
@@ -167,9 +168,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
             if (entity != null)
             {
                 this._name = entity.Name;
-                this._watchListItemEntities = new ObservableCollection<WatchListItemEntity>();
-                // The new collection holds the same item objects as the source, not copies.
-                this._watchListItemEntities.AddRange<WatchListItemEntity>(entity.WatchListItemEntities);
+                // The collection holds the same item objects as the source, not copies.
+                var items = entity.WatchListItemEntities.ToList();
+                this._watchListItemEntities.Clear();
+                this._watchListItemEntities.AddRange<WatchListItemEntity>(items);
             }
         }
     }

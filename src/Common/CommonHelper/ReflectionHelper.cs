@@ -28,8 +28,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonHelper
 
         /// <summary>
         /// Copies every field of the source, down its whole class chain, into a new instance of
-        /// the same type. Event handlers are not copied, so the copy starts with no subscriber;
-        /// reference fields are shared with the source.
+        /// the same type. Event handlers are not copied, so the copy starts with no subscriber:
+        /// a list of handlers is not shared but replaced by a new, empty one. Other reference
+        /// fields are shared with the source.
         /// </summary>
         public static T Clone<T>(this T source)
         {
@@ -45,6 +46,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonHelper
                 {
                     if (typeof(Delegate).IsAssignableFrom(field.FieldType))
                     {
+                        continue;
+                    }
+                    if (field.FieldType.IsGenericType && typeof(System.Collections.IList).IsAssignableFrom(field.FieldType)
+                        && typeof(Delegate).IsAssignableFrom(field.FieldType.GetGenericArguments()[0]))
+                    {
+                        field.SetValue(copy, Activator.CreateInstance(field.FieldType));
                         continue;
                     }
                     field.SetValue(copy, field.GetValue(source));

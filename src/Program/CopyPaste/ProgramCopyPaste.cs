@@ -332,14 +332,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste
         /// <param name="newUdfbName">The new Udfb instance name.</param>
         private void ReplaceUdfbInstanceInRungEntity(RungEntity rungEntity, string udfbName, string newUdfbName)
         {
-            if (rungEntity.IsLadderSelected)
+            // The name is inserted unescaped, so regex characters in it change the pattern.
+            // Example: for "FB", "%FB12" matches and "%FB" without digits does not. Any
+            // whitespace around the match is part of it but is kept unchanged by
+            // ReplaceInstruction.
+            var udfbNameRegex = new Regex(string.Format(@"(\s*)%{0}\d+(\s*)", udfbName));
+            if (!rungEntity.IsLadderSelected)
             {
-                // The name is inserted unescaped, so regex characters in it change the pattern.
-                // Example: for "FB", "%FB12" matches and "%FB" without digits does not. Any
-                // whitespace around the match is part of it but is kept unchanged by
-                // ReplaceInstruction.
-                var udfbNameRegex = new Regex(string.Format(@"(\s*)%{0}\d+(\s*)", udfbName));
-
+                // An IL rung is its instruction lines: the instance is renamed in them.
+                ReplaceInstructionLines(rungEntity, udfbNameRegex, udfbName, newUdfbName);
+            }
+            else
+            {
                 bool hasBeenModified = false;
                 foreach (LadderEntity le in rungEntity.LadderElements)
                 {
@@ -405,11 +409,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste
         /// <param name="newUdfName">The new Udf instance name.</param>
         private void ReplaceUdfCallInRungEntity(RungEntity rungEntity, string udfName, string newUdfName)
         {
-            if (rungEntity.IsLadderSelected)
+            // Matches a call such as "Name (" or "Name(", and not a call of another function whose
+            // name ends with this one, such as "XName(". The name is not escaped.
+            var udfNameRegex = new Regex(string.Format(@"\b{0}(\s*)\(", udfName));
+            if (!rungEntity.IsLadderSelected)
             {
-                // Matches a call such as "Name (" or "Name(". There is no leading boundary, so
-                // "XName(" also matches and becomes "XNewName(". The name is not escaped.
-                var udfNameRegex = new Regex(string.Format(@"{0}(\s*)\(", udfName));
+                // An IL rung is its instruction lines: the calls are renamed in them.
+                ReplaceInstructionLines(rungEntity, udfNameRegex, udfName, newUdfName);
+            }
+            else
+            {
                 bool hasBeenModified = false;
 
                 foreach (LadderEntity le in rungEntity.LadderElements)
@@ -440,6 +449,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste
                     // Clearing forces the IL to be rebuilt from the renamed ladder expressions.
                     rungEntity.InstructionLines.Clear();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Replace, in each instruction line of an IL rung, what the regex detects.
+        /// </summary>
+        /// <param name="rungEntity">Rung entity.</param>
+        /// <param name="regex">Regex expression</param>
+        /// <param name="oldString">Old string within the matches to be replaced</param>
+        /// <param name="newString">New string</param>
+        private void ReplaceInstructionLines(RungEntity rungEntity, Regex regex, string oldString, string newString)
+        {
+            foreach (InstructionLineEntity instructionLine in rungEntity.InstructionLines)
+            {
+                instructionLine.InstructionLine = this.ReplaceInstruction(regex, instructionLine.InstructionLine, oldString, newString);
             }
         }
 

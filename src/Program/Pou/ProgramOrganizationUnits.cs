@@ -105,7 +105,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
         /// </summary>
         /// <param name="pouId">The pou id.</param>
         protected ProgramOrganizationUnits(Guid pouId)
-            : base()
+            : base(pouId)
         {
         }
 

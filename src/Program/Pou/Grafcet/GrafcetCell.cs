@@ -29,5 +29,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet
 			set { }
 	    }
         #endregion
+
+		#region Methods
+
+		/// <summary>
+		/// A cell links nothing, so its clone is a new cell.
+		/// </summary>
+		public override object Clone()
+		{
+			return new GrafcetCell();
+		}
+		#endregion
     }
 }

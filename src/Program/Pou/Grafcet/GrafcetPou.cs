@@ -286,7 +286,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet
         /// <summary>
         /// Steps keep or receive distinct indexes starting at 1, and the first free index is chosen
         /// for each step. For example, if the existing indexes are {2, 3}, the steps are renumbered
-        /// 1, 4. Each index is checked against the indexes already assigned in this pass, so no two
+        /// 1, 2. Each index is checked against the indexes already assigned in this pass, so no two
         /// steps can get the same number.
         /// </summary>
         public override void InitIndexes()
@@ -308,11 +308,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet
                 grafcetStep.StepIlLadderPou.UpdateRungIndexes();
             }
 
-            // Initialize the rung index of transition pou
+            // Initialize the rung index of transition pou: the rung of each transition takes the
+            // transition's position; a new transition has no rung yet and keeps its position.
             index = 0;
             foreach (GrafcetTransition grafcetTransition in Elements.OfType<GrafcetTransition>())
             {
-                grafcetTransition.TransitionPou.RungEntities.First().RungIndex = index++;
+                RungEntity transitionRung = grafcetTransition.TransitionPou.RungEntities.FirstOrDefault();
+                if (transitionRung != null)
+                {
+                    transitionRung.RungIndex = index;
+                }
+                index++;
             }
         }
 

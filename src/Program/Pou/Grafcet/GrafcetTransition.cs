@@ -106,8 +106,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet
             // unlike the step constructor, which uses the property setters.
             _row = row;
 			_column = column;            
-            // Every transition starts with its own empty IL/LD program. InitIndexes expects that
-            // program to hold at least one rung.
+            // Every transition starts with its own empty IL/LD program.
             _transitionPou = new IlLadderPou();
             _compiledInstructions = new Dictionary<Guid, List<string>>();
         }
