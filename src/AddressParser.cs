@@ -80,9 +80,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                 // Add the open par
                 regexOrExpression.Append("(");
 
-                // POU names are inserted as regex text without escaping and the pattern has no
-                // IgnoreCase; names are compared as written while ItsOperandMask passes
-                // upper-cased text.
+                // POU names are inserted as regex text without escaping; the pattern ignores case,
+                // as ItsOperandMask passes upper-cased text while names keep their case.
                 foreach (UserFunctionBlockPou udFb in ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject.SoftwareConfiguration.UserFunctionBlockPous)
                 {
                     // Each name is followed by '|'; the last one is removed below, so at least one
@@ -97,7 +96,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                 regexOrExpression.Append(")");
 
                 // return the user define fb regex
-                    return new Regex(string.Format(@"^%{0}[0-9]+(\.[\p{{L}}]{{1}}[\p{{L}}0-9_]*)?$", regexOrExpression));
+                    return new Regex(string.Format(@"^%{0}[0-9]+(\.[\p{{L}}]{{1}}[\p{{L}}0-9_]*)?$", regexOrExpression), RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
                 }
 
                 // Null here means no user function blocks exist in the current project.
@@ -1259,10 +1258,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                 Match match = UserDefineFunctionBlockRegex.Match(operand);
                 if (match.Success)
                 {
-                    // Unlike the standard block branch, this returns the bare name without '%',
-                    // e.g. "%MYFB2.OUT" gives "MYFB"; callers stripping this length from the
-                    // operand leave the '%' behind.
-                    return match.Groups[1].Value;
+                    // Like the standard block branch, the prefix keeps its '%', e.g. "%MYFB2.OUT"
+                    // gives "%MYFB", so callers stripping this length keep only "2.OUT".
+                    return "%" + match.Groups[1].Value;
                 }
             }
 

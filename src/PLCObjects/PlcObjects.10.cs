@@ -146,8 +146,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             }
             else
             {
-                // Check is the event sender is the device object. If it's true, Analog IO will be changed. It's forced update.
-                if (sender is DeviceObject)
+                // The sender is the CPU's analog input or output collection.
+                if (sender is ICollection<AnalogIO>)
                 {
                     if (e.OldItems != null)
                     {

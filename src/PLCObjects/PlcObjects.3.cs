@@ -76,7 +76,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         // registered extension.
                         if (GetPlcObject(operandAddress, false, true) is UserDefineFunctionBlock)
                         {
-                            return _functionBlockExtensions.Contains(operandAddress);
+                            return _functionBlockExtensions.Contains(operandAddress.ToUpperInvariant());
                         }
                     }
                 }
@@ -188,7 +188,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             // Null or empty addresses reach here only when no separator matched and are rejected
             // without a dictionary lookup.
             var isContain = !string.IsNullOrEmpty(address) &&
-                            (this._addresses.ContainsKey(address) || this._functionBlockExtensions.Contains(address));
+                            (this._addresses.ContainsKey(address) || this._functionBlockExtensions.Contains(address.ToUpperInvariant()));
             if (!isContain)
             {
                 return false;
@@ -686,9 +686,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         if (this._symbols.ContainsKey(instanceName))
                         {
                             // A member is checked through the first address bound to the instance
-                            // symbol, written as address.member, against the function block
-                            // extensions.
-                            return this._functionBlockExtensions.Contains(string.Format(CultureInfo.InvariantCulture, "{0}.{1}", this._symbols[instanceName].FirstOrDefault(), memberName));
+                            // symbol, written as address.member in upper case, against the
+                            // function block extensions.
+                            return this._functionBlockExtensions.Contains(string.Format(CultureInfo.InvariantCulture, "{0}.{1}", this._symbols[instanceName].FirstOrDefault(), memberName).ToUpperInvariant());
                         }
                     }
                 }

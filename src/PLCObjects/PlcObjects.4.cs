@@ -667,8 +667,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         {
             if (isUsed)
             {
-                // Adding a usage covers every object that GetPlcObjects returns, but removing one
-                // touches only the single object resolved below.
+                // Adding and removing a usage both cover every object that GetPlcObjects returns.
                 foreach (var plcObject in GetPlcObjects(address))
                 {
                     plcObject.AddUsage(usage);
@@ -676,8 +675,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             }
             else
             {
-                var plcObject = GetPlcObject(address, false, false);
-                if (plcObject != null)
+                foreach (var plcObject in GetPlcObjects(address))
                 {
                     plcObject.RemoveUsage(usage);
                 }

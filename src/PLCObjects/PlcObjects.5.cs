@@ -412,10 +412,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         break;
 
                     case ProgramElementTypes.UserDefineFunctionBlock:
-                        // Filters by functionBlockName, not by the typed address, and the name is
-                        // compared as given while the address is upper-cased. A null name reaches
-                        // Contains and throws, so callers asking for this type must supply it.
-                        suggestions.AddRange(_functionBlocks.Where(o => o.ToUpperInvariant().Contains(functionBlockName) 
+                        // Filters by functionBlockName, not by the typed address, both upper-cased.
+                        // A null name throws, so callers asking for this type must supply it.
+                        suggestions.AddRange(_functionBlocks.Where(o => o.ToUpperInvariant().Contains(functionBlockName.ToUpperInvariant()) 
                             && _addresses.ContainsKey(o) && _addresses[o] is UserDefineFunctionBlock 
                             && ((UserDefineFunctionBlock)_addresses[o]).UserDefineFunctionPouName == functionBlockName));
                         break;

@@ -49,9 +49,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 		private bool _disposed;
 
 		/// <summary>
-		/// Language model indexed by address.
+		/// Language model indexed by address, case insensitive.
 		/// </summary>
-		private readonly IDictionary<string, BasePlcObject> _addresses = new Dictionary<string, BasePlcObject>();
+		private readonly IDictionary<string, BasePlcObject> _addresses = new Dictionary<string, BasePlcObject>(StringComparer.OrdinalIgnoreCase);
 
 		/// <summary>
 		/// Entries indexed by symbol, case insensitive.
