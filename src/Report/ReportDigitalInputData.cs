@@ -32,7 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
             Deactivation = EnumLocalizationHelper.GetEnumMemberLocalization(input.Deactivation);
             // Priority is blank when no event is configured; otherwise it is printed with the
             // invariant culture.
-            Priority = input.Deactivation == TriggerEventTypeEnum.None ? string.Empty : input.Priority.ToString(CultureInfo.InvariantCulture);
+            Priority = input.Deactivation == TriggerEventTypeEnum.NotUsed ? string.Empty : input.Priority.ToString(CultureInfo.InvariantCulture);
             SubroutineNumber = input.SubroutineNumber;
         }
     }

@@ -30,7 +30,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
         public System.Collections.Generic.IEnumerable<TableListData> ToAlloc()
         {
             // The manual mode shows its forced size, for example "Manual(128)".
-            var va = _mode == AllocationModeEnum.AUTOMATIC
+            var va = _mode == AllocationModeEnum.Automatic
                 ? LocalizationResources.enumAutomatic
                 : string.Format("{0}({1})", LocalizationResources.enumManual, ForcedCount);
 

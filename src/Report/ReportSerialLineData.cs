@@ -194,9 +194,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
                 Values.Add(new KeyValueData(LocalizationResources.labelTimeBetweenFrames, entity.TimeBetweenFrames.ToString(CultureInfo.InvariantCulture)));
                 Values.Add(new KeyValueData(LocalizationResources.labelTransmissionMode, EnumLocalizationHelper.GetEnumMemberLocalization(transmissionMode)));
                 Values.Add(new KeyValueData(LocalizationResources.labelAddressing, EnumLocalizationHelper.GetEnumMemberLocalization(addressing)));
-                // The slave address is listed only with fixed addressing; otherwise the address
+                // The slave address is listed only with slave addressing; otherwise the address
                 // row is absent.
-                if (addressing == Addressing.Fixed)
+                if (addressing == Addressing.SlaveAddressing)
                 {
                     Values.Add(new KeyValueData(LocalizationResources.Address, slaveId.ToString(CultureInfo.InvariantCulture)));
                 }
@@ -564,7 +564,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
                 // The trailing space separates the trigger name from the period or memory bit
                 // appended next.
                 TriggerInfo = EnumLocalizationHelper.GetEnumMemberLocalization(ioScannerChannelEntity.Trigger) + " ";
-                if (ioScannerChannelEntity.Trigger == IoScannerChannelTrigger.Cyclic)
+                if (ioScannerChannelEntity.Trigger == IoScannerChannelTrigger.IoScannerChannelTriggerCyclic)
                 {
                     // The appended "0" multiplies the cycle time by ten, so the stored value is
                     // taken as tens of milliseconds: 5 is printed as "50 ms".
