@@ -88,7 +88,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
 
         protected override string GetImagePath()
         {
-            return DisplayImagePathHelper.PathFrom(DisplayImagePathHelper.EDisplayImage.LampBinary, DisplayImagePathHelper.EImageSize.Size48);
+            return DisplayImagePathHelper.PathFrom(DisplayImagePathHelper.EDisplayImage.LampBinary, DisplayImagePathHelper.EImageSize.Size48x48);
         }
     }
 }

@@ -85,7 +85,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
 
         protected override string GetImagePath()
         {
-            return DisplayImagePathHelper.PathFrom(DisplayImagePathHelper.EDisplayImage.BarGraph, DisplayImagePathHelper.EImageSize.Size48);
+            return DisplayImagePathHelper.PathFrom(DisplayImagePathHelper.EDisplayImage.BarGraph, DisplayImagePathHelper.EImageSize.Size48x48);
         }
 
         public override IEnumerable<TableListData> ToElements()

@@ -14,7 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
 
         protected override string GetImagePath()
         {
-            return DisplayImagePathHelper.PathFrom(DisplayImagePathHelper.EDisplayImage.VUMeter, DisplayImagePathHelper.EImageSize.Size48);
+            return DisplayImagePathHelper.PathFrom(DisplayImagePathHelper.EDisplayImage.VUMeter, DisplayImagePathHelper.EImageSize.Size48x48);
         }
     }
 }
