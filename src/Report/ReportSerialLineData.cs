@@ -79,8 +79,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
             PhysicalMedium = EnumLocalizationHelper.GetEnumMemberLocalization(entity.PhysicalMedium);
             Polarization = entity.Polarization.Name;
 
-            // Only these four protocols get settings; any other value leaves ProtocolSettings
-            // null, so ToProtocolSettingsValues would then throw on the null reference.
+            // Only these four protocols get settings; any other value (None) leaves
+            // ProtocolSettings null, and ToProtocolSettingsValues then gives no rows.
             switch (entity.Protocol)
             {
                 case Protocol.ProtocolAscii:
@@ -140,9 +140,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
         /// <returns></returns>
         public IEnumerable<KeyValueData> ToProtocolSettingsValues()
         {
-            // Assumes the constructor matched a known protocol; ProtocolSettings is null
-            // otherwise.
-            return ProtocolSettings.ToValues();
+            // ProtocolSettings is null when the line runs no protocol.
+            return ProtocolSettings == null ? new KeyValueData[0] : ProtocolSettings.ToValues();
         }
 
         /// <summary>
