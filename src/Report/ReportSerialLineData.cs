@@ -691,7 +691,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
             // The key must be renamed before the insert, while idxSlaveAddr still points at the
             // slave-address row; after the insert that row moves to index 4 and is labelled as the
             // IP address.
-            Values[idxSlaveAddr].Key = LocalizationResources.IPAddress;
+            Values[idxSlaveAddr].Key = LocalizationResources.IPAddress.WithColon();
             // Post-increment inserts at 3 and then moves idxSlaveAddr to 4, so the base getters
             // keep reaching the right rows. The index is shown one-based: DeviceId 0 prints as 1.
             Values.Insert(idxSlaveAddr++, new KeyValueData(LocalizationResources.Index, (remoteServer.DeviceId + 1).ToString()));
