@@ -45,9 +45,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             cpu.HighSpeedCounters.Add(new HighSpeedCounter { Index = 0, Address = "%HSC0", Type = HscTypeEnum.FrequencyMeter });
             cpu.PulseTrainOutputs.Clear();
             cpu.PulseTrainOutputs.Add(new PulseTrainOutput { Index = 0, Address = "%PTO0", Type = PtoTypeEnum.PTO });
-            cpu.EthernetConfiguration.IpAllocationMode = IpAllocationModes.FixedAddress;
-            cpu.EthernetConfiguration.IpAddress = "192.168.1.10";
-            project.HardwareConfiguration.Plc.SerialLineConfiguration.Polarization = Dyn("Normal");
+            cpu.EthernetConfiguration = new EthernetEntity { IpAllocationMode = IpAllocationModes.FixedAddress, IpAddress = "192.168.1.10" };
+            project.HardwareConfiguration.Plc.SerialLineConfiguration = new SerialLineEntity { Polarization = Dyn("Normal") };
 
             var software = project.SoftwareConfiguration;
             software.MemoryWords.Add(new MemoryWord { Index = 4, Address = "%MW4" });
@@ -191,13 +190,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             var rtc = new ReportRtcCollectionData(false, blocks.OfType<RtcFunctionBlock>().ToArray());
             var logging = new ReportDataLoggingCollection(false, blocks.OfType<DataLoggingBlock>().ToArray());
             var moves = new ReportPtoMoveRelativeCollection(true, blocks.OfType<PtoFunctionBlockBase>().Where(b => b is McMoveRelativePto).ToArray());
-            var jogs = new ReportJogAtvCollection(true, blocks.OfType<DriveFunctionBlockBase>().ToArray().Where(b => b is McJogAtv));
+            var jogs = new ReportJogAtvCollection(true, blocks.OfType<DriveFunctionBlockBase>().Where(b => b is McJogAtv));
             var reads = new ReportComReadVarBasicCollection(false, blocks.OfType<IComFunctionBlock>().Where(b => b is ReadVarBasic).ToArray());
             var motionTable = new ReportPtoMotionTaskTable(software.MotionTaskTables[0]);
             var watch = new ReportAnimationTableData(watchList);
             var listing = ((IlLadderPou)software.MastPous[0]).RungEntities[0].InstructionLines.Select((line, i) => new ReportInstructionLineData(i, "D4", line)).ToArray();
 
             Assert.Equal(new[] { "POUs: 0 - Main", "Init(SR1)" }, Texts(structure.MasterTask.ToValues()).Skip(1));
+            Assert.Equal(new[] { "Period: 10 ms", "POUs: Fast" }, Texts(structure.PeriodicTask.ToValues()));
+            Assert.Equal(new[] { "POUs: OnEdge" }, Texts(structure.Events.ToValues()));
             Assert.Equal(new[] { "Scale" }, structure.UserFunctionPous.ToValues().Cast<KeyValueData>().Select(kv => kv.Value));
             Assert.Equal(new[] { "Valve" }, structure.UserFunctionBlockPous.ToValues().Cast<KeyValueData>().Select(kv => kv.Value));
             Assert.Equal("%MW1", Value(Assert.Single(memory.ToValues()), "Address"));
@@ -212,6 +213,231 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal("Move relative", motionTable.MotionSteps.Single().LocalizedType);
             Assert.Equal(new[] { "X", "Speed" }, new[] { watch.Items.Single().Used, watch.Items.Single().Symbol });
             Assert.Equal(new[] { "0000 LD %I0.1", "0001 ST %Q0.2" }, listing.Select(l => l.Number + " " + l.Instruction));
+        }
+
+        [Fact]
+        public void UsedOnlyTablesLeaveOutObjectsWithNoUseButFiltering()
+        {
+            var software = Host.LoadProject(Fill).SoftwareConfiguration;
+            Use("Rung 0", "%MW2", "%PID1");
+            Use(LocalizationResources.FilteringUsage, "%MW3");
+
+            var usedWords = new ReportMemoryCollection(true, software.MemoryWordsMemoryAllocation, software.MemoryWords.ToArray());
+            var allWords = new ReportMemoryCollection(false, software.MemoryWordsMemoryAllocation, software.MemoryWords.ToArray());
+            var usedPids = new ReportPidsCollectionData(true, software.Pids.ToArray());
+
+            Assert.Equal(new[] { "%MW2" }, usedWords.ToValues().Select(row => Value(row, "Address")));
+            Assert.Equal(5, allWords.ToValues().Count());
+            Assert.Equal(new[] { "%PID1" }, usedPids.PIDs.Select(pid => pid.Address));
+        }
+
+        [Theory]
+        [InlineData(null, null, "0")]
+        [InlineData("%MW2", "Rung 0", "3")]
+        [InlineData("%MW3", "Filtering", "4")]
+        public void AllocatedCountsUpToTheLastAllocatedWord(string address, string usage, string expected)
+        {
+            var software = Host.LoadProject(Fill).SoftwareConfiguration;
+            if (address != null)
+            {
+                Use(usage, address);
+            }
+
+            var words = new ReportMemoryCollection(false, software.MemoryWordsMemoryAllocation, software.MemoryWords.ToArray());
+
+            Assert.Equal("Allocated: " + expected, Texts(words.ToAlloc())[1]);
+        }
+
+        [Theory]
+        [InlineData(AllocationModeEnum.Automatic, 10, "KW", "Automatic")]
+        [InlineData(AllocationModeEnum.Manual, 10, "KW", "Manual(10)")]
+        [InlineData(AllocationModeEnum.Manual, 10, "KD", "Manual(9)")]
+        [InlineData(AllocationModeEnum.Manual, 10, "KF", "Manual(9)")]
+        public void AllocationColumnShowsTheModeAndTheForcedCount(AllocationModeEnum mode, int forcedCount, string table, string expected)
+        {
+            var software = Host.LoadProject(Fill).SoftwareConfiguration;
+            var allocation = software.ConstantWordsMemoryAllocation;
+            allocation.Allocation = AllocationModeEnum.Manual;
+            allocation.ForcedCount = forcedCount;
+            allocation.Allocation = mode;
+
+            var constants = table == "KW" ? new ReportConstantsCollection(false, allocation, software.ConstantWords.ToArray())
+                : table == "KD" ? new ReportConstantsCollection(false, allocation, software.ConstantDoubleWords.ToArray())
+                : new ReportConstantsCollection(false, allocation, software.ConstantMemoryFloats.ToArray());
+
+            Assert.Equal(table, constants.Name);
+            Assert.Equal("Allocation: " + expected, Texts(constants.ToAlloc())[0]);
+        }
+
+        [Theory]
+        [InlineData(Protocol.ProtocolModbus, Addressing.SlaveAddressing, "Protocol: Modbus", "Address: 1")]
+        [InlineData(Protocol.ProtocolModbus, Addressing.MasterAddressing, "Protocol: Modbus", "Addressing: Master")]
+        [InlineData(Protocol.ProtocolDisplay, Addressing.SlaveAddressing, "Protocol: Remote display", "Address: 1")]
+        [InlineData(Protocol.ProtocolAscii, Addressing.SlaveAddressing, "Protocol: ASCII", "Frame structure: Send frame characters: No")]
+        [InlineData(Protocol.ProtocolIoScanner, Addressing.SlaveAddressing, "Protocol: Modbus serial I/O scanner", "Transmission mode: RTU")]
+        [InlineData(Protocol.None, Addressing.SlaveAddressing, null, null)]
+        public void ProtocolRowsFollowTheProtocolOfTheSerialLine(Protocol protocol, Addressing addressing, string first, string last)
+        {
+            var line = Host.LoadProject(Fill).HardwareConfiguration.Plc.SerialLineConfiguration;
+            line.Protocol = protocol;
+            line.ModbusEntity.Addressing = addressing;
+            line.DisplayEntity.Addressing = addressing;
+
+            var rows = new ReportSerialLineData(line).ToProtocolSettingsValues().Select(kv => kv.Key + kv.Value).ToArray();
+
+            Assert.Equal(first, rows.FirstOrDefault());
+            Assert.Equal(last, rows.LastOrDefault());
+        }
+
+        [Fact]
+        public void AsciiSettingsListTheStopConditionAndOnlyTheEnabledCharacters()
+        {
+            var line = Host.LoadProject(Fill).HardwareConfiguration.Plc.SerialLineConfiguration;
+            line.Protocol = Protocol.ProtocolAscii;
+            line.AsciiEntity.FrameReceivedTimeoutAvailable = true;
+            line.AsciiEntity.FrameReceivedTimeout = 50;
+            line.AsciiEntity.StartCharacter = 2;
+            line.AsciiEntity.FirstEndCharacterEnabled = true;
+            line.AsciiEntity.FirstEndCharacter = 13;
+
+            var rows = new ReportSerialLineData(line).ToProtocolSettingsValues().Select(kv => kv.Key + kv.Value).Skip(2);
+
+            Assert.Equal(new[] { "Stop condition: " + string.Format(LocalizationResources.KeyValueTemplate, LocalizationResources.labelFrameReceivedTimeout, 50), "Frame structure: Send frame characters: No", "First end character: 13 (CR)" }, rows);
+        }
+
+        [Theory]
+        [InlineData(IoScannerChannelTrigger.IoScannerChannelTriggerCyclic, IoScannerChannelAccessType.IoScannerChannelAccessReadHoldingRegisters, "Cyclic 50 ms", "3", "")]
+        [InlineData(IoScannerChannelTrigger.IoScannerChannelTriggerRisingEdge, IoScannerChannelAccessType.IoScannerChannelAccessWriteMultipleRegisters, "Rising edge %M5", "", "3")]
+        public void IoScannerChannelRowsShowTheTriggerAndTheLengthsOfItsAccess(IoScannerChannelTrigger trigger, IoScannerChannelAccessType access, string triggerInfo, string readLength, string writeLength)
+        {
+            var line = Host.LoadProject(Fill).HardwareConfiguration.Plc.SerialLineConfiguration;
+            line.Protocol = Protocol.ProtocolIoScanner;
+            var device = new SerialLineIoScannerDeviceEntity { Name = "Drive1", SlaveAddress = "3" };
+            device.Channels.Add(new SerialLineIoScannerChannelEntity { Trigger = trigger, AccessType = access, CyclingTime = 5, MemoryBit = "%M5", ReadLength = 3, WriteLength = 3 });
+            line.IoScannerEntity.Devices.Add(device);
+
+            var settings = (ReportSerialLineData.IoScannerProtocolSettingsData)new ReportSerialLineData(line).ProtocolSettings;
+            var channel = settings.IoScannerDeviceData.Single().IoScannerChannelData.Single();
+
+            Assert.Equal(new[] { triggerInfo, readLength, writeLength }, new[] { channel.TriggerInfo, channel.ReadLength, channel.WriteLength });
+            Assert.Equal("3", settings.IoScannerDeviceData.Single().SlaveAddress);
+        }
+
+        [Fact]
+        public void RemoteServerRowsInsertTheIndexAndLabelTheIpAddress()
+        {
+            var cpu = Host.LoadProject(Fill).HardwareConfiguration.Plc.Cpu;
+            var server = new RemoteServer { Name = "Scale", DeviceId = 0, SlaveAddress = "192.168.1.20", ResponseTime = "1000", InitRequestUnitId = "255", ChannelUnitId = "1" };
+            server.Channels.Add(new SerialLineIoScannerChannelEntity());
+            cpu.EthernetConfiguration.ModbusTcpSlave.Devices.Add(server);
+
+            var row = new ReportModbusTcpSlaveData(cpu.EthernetConfiguration.ModbusTcpSlave).RemoteServers.Single();
+
+            Assert.Equal(new[] { "1", "192.168.1.20", "1000", "Yes", "1" }, new[] { row.Index, row.SlaveAddress, row.ResponseTime, row.Scanned, row.ChannelUnitId });
+            Assert.Contains("IP address: 192.168.1.20", row.ToValues(false).Select(kv => kv.Key + kv.Value));
+        }
+
+        [Theory]
+        [InlineData(IpAllocationModes.FixedAddress, 10)]
+        [InlineData(IpAllocationModes.ByDhcp, 7)]
+        public void EthernetRowsShowTheAddressesOnlyForAFixedAddress(IpAllocationModes mode, int rows)
+        {
+            var cpu = Host.LoadProject(Fill).HardwareConfiguration.Plc.Cpu;
+            cpu.EthernetConfiguration.IpAllocationMode = mode;
+
+            var values = Texts(new ReportEthernetData(cpu).ToValues());
+
+            Assert.Equal(rows, values.Length);
+            Assert.Equal(mode == IpAllocationModes.FixedAddress, values.Contains("IP address: 192.168.1.10"));
+        }
+
+        [Theory]
+        [InlineData(HscTypeEnum.SimpleCounter, "Type of HSC|Mode|Double word")]
+        [InlineData(HscTypeEnum.FrequencyMeter, "Type of HSC|Double word|Time window")]
+        [InlineData(HscTypeEnum.MainDualModuloLoopQuadX4, "Type of HSC|Mode|Dual phase type|Double word")]
+        public void HscPropertiesDependOnTheCounterType(HscTypeEnum type, string keys)
+        {
+            var hsc = Host.LoadProject(Fill).HardwareConfiguration.Plc.Cpu.HighSpeedCounters[0];
+            hsc.Type = type;
+
+            var rows = new ReportHighSpeedCounterData { HscType = hsc.Type }.GetGeneralProperties();
+
+            Assert.Equal(keys, string.Join("|", rows.Cast<KeyValueData>().Select(kv => kv.Key.TrimEnd(' ', ':'))));
+        }
+
+        [Theory]
+        [InlineData(PtoTypeEnum.PLS, null, 5)]
+        [InlineData(PtoTypeEnum.PWM, null, 4)]
+        [InlineData(PtoTypeEnum.FREQGEN, null, 3)]
+        [InlineData(PtoTypeEnum.PTO, null, 9)]
+        [InlineData(PtoTypeEnum.PTO, "-1000 / 1000", 10)]
+        [InlineData(PtoTypeEnum.NotConfigured, null, 0)]
+        public void PulseGeneratorPropertiesDependOnTheGeneratorType(PtoTypeEnum type, string softwareLimit, int rows)
+        {
+            var pto = Host.LoadProject(Fill).HardwareConfiguration.Plc.Cpu.PulseTrainOutputs[0];
+            pto.Type = type;
+
+            var data = new ReportPulseGeneratorData { PtoType = pto.Type, SoftwareLimit = softwareLimit };
+
+            Assert.Equal(rows, data.GetGeneralProperties().Count());
+        }
+
+        [Fact]
+        public void MotionTaskTableListsStepsUpToTheLastConfiguredOne()
+        {
+            var project = Host.LoadProject(Fill);
+            var table = project.SoftwareConfiguration.MotionTaskTables[0];
+            var velocity = project.SoftwareConfiguration.FunctionBlocks.OfType<McMoveVelocityPto>().Single();
+            velocity.Velocity.Value = 50;
+            velocity.Direction.Value = Direction.McNegativeDirection;
+            table.MotionSteps[2].Type = MotionStepTypeEnum.MoveVelocity;
+            table.MotionSteps[2].Pto = velocity.Address;
+            table.ProbeEventWindowOnly = true;
+            table.FirstPosition = "100";
+            table.LastPosition = "250";
+
+            var report = new ReportPtoMotionTaskTable(table);
+
+            Assert.Equal(new[] { 1, 2, 3 }, report.MotionSteps.Select(step => step.Step));
+            Assert.Equal("-50", report.MotionSteps[2].Velocity);
+            Assert.Null(report.MotionSteps[0].Velocity);
+            Assert.Equal("100 - 250", report.ProbeEventPosition);
+        }
+
+        [Fact]
+        public void WatchListKeepsOneRowPerAddress()
+        {
+            Host.LoadProject(Fill);
+            var watchList = new WatchListEntity { Name = "Tuning" };
+            watchList.WatchListItemEntities.Add(new WatchListItemEntity { Address = "%mw2", IsTraced = true });
+            watchList.WatchListItemEntities.Add(new WatchListItemEntity { Address = "%MW2" });
+            watchList.WatchListItemEntities.Add(new WatchListItemEntity { Address = "%MW3" });
+
+            var table = new ReportAnimationTableData(watchList);
+
+            Assert.Equal(new[] { "%MW2X", "%MW3" }, table.Items.Select(item => item.Address + item.Trace));
+        }
+
+        [Fact]
+        public void ReportConfigurationChangesMarkItDirtyAndLoadCopiesThem()
+        {
+            var configuration = new ReportConfiguration();
+            configuration.SetDeepClean();
+            var id = Guid.NewGuid();
+
+            configuration.SubReportConfigurations.Add(new SubReportConfiguration { Id = id, IsActivated = true, PrintOnlyUsedData = true });
+            var dirtyAfterAdd = configuration.IsDeepDirty();
+            configuration.SetDeepClean();
+            configuration.PageSetup.Top = 50;
+            var dirtyAfterMargin = configuration.IsDeepDirty();
+            var copy = new ReportConfiguration();
+            copy.Load(configuration);
+
+            Assert.True(dirtyAfterAdd);
+            Assert.True(dirtyAfterMargin);
+            Assert.True(copy.SearchSubReportConfiguration(id).PrintOnlyUsedData);
+            Assert.NotSame(configuration.SubReportConfigurations[0], copy.SearchSubReportConfiguration(id));
+            Assert.Equal(50, copy.PageSetup.Margins.Top);
         }
     }
 }
