@@ -79,8 +79,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
             PhysicalMedium = EnumLocalizationHelper.GetEnumMemberLocalization(entity.PhysicalMedium);
             Polarization = entity.Polarization.Name;
 
-            // Only these four protocols get settings; any other value leaves ProtocolSettings
-            // null, so ToProtocolSettingsValues would then throw on the null reference.
+            // Only these four protocols get settings; any other value (None) leaves
+            // ProtocolSettings null, and ToProtocolSettingsValues then gives no rows.
             switch (entity.Protocol)
             {
                 case Protocol.ProtocolAscii:
@@ -140,9 +140,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
         /// <returns></returns>
         public IEnumerable<KeyValueData> ToProtocolSettingsValues()
         {
-            // Assumes the constructor matched a known protocol; ProtocolSettings is null
-            // otherwise.
-            return ProtocolSettings.ToValues();
+            // ProtocolSettings is null when the line runs no protocol.
+            return ProtocolSettings == null ? new KeyValueData[0] : ProtocolSettings.ToValues();
         }
 
         /// <summary>
@@ -194,9 +193,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
                 Values.Add(new KeyValueData(LocalizationResources.labelTimeBetweenFrames, entity.TimeBetweenFrames.ToString(CultureInfo.InvariantCulture)));
                 Values.Add(new KeyValueData(LocalizationResources.labelTransmissionMode, EnumLocalizationHelper.GetEnumMemberLocalization(transmissionMode)));
                 Values.Add(new KeyValueData(LocalizationResources.labelAddressing, EnumLocalizationHelper.GetEnumMemberLocalization(addressing)));
-                // The slave address is listed only with fixed addressing; otherwise the address
+                // The slave address is listed only with slave addressing; otherwise the address
                 // row is absent.
-                if (addressing == Addressing.Fixed)
+                if (addressing == Addressing.SlaveAddressing)
                 {
                     Values.Add(new KeyValueData(LocalizationResources.Address, slaveId.ToString(CultureInfo.InvariantCulture)));
                 }
@@ -564,7 +563,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
                 // The trailing space separates the trigger name from the period or memory bit
                 // appended next.
                 TriggerInfo = EnumLocalizationHelper.GetEnumMemberLocalization(ioScannerChannelEntity.Trigger) + " ";
-                if (ioScannerChannelEntity.Trigger == IoScannerChannelTrigger.Cyclic)
+                if (ioScannerChannelEntity.Trigger == IoScannerChannelTrigger.IoScannerChannelTriggerCyclic)
                 {
                     // The appended "0" multiplies the cycle time by ten, so the stored value is
                     // taken as tens of milliseconds: 5 is printed as "50 ms".
@@ -692,7 +691,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
             // The key must be renamed before the insert, while idxSlaveAddr still points at the
             // slave-address row; after the insert that row moves to index 4 and is labelled as the
             // IP address.
-            Values[idxSlaveAddr].Key = LocalizationResources.IPAddress;
+            Values[idxSlaveAddr].Key = LocalizationResources.IPAddress.WithColon();
             // Post-increment inserts at 3 and then moves idxSlaveAddr to 4, so the base getters
             // keep reaching the right rows. The index is shown one-based: DeviceId 0 prints as 1.
             Values.Insert(idxSlaveAddr++, new KeyValueData(LocalizationResources.Index, (remoteServer.DeviceId + 1).ToString()));
