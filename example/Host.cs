@@ -6,6 +6,8 @@ using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects;
 
 namespace JaldeMex.Automation.SoMachineBasic.Example
 {
@@ -49,12 +51,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Example
         /// <summary>
         /// Loads a project the way the IDE does: announces the load, lets the caller fill the
         /// descriptor, announces the end of the load (PlcObjects indexes the project then), and
-        /// leaves the project clean.
+        /// leaves the project clean. The arguments tell a load that comes from an upload or a
+        /// read image apart from the opening of a file (the default).
         /// </summary>
-        public static ProjectDescriptor LoadProject(Action<ProjectDescriptor> fill)
+        public static ProjectDescriptor LoadProject(Action<ProjectDescriptor> fill, ProjectLoadedEventArgs args = null)
         {
             ProjectDescriptor project = Start().CurrentProject;
-            var args = new ProjectLoadedEventArgs();
+            args = args ?? new ProjectLoadedEventArgs();
             project.RaiseNewProjectLoading(args);
             DirtyService.StackDeactivation();
             try
@@ -72,6 +75,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Example
             project.SoftwareConfiguration.SetDeepClean();
             DirtyService.IsProjectDirty = false;
             return project;
+        }
+
+        /// <summary>
+        /// Creates the memory objects of a project the way the IDE does for a project on its CPU:
+        /// each memory table of the software configuration is sized to the CPU's limit, the
+        /// missing objects made at their index and those past the limit dropped. Called from a
+        /// project fill, once its CPU is set.
+        /// </summary>
+        public static void CreateMemoryObjects(ProjectDescriptor project)
+        {
+            var software = project.SoftwareConfiguration;
+            PlcObjects.UpdateCollection(PlcObjectLimitationConstants.MemoryBitLimitation, software.MemoryBits, i => new MemoryBit { Index = i, Address = "%M" + i });
+            PlcObjects.UpdateCollection(PlcObjectLimitationConstants.MemoryWordLimitation, software.MemoryWords, i => new MemoryWord { Index = i, Address = "%MW" + i });
+            PlcObjects.UpdateCollection(PlcObjectLimitationConstants.MemoryDoubleWordLimitation, software.MemoryDoubleWords, i => new MemoryDoubleWord { Index = i, Address = "%MD" + i });
+            PlcObjects.UpdateCollection(PlcObjectLimitationConstants.MemoryFloatLimitation, software.MemoryFloats, i => new MemoryFloat { Index = i, Address = "%MF" + i });
+            PlcObjects.UpdateCollection(PlcObjectLimitationConstants.ConstantWordLimitation, software.ConstantWords, i => new ConstantWord { Index = i, Address = "%KW" + i });
+            PlcObjects.UpdateCollection(PlcObjectLimitationConstants.ConstantDoubleWordLimitation, software.ConstantDoubleWords, i => new ConstantDoubleWord { Index = i, Address = "%KD" + i });
+            PlcObjects.UpdateCollection(PlcObjectLimitationConstants.ConstantFloatLimitation, software.ConstantMemoryFloats, i => new ConstantFloat { Index = i, Address = "%KF" + i });
         }
 
         private sealed class Locator : ServiceLocatorImplBase

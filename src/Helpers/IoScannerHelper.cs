@@ -45,22 +45,24 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Helpers
         }
 
         /// <summary>
-        /// Returns the base number that device ids are added to in scanner addresses: 300 for
-        /// Modbus TCP, 100 for serial line 1, otherwise 200. Ethernet is tested first here but last
-        /// in GetIoScannerEntity, so if both are set to scan, the two methods name different lines.
+        /// Returns the base number that device ids are added to in scanner addresses, for the line
+        /// GetIoScannerEntity returns, checked in the same order: 100 for serial line 1, 200 for
+        /// the second serial line, 300 for Modbus TCP; 200 when no line scans.
         /// </summary>
         public static int GetIoScannerDeviceIndex(ProjectDescriptor project)
         {
             var serialLineIndex = 100;
             var plc = project.HardwareConfiguration.Plc;
 
-            if (plc.Cpu.EthernetConfiguration != null && plc.Cpu.EthernetConfiguration.ModbusTcpSlave != null && plc.Cpu.EthernetConfiguration.ModbusTcpSlave.IsIoScanner)
-            {
-                serialLineIndex = 300;
-            }
-            else if (plc.SerialLineConfiguration.Protocol != Protocol.ProtocolIoScanner)
+            if (plc.SerialLineConfiguration.Protocol != Protocol.ProtocolIoScanner)
             {
                 serialLineIndex = 200;
+                var serialLine2 = SerialLineHelper.GetSL2Entity(plc);
+                if ((serialLine2 == null || serialLine2.Protocol != Protocol.ProtocolIoScanner)
+                    && plc.Cpu.EthernetConfiguration != null && plc.Cpu.EthernetConfiguration.ModbusTcpSlave != null && plc.Cpu.EthernetConfiguration.ModbusTcpSlave.IsIoScanner)
+                {
+                    serialLineIndex = 300;
+                }
             }
 
             return serialLineIndex;

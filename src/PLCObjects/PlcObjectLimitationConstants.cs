@@ -18,19 +18,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         public const int ShiftBitRegisterLimitation = 16;
 
         /// <summary>
-        /// Limitation based on the plc.
+        /// Limitation based on the plc: the technical configuration of the current project's CPU,
+        /// looked up on each use through the registered context, so the limits follow the CPU.
         /// </summary>
-        private static readonly TechnicalConfiguration _technicalConf;
-
-        /// <summary>
-        /// Initializes the <see cref="PlcObjectLimitationConstants"/> class.
-        /// </summary>
-        static PlcObjectLimitationConstants()
+        private static TechnicalConfiguration _technicalConf
         {
-            // Runs once, on first use of any static member, and needs a registered context with a
-            // current project and CPU; the limits stay tied to that CPU even if the project
-            // changes later.
-            _technicalConf = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject.HardwareConfiguration.Plc.Cpu.TechnicalConfiguration;
+            get { return ServiceLocator.Current.GetInstance<ISoMachineBasicContext>().CurrentProject.HardwareConfiguration.Plc.Cpu.TechnicalConfiguration; }
         }
 
         /// <summary>

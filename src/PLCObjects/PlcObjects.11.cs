@@ -420,7 +420,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// </summary>
         public static readonly Regex BusCouplerAddress = new Regex( "(Q|QW|I|IW|IWS|QWS)(1|2|3)([0-9]{2})\\.([0-9]+)\\.([0-9]+)" );
 
-        public static readonly Regex BusCouplerNetworkAddress = new Regex( "(Q|QW|I|IW|IWS|QWS)(1|2|3)([0-9]{2})\\.([0-9]+)\\.([0-9]+)" );
+        /// <summary>
+        /// The network form a bus-coupler address converts to: the image (IWN or QWN), the network,
+        /// the coupler, the channel, the word offset and an optional ":X" bit.
+        /// </summary>
+        public static readonly Regex BusCouplerNetworkAddress = new Regex( "(IWN|QWN)(1|2|3)([0-9]{2})\\.([0-9]+)\\.([0-9]+)(:X[0-9]+)?" );
 
         /// <summary>
         /// Static, so this set is shared by all PlcObjects instances.
