@@ -230,6 +230,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         }
 
         /// <summary>
+        /// A copy of the PLC keeps its serial line settings, Modbus and I/O scanner alike, with
+        /// devices, channels and init requests of its own.
+        /// </summary>
+        [Fact]
+        public void ClonedPlcKeepsItsSerialLineWithoutSharingDevices()
+        {
+            var context = Host.Start();
+            Host.LoadProject(project =>
+            {
+                var plc = ResetLines(project);
+                plc.SerialLineConfiguration.Protocol = Protocol.ProtocolIoScanner;
+                plc.SerialLineConfiguration.Baud = Baud.Baud38400;
+                plc.SerialLineConfiguration.ModbusEntity.Addressing = Addressing.MasterAddressing;
+                plc.SerialLineConfiguration.IoScannerEntity.Devices.Add(Device(1));
+                plc.SerialLineConfiguration.IoScannerEntity.Devices.Add(Device(2));
+            });
+            var line = context.CurrentProject.HardwareConfiguration.Plc.SerialLineConfiguration;
+
+            var copy = ((PlcEntity)context.CurrentProject.HardwareConfiguration.Plc.Clone()).SerialLineConfiguration;
+
+            Assert.Equal(Protocol.ProtocolIoScanner, copy.Protocol);
+            Assert.Equal(Baud.Baud38400, copy.Baud);
+            Assert.Equal(Addressing.MasterAddressing, copy.ModbusEntity.Addressing);
+            Assert.Equal(new[] { "dev1", "dev2" }, copy.IoScannerEntity.Devices.Select(d => d.Name));
+            Assert.Equal("7", copy.IoScannerEntity.Devices[1].InitRequests.Single().InitializationValue);
+            Assert.NotSame(line.IoScannerEntity.Devices[0], copy.IoScannerEntity.Devices[0]);
+        }
+
+        /// <summary>
         /// A bus coupler (device 1) with three modules: 20 digital inputs; 4 digital outputs and
         /// 2 analog inputs; 16 digital inputs. Its channel 2 reads and writes the coupler's image.
         /// </summary>
