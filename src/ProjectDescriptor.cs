@@ -1,5 +1,7 @@
 using System;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.UserLabels;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou;
 
@@ -14,6 +16,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
     {
         private readonly HardwareConfiguration _hardwareConfiguration;
         private readonly SoftwareConfiguration _softwareConfiguration;
+        private readonly KP_Application _displayConfiguration;
+        private readonly DisplayUserLabelsConfiguration _displayUserLabelsConfiguration;
 
         public ProjectDescriptor(string path, bool isNew)
         {
@@ -22,6 +26,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             ManagementLevel = ManagementLevel.ML7;
             _hardwareConfiguration = new HardwareConfiguration();
             _softwareConfiguration = new SoftwareConfiguration();
+            _displayConfiguration = new KP_Application();
+            _displayUserLabelsConfiguration = new DisplayUserLabelsConfiguration();
         }
 
         public event EventHandler<ProjectLoadedEventArgs> NewProjectLoading;
@@ -53,6 +59,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public SoftwareConfiguration SoftwareConfiguration
         {
             get { return _softwareConfiguration; }
+        }
+
+        /// <summary>
+        /// The keypad display application: its pages, actions and alarms.
+        /// </summary>
+        public KP_Application DisplayConfiguration
+        {
+            get { return _displayConfiguration; }
+        }
+
+        /// <summary>
+        /// The user labels of the keypad display, in each language.
+        /// </summary>
+        public DisplayUserLabelsConfiguration DisplayUserLabelsConfiguration
+        {
+            get { return _displayUserLabelsConfiguration; }
         }
 
         public void RaiseNewProjectLoading(ProjectLoadedEventArgs e)

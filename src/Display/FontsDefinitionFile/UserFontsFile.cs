@@ -111,7 +111,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.FontsDefinitionFil
                 return characters.ToArray();
             }
 
-            if (kpDataObject.Type == Entities.Display.NavigationStuffActionFile.Enum.DataObjectType.TEXT_ASCII || kpDataObject.Type == NavigationStuffActionFile.Enum.DataObjectType.TEXT_UNICODE)
+            if (kpDataObject.Type == Entities.Display.NavigationStuffActionFile.Enum.DataObjectType.TEXT || kpDataObject.Type == NavigationStuffActionFile.Enum.DataObjectType.TEXT_UNICODE)
             {
                 // Plain text is scanned only in single-language mode, and labels only in
                 // multilingual mode. So in each mode only the characters that will actually be
@@ -206,7 +206,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.FontsDefinitionFil
 
         protected internal override void load(byte[] data, int position = 0)
         {
-            base.load(data, position);
+            // Only the header is read, as for the labels file: setData is unsupported.
+            serializer.RawDeserialize(data, position);
         }
 
         public override void addToExportBuffer()

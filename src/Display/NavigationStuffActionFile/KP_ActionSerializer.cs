@@ -41,9 +41,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         /// <returns>The resulting structure</returns>
         internal override KP_ActionStruct? CreateAndFillStruct(KP_Action _object)
         {
-            // An action with no target or with EventType.NONE yields no structure, so it takes no
+            // An action with no target or with EventType.NA yields no structure, so it takes no
             // space in the exported buffer.
-            if (_object.DoAction == null || _object.Event == EventType.NONE) return null;
+            if (_object.DoAction == null || _object.Event == EventType.NA) return null;
             KP_ActionStruct structure = new KP_ActionStruct
             {
                 eventId = (byte) _object.Event

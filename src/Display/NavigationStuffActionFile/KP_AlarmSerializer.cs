@@ -53,6 +53,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         }
 
         /// <summary>
+        /// Not used: Deserialize reads the bit and the message from the whole buffer.
+        /// </summary>
+        internal override void FillObject(KP_Alarm kpObject, KP_AlarmStruct kpStruct)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
         /// Export deep and sub object (Zone mainly)
         /// </summary>
         /// <param name="kpObject">The KP object.</param>

@@ -24,6 +24,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         {
         }
 
+        internal override KP_AllocatedMemoryStruct? CreateAndFillStruct(AllocatedMemory kpObject)
+        {
+            throw new NotImplementedException();
+        }
+
+        internal override void FillObject(AllocatedMemory kpObject, KP_AllocatedMemoryStruct kpStruct)
+        {
+            throw new NotImplementedException();
+        }
+
         internal override void Export(AllocatedMemory kpObject)
         {
             if (kpObject == null)

@@ -231,22 +231,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                     return KP_ImageSerializer.Instance.Deserialize(data, kpStruct.dataObjectAddress);
 
                 case DataObjectType.IO_VALUE:
-                    return KP_IOSerializer.Instance.Deserialize(serializerPointer.RawSerialize(kpStruct.dataObjectAddress));
+                    return KP_IOSerializer.Instance.Deserialize(serializerPointer.RawSerialize(kpStruct.dataObjectAddress), null);
 
                 case DataObjectType.MEMORY_VALUE:
-                    return KP_MemorySerializer.Instance.Deserialize(serializerPointer.RawSerialize(kpStruct.dataObjectAddress));
+                    return KP_MemorySerializer.Instance.Deserialize(serializerPointer.RawSerialize(kpStruct.dataObjectAddress), null);
 
                 case DataObjectType.DATE_VALUE:
                     return KP_DateSystemSerializer.Instance.Deserialize(data, kpStruct.dataObjectAddress);
 
                 case DataObjectType.PAGE_PARAMETER:
-                    return KP_PageParameterSerializer.Instance.Deserialize(serializerPointer.RawSerialize(kpStruct.dataObjectAddress));
+                    return KP_PageParameterSerializer.Instance.Deserialize(serializerPointer.RawSerialize(kpStruct.dataObjectAddress), null);
 
                 case DataObjectType.BIT_FIXED_VALUE:
-                    return KP_BitValueSerializer.Instance.Deserialize(serializerPointer.RawSerialize(kpStruct.dataObjectAddress));
+                    return KP_BitValueSerializer.Instance.Deserialize(serializerPointer.RawSerialize(kpStruct.dataObjectAddress), null);
 
                 case DataObjectType.DWORD_FIXED_VALUE:
-                    return KP_WordValueSerializer.Instance.Deserialize(serializerPointer.RawSerialize(kpStruct.dataObjectAddress));
+                    return KP_WordValueSerializer.Instance.Deserialize(serializerPointer.RawSerialize(kpStruct.dataObjectAddress), null);
 
                 case DataObjectType.CALL_FUNCTION:
                     return KP_FunctionSerializer.Instance.Deserialize(data, kpStruct.dataObjectAddress);
@@ -341,7 +341,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
             {
                 case (byte) MemorySpace.Configuration:
                     return KP_AllocatedConfSerializer.Instance.getAddress((int) kpStruct.dataObjectAddress);
-                case (byte) MemorySpace.Data:
+                case (byte) MemorySpace.Memory:
                     return KP_AllocatedMemorySerializer.Instance.getAddress((int) kpStruct.dataObjectAddress);
             }
 

@@ -111,31 +111,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
             else if (typeof(IoValue) == kpObject.GetType())
             {
                 KP_IOSerializer kpIOSerializer = KP_IOSerializer.Instance;
-                KP_DataObjectSerializerPointerStruct kpDataOSP = kpIOSerializer.Serialize((IoValue)kpObject);
+                byte[] kpDataOSP = kpIOSerializer.Serialize((IoValue)kpObject);
                 kpObject.AddressValue = serializerPointer.RawDeserialize(kpDataOSP);
             }
             else if (typeof(MemoryValue) == kpObject.GetType())
             {
                 KP_MemorySerializer kpMemorySerializer = KP_MemorySerializer.Instance;
-                KP_DataObjectSerializerPointerStruct kpDataOSP = kpMemorySerializer.Serialize((MemoryValue)kpObject);
+                byte[] kpDataOSP = kpMemorySerializer.Serialize((MemoryValue)kpObject);
                 kpObject.AddressValue = serializerPointer.RawDeserialize(kpDataOSP);
             }
             else if (typeof(PageParameter) == kpObject.GetType())
             {
                 KP_PageParameterSerializer kpPageParameterSerializer = KP_PageParameterSerializer.Instance;
-                KP_DataObjectSerializerPointerStruct kpDataOSP = kpPageParameterSerializer.Serialize((PageParameter)kpObject);
+                byte[] kpDataOSP = kpPageParameterSerializer.Serialize((PageParameter)kpObject);
                 kpObject.AddressValue = serializerPointer.RawDeserialize(kpDataOSP);
             }
             else if (typeof(BitValue) == kpObject.GetType())
             {
                 KP_BitValueSerializer kpBitValueSerializer = KP_BitValueSerializer.Instance;
-                KP_DataObjectSerializerPointerStruct kpDataOSP = kpBitValueSerializer.Serialize((BitValue)kpObject);
+                byte[] kpDataOSP = kpBitValueSerializer.Serialize((BitValue)kpObject);
                 kpObject.AddressValue = serializerPointer.RawDeserialize(kpDataOSP);
             }
             else if (typeof(WordValue) == kpObject.GetType())
             {
                 KP_WordValueSerializer kpWordValueSerializer = KP_WordValueSerializer.Instance;
-                KP_DataObjectSerializerPointerStruct kpDataOSP = kpWordValueSerializer.Serialize((WordValue)kpObject);
+                byte[] kpDataOSP = kpWordValueSerializer.Serialize((WordValue)kpObject);
                 kpObject.AddressValue = serializerPointer.RawDeserialize(kpDataOSP);
             }
             else if (typeof(KP_Function) == kpObject.GetType())
@@ -246,15 +246,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                 case DataObjectType.IO_VALUE:
                     KP_IOSerializer kpIOSerializer = KP_IOSerializer.Instance;
                     // For pointer-style values the address field holds the value itself, so it is
-                    // unpacked into a pointer structure rather than used as an offset into the
+                    // unpacked into its bytes rather than used as an offset into the
                     // data.
-                    KP_DataObjectSerializerPointerStruct kpDataOSP = serializerPointer.RawSerialize(kpStruct.dataObjectAddress);
-                    IoValue kpIOValue = kpIOSerializer.Deserialize(kpDataOSP);
+                    byte[] kpDataOSP = serializerPointer.RawSerialize(kpStruct.dataObjectAddress);
+                    IoValue kpIOValue = kpIOSerializer.Deserialize(kpDataOSP, null);
                     return kpIOValue;
                 case DataObjectType.MEMORY_VALUE:
                     KP_MemorySerializer kpMemorySerializer = KP_MemorySerializer.Instance;
-                    KP_DataObjectSerializerPointerStruct kpDataOSPM = serializerPointer.RawSerialize(kpStruct.dataObjectAddress);
-                    MemoryValue kpMemoryValue = kpMemorySerializer.Deserialize(kpDataOSPM);
+                    byte[] kpDataOSPM = serializerPointer.RawSerialize(kpStruct.dataObjectAddress);
+                    MemoryValue kpMemoryValue = kpMemorySerializer.Deserialize(kpDataOSPM, null);
                     return kpMemoryValue;
                 case DataObjectType.DATE_VALUE:
                     KP_DateSystemSerializer kpDateValueSerializer = KP_DateSystemSerializer.Instance;
@@ -262,18 +262,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                     return kpDateValue;
                 case DataObjectType.PAGE_PARAMETER:
                     KP_PageParameterSerializer KpPageParSer = KP_PageParameterSerializer.Instance;
-                    KP_DataObjectSerializerPointerStruct kpDataOSPPP = serializerPointer.RawSerialize(kpStruct.dataObjectAddress);
-                    PageParameter kpPageParameter = KpPageParSer.Deserialize(kpDataOSPPP);
+                    byte[] kpDataOSPPP = serializerPointer.RawSerialize(kpStruct.dataObjectAddress);
+                    PageParameter kpPageParameter = KpPageParSer.Deserialize(kpDataOSPPP, null);
                     return kpPageParameter;
                 case DataObjectType.BIT_FIXED_VALUE:
                     KP_BitValueSerializer KpBitValSer = KP_BitValueSerializer.Instance;
-                    KP_DataObjectSerializerPointerStruct kpDataOSPBV = serializerPointer.RawSerialize(kpStruct.dataObjectAddress);
-                    BitValue kpBitValue = KpBitValSer.Deserialize(kpDataOSPBV);
+                    byte[] kpDataOSPBV = serializerPointer.RawSerialize(kpStruct.dataObjectAddress);
+                    BitValue kpBitValue = KpBitValSer.Deserialize(kpDataOSPBV, null);
                     return kpBitValue;
                 case DataObjectType.DWORD_FIXED_VALUE:
                     KP_WordValueSerializer KpWordValSer = KP_WordValueSerializer.Instance;
-                    KP_DataObjectSerializerPointerStruct kpDataOSPWV = serializerPointer.RawSerialize(kpStruct.dataObjectAddress);
-                    WordValue kpWordValue = KpWordValSer.Deserialize(kpDataOSPWV);
+                    byte[] kpDataOSPWV = serializerPointer.RawSerialize(kpStruct.dataObjectAddress);
+                    WordValue kpWordValue = KpWordValSer.Deserialize(kpDataOSPWV, null);
                     return kpWordValue;
                 case DataObjectType.CALL_FUNCTION:
                     KP_FunctionSerializer kpFunctionValueSerializer = KP_FunctionSerializer.Instance;

@@ -275,6 +275,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         }
 
         /// <summary>
+        /// Not used: the record is read through FillObject(byte[], KP_DataObjectStruct), which
+        /// needs the whole buffer.
+        /// </summary>
+        internal override void FillObject(KP_DataObject kpObject, KP_DataObjectStruct kpStruct)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
         /// Reads the object a given record points to. Value types are rebuilt from the address bits
         /// themselves, so no data buffer is needed for them.
         /// </summary>

@@ -1,4 +1,5 @@
 using System;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile
 {

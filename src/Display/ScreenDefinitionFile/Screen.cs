@@ -219,7 +219,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
             foreach (Structure<UmasScreenStruct>.Pair<ulong, byte[]> structure in Structure<UmasScreenStruct>.structures)
             {
                 System.Buffer.BlockCopy(
-                    System.BitConverter.GetBytes(Structure<ushort>.getAddress(System.BitConverter.ToUInt16(structure.Item2, 0))),
+                    System.BitConverter.GetBytes(StructureUInt16<ushort>.getAddress(System.BitConverter.ToUInt16(structure.Item2, 0))),
                     0,
                     structure.Item2,
                     0,
@@ -228,7 +228,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
                 for (int i = 0; structure.Item2[2] > i; ++i)
                 {
                     System.Buffer.BlockCopy(
-                        System.BitConverter.GetBytes(Structure<UmasZoneStruct>.getAddress(System.BitConverter.ToUInt16(structure.Item2, (int)position))),
+                        System.BitConverter.GetBytes(StructureUInt16<UmasZoneStruct>.getAddress(System.BitConverter.ToUInt16(structure.Item2, (int)position))),
                         0,
                         structure.Item2,
                         (int)position,
@@ -241,7 +241,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
                 if (0 != structure.Item2[position])
                 {
                     System.Buffer.BlockCopy(
-                        System.BitConverter.GetBytes(Structure<UmasBackgroundObjectStruct>.getAddress(System.BitConverter.ToUInt16(structure.Item2, position + 1))),
+                        System.BitConverter.GetBytes(StructureUInt16<UmasBackgroundObjectStruct>.getAddress(System.BitConverter.ToUInt16(structure.Item2, position + 1))),
                         0,
                         structure.Item2,
                         position + 1,
@@ -253,7 +253,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
                 if (0 != structure.Item2[position])
                 {
                     System.Buffer.BlockCopy(
-                        System.BitConverter.GetBytes(Structure<UmasWidgetStruct>.getAddress(System.BitConverter.ToUInt16(structure.Item2, position + 1))),
+                        System.BitConverter.GetBytes(StructureUInt16<UmasWidgetStruct>.getAddress(System.BitConverter.ToUInt16(structure.Item2, position + 1))),
                         0,
                         structure.Item2,
                         position + 1,
@@ -267,7 +267,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
                 for (int i = 0; numberOfScrollBar > i; ++i)
                 {
                     System.Buffer.BlockCopy(
-                        System.BitConverter.GetBytes(Structure<UmasScrollBarStruct>.getAddress(System.BitConverter.ToUInt16(structure.Item2, (int)position))),
+                        System.BitConverter.GetBytes(StructureUInt16<UmasScrollBarStruct>.getAddress(System.BitConverter.ToUInt16(structure.Item2, (int)position))),
                         0,
                         structure.Item2,
                         (int)position,

@@ -32,7 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
             foreach (Structure<UmasScreenFileStruct>.Pair<ulong, byte[]> structure in Structure<UmasScreenFileStruct>.structures)
             {
                 System.Buffer.BlockCopy(
-                    System.BitConverter.GetBytes(Structure<UmasScreenFileStruct>.EndianSwap(totalSize)),
+                    System.BitConverter.GetBytes(StructureUInt16<UmasScreenFileStruct>.EndianSwap(totalSize)),
                     0,
                     structure.Item2,
                     1,
@@ -158,7 +158,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
             nextStructAddress += StructureUInt16<UmasScreenSummaryStruct>.TotalOutputSize;
 
             // Truncation position. truncation file knows its structures
-            System.Buffer.BlockCopy(System.BitConverter.GetBytes(Structure<UmasTruncationListStruct>.getAddress(1)), 0, dataToExport, nextStructAddress, 2);
+            System.Buffer.BlockCopy(System.BitConverter.GetBytes(StructureUInt16<UmasTruncationListStruct>.getAddress(1)), 0, dataToExport, nextStructAddress, 2);
             nextStructAddress += 2;
 
             System.Buffer.BlockCopy(Structure<UmasScreenStruct>.getExportBuffer(), 0, dataToExport, nextStructAddress, StructureUInt16<UmasScreenStruct>.TotalOutputSize);

@@ -61,7 +61,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
             foreach (Structure<UmasScreenSummaryStruct>.Pair<ulong, byte[]> structure in Structure<UmasScreenSummaryStruct>.structures)
             {
                 System.Buffer.BlockCopy(
-                    System.BitConverter.GetBytes(Structure<UmasScreenStruct>.getAddress(System.BitConverter.ToUInt16(structure.Item2, 7))),
+                    System.BitConverter.GetBytes(StructureUInt16<UmasScreenStruct>.getAddress(System.BitConverter.ToUInt16(structure.Item2, 7))),
                     0,
                     structure.Item2,
                     7,

@@ -253,49 +253,49 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.Tools
                 // 0x1000 and a 0x40-byte header, pages start at 0x1040. This order must match the
                 // copy order further down and the sum in PrepareExportAndGetSizeFL3. Otherwise
                 // stored pointers would land inside the wrong block.
-                KP_ApplicationStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_ApplicationStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += serializer.TotalOutputSize;
-                KP_PageStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_PageStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_PageSerializer.Instance.TotalOutputSize;
-                KP_ZoneStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_ZoneStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_ZoneSerializer.Instance.TotalOutputSize;
-                KP_ObjectStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_ObjectStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_ObjectSerializer.Instance.TotalOutputSize;
-                KP_AttributeStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_AttributeStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_AttributeSerializer.Instance.TotalOutputSize;
-                KP_DataObjectStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_DataObjectStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_DataObjectSerializer.Instance.TotalOutputSize;
-                KP_TextStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_TextStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_TextSerializer.Instance.TotalOutputSize;
-                KP_LabelStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_LabelStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_LabelSerializer.Instance.TotalOutputSize;
-                KP_ImageStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_ImageStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_ImageSerializer.Instance.TotalOutputSize;
-                KP_IOStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_IOStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_IOSerializer.Instance.TotalOutputSize;
-                KP_MemoryStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_MemoryStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_MemorySerializer.Instance.TotalOutputSize;
-                KP_BitStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_BitStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_BitValueSerializer.Instance.TotalOutputSize;
-                KP_WordStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_WordStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_WordValueSerializer.Instance.TotalOutputSize;
-                KP_PageParameterStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_PageParameterStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_PageParameterSerializer.Instance.TotalOutputSize;
-                KP_FunctionStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_FunctionStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_FunctionSerializer.Instance.TotalOutputSize;
-                KP_TemporaryVariableStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_TemporaryVariableStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_TemporaryVariableSerializer.Instance.TotalOutputSize;
-                KP_TemporaryStrVariableStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_TemporaryStrVariableStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_TemporaryStrVariableSerializer.Instance.TotalOutputSize;
-                KP_GraphStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_GraphStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_GraphSerializer.Instance.TotalOutputSize;
-                KP_ActionStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_ActionStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_ActionSerializer.Instance.TotalOutputSize;
-                KP_NavigationStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_NavigationStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_NavigationSerializer.Instance.TotalOutputSize;
-                KP_AlarmStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_AlarmStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_AlarmSerializer.Instance.TotalOutputSize;
-                KP_DateStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_DateStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_DateSystemSerializer.Instance.TotalOutputSize;
                 ///////////////////////////////
 
@@ -304,20 +304,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.Tools
                 // bytes of padding. With confStartAddress 0x2000, data object configuration
                 // therefore starts at 0x2004. The confData writer below skips the same 4 bytes.
                 currentConfPosition += 4; //kpLanguageCode takes two bytes, we add 2 bytes to have 2 bytes aligned
-                KP_DataObjectConfStruct.setStartAddress(currentConfPosition);
+                Structure<KP_DataObjectConfStruct>.setStartAddress(currentConfPosition);
                 currentConfPosition += KP_DataObjectConfSerializer.Instance.TotalOutputSize;
-                KP_AllocatedConfStruct.setStartAddress(currentConfPosition);
+                Structure<KP_AllocatedConfStruct>.setStartAddress(currentConfPosition);
                 currentConfPosition += KP_AllocatedConfSerializer.Instance.TotalOutputSize;
                 ///////////////////////////////
 
                 uint currentMemPosition = memoryStartAddress;
                 // The memory area has no header, so zone memory starts exactly at
                 // memoryStartAddress.
-                KP_ZoneMemoryStruct.setStartAddress(currentMemPosition);
+                Structure<KP_ZoneMemoryStruct>.setStartAddress(currentMemPosition);
                 currentMemPosition += KP_ZoneMemorySerializer.Instance.TotalOutputSize;
-                KP_DataObjectMemoryStruct.setStartAddress(currentMemPosition);
+                Structure<KP_DataObjectMemoryStruct>.setStartAddress(currentMemPosition);
                 currentMemPosition += KP_DataObjectMemorySerializer.Instance.TotalOutputSize;
-                KP_AllocatedMemoryStruct.setStartAddress(currentMemPosition);
+                Structure<KP_AllocatedMemoryStruct>.setStartAddress(currentMemPosition);
                 currentMemPosition += KP_AllocatedMemorySerializer.Instance.TotalOutputSize;
                 ///////////////////////////////
 
@@ -474,49 +474,49 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.Tools
                 // The block order must match the copy order below and the sum in
                 // PrepareExportAndGetSizeFL7, because pointers are computed from these start
                 // addresses.
-                KP_ApplicationStructFL7.setStartAddress(currentApplicationPosition);
+                Structure<KP_ApplicationStructFL7>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += serializer.TotalOutputSize;
-                KP_PageStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_PageStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_PageSerializer.Instance.TotalOutputSize;
-                KP_ZoneStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_ZoneStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_ZoneSerializer.Instance.TotalOutputSize;
-                KP_ObjectStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_ObjectStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_ObjectSerializer.Instance.TotalOutputSize;
-                KP_AttributeStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_AttributeStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_AttributeSerializer.Instance.TotalOutputSize;
-                KP_DataObjectStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_DataObjectStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_DataObjectSerializer.Instance.TotalOutputSize;
-                KP_TextStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_TextStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_TextSerializer.Instance.TotalOutputSize;
-                KP_LabelStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_LabelStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_LabelSerializer.Instance.TotalOutputSize;
-                KP_ImageStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_ImageStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_ImageSerializer.Instance.TotalOutputSize;
-                KP_IOStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_IOStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_IOSerializer.Instance.TotalOutputSize;
-                KP_MemoryStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_MemoryStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_MemorySerializer.Instance.TotalOutputSize;
-                KP_BitStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_BitStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_BitValueSerializer.Instance.TotalOutputSize;
-                KP_WordStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_WordStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_WordValueSerializer.Instance.TotalOutputSize;
-                KP_PageParameterStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_PageParameterStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_PageParameterSerializer.Instance.TotalOutputSize;
-                KP_FunctionStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_FunctionStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_FunctionSerializer.Instance.TotalOutputSize;
-                KP_TemporaryVariableStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_TemporaryVariableStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_TemporaryVariableSerializer.Instance.TotalOutputSize;
-                KP_TemporaryStrVariableStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_TemporaryStrVariableStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_TemporaryStrVariableSerializer.Instance.TotalOutputSize;
-                KP_GraphStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_GraphStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_GraphSerializer.Instance.TotalOutputSize;
-                KP_ActionStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_ActionStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_ActionSerializer.Instance.TotalOutputSize;
-                KP_NavigationStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_NavigationStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_NavigationSerializer.Instance.TotalOutputSize;
-                KP_AlarmStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_AlarmStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_AlarmSerializer.Instance.TotalOutputSize;
-                KP_DateStruct.setStartAddress(currentApplicationPosition);
+                Structure<KP_DateStruct>.setStartAddress(currentApplicationPosition);
                 currentApplicationPosition += KP_DateSystemSerializer.Instance.TotalOutputSize;
                 ///////////////////////////////
 
@@ -524,18 +524,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.Tools
                 // The language code and its padding take the first 4 bytes, mirroring the writer
                 // further down.
                 currentConfPosition += 4; //kpLanguageCode takes two bytes, we add 2 bytes to have 2 bytes aligned
-                KP_DataObjectConfStruct.setStartAddress(currentConfPosition);
+                Structure<KP_DataObjectConfStruct>.setStartAddress(currentConfPosition);
                 currentConfPosition += KP_DataObjectConfSerializer.Instance.TotalOutputSize;
-                KP_AllocatedConfStruct.setStartAddress(currentConfPosition);
+                Structure<KP_AllocatedConfStruct>.setStartAddress(currentConfPosition);
                 currentConfPosition += KP_AllocatedConfSerializer.Instance.TotalOutputSize;
                 ///////////////////////////////
 
                 uint currentMemPosition = memoryStartAddress;
-                KP_ZoneMemoryStruct.setStartAddress(currentMemPosition);
+                Structure<KP_ZoneMemoryStruct>.setStartAddress(currentMemPosition);
                 currentMemPosition += KP_ZoneMemorySerializer.Instance.TotalOutputSize;
-                KP_DataObjectMemoryStruct.setStartAddress(currentMemPosition);
+                Structure<KP_DataObjectMemoryStruct>.setStartAddress(currentMemPosition);
                 currentMemPosition += KP_DataObjectMemorySerializer.Instance.TotalOutputSize;
-                KP_AllocatedMemoryStruct.setStartAddress(currentMemPosition);
+                Structure<KP_AllocatedMemoryStruct>.setStartAddress(currentMemPosition);
                 currentMemPosition += KP_AllocatedMemorySerializer.Instance.TotalOutputSize;
                 ///////////////////////////////
 
