@@ -72,6 +72,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display
         {
             int rawSize = Marshal.SizeOf(typeof(T));
             IntPtr buffer = Marshal.AllocHGlobal(rawSize);
+            // The allocated memory is not cleared, and StructureToPtr writes neither padding nor
+            // unset (null) fixed arrays, so the buffer is zeroed first: the same structure then
+            // always gives the same bytes.
+            Marshal.Copy(new byte[rawSize], 0, buffer, rawSize);
             // false: the freshly allocated buffer holds no earlier structure to release.
             Marshal.StructureToPtr(item, buffer, false);
             byte[] rawDatas = new byte[rawSize];

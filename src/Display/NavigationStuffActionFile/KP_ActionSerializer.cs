@@ -43,7 +43,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         {
             // An action with no target or with EventType.NA yields no structure, so it takes no
             // space in the exported buffer.
-            if (_object.DoAction == null || _object.Event == EventType.NA) return null;
+            if (!IsExported(_object)) return null;
             KP_ActionStruct structure = new KP_ActionStruct
             {
                 eventId = (byte) _object.Event
@@ -61,6 +61,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
             structure.actionAddress = _object.DoAction.Position;
 
             return structure;
+        }
+
+        /// <summary>
+        /// Tells whether an action is written: one with no target or with EventType.NA is left
+        /// out, so the action counts stored with a run of actions count only the written ones.
+        /// </summary>
+        /// <param name="action">The action.</param>
+        /// <returns>true when the action gets a structure.</returns>
+        internal static bool IsExported(KP_Action action)
+        {
+            return action.DoAction != null && action.Event != EventType.NA;
         }
 
         /// <summary>

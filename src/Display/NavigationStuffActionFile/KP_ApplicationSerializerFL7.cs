@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Security.Cryptography;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.FileVerification;
@@ -247,7 +248,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                 if (kpObject.Actions.Count > Byte.MaxValue)
                     throw new StructureSerializerException();
 
-                objectCopy.numberOfActions = (byte)kpObject.Actions.Count;
+                objectCopy.numberOfActions = (byte)kpObject.Actions.Count(KP_ActionSerializer.IsExported);
                 // An empty list yields address 0, which Deserialize treats as absent.
                 objectCopy.actionsAddress = (UInt32)(kpObject.Actions.Count > 0 ? kpObject.Actions[0].Position : 0);
             }

@@ -293,7 +293,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
             {
                 case DataObjectType.TEXT:
                 case DataObjectType.TEXT_UNICODE:
-                    return KP_TextSerializer.Instance.Deserialize(data, kpStruct.dataObjectAddress);
+                    // A null object is written as a zeroed record (TEXT at address 0), so address 0
+                    // reads back as no object.
+                    return kpStruct.dataObjectAddress == 0 ? null : KP_TextSerializer.Instance.Deserialize(data, kpStruct.dataObjectAddress, (DataObjectType)kpStruct.objectType);
                 case DataObjectType.LABEL:
                     return KP_LabelSerializer.Instance.Deserialize(data, kpStruct.dataObjectAddress);
                 case DataObjectType.IMAGE:

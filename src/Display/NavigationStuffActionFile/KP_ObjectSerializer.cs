@@ -45,7 +45,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                 {
                     throw new StructureSerializerException();
                 }
-                kpStruct.nbActions = (byte)kpObject.Actions.Count;
+                kpStruct.nbActions = (byte)kpObject.Actions.Count(KP_ActionSerializer.IsExported);
                 // Only the first action's position is stored. The rest follow as fixed-size
                 // records.
                 kpStruct.actionsAddress = (uint)(0 < kpObject.Actions.Count ? kpObject.Actions[0].Position : 0);

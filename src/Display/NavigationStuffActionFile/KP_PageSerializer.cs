@@ -70,6 +70,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
             _pagesNameToId.Clear();
         }
 
+        /// <summary>
+        /// The page names are read again by each import, so the list starts empty.
+        /// </summary>
+        internal override void InitImport(uint bufferOffset)
+        {
+            base.InitImport(bufferOffset);
+            _pagesName.Clear();
+        }
+
         private KP_PageSerializer()
         {
             _pagesNameToId = new Dictionary<string, uint>();
@@ -113,7 +122,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                 {
                     throw new StructureSerializerException();
                 }
-                kpStruct.numberOfActions = (byte)kpObject.Actions.Count;
+                kpStruct.numberOfActions = (byte)kpObject.Actions.Count(KP_ActionSerializer.IsExported);
                 kpStruct.actionsAddress = (uint)(0 < kpObject.Actions.Count ? kpObject.Actions[0].Position : 0);
             }
             else
