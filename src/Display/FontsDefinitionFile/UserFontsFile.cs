@@ -82,8 +82,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.FontsDefinitionFil
                     }
                 }
 
-                // Help text is always scanned, whatever the multilingual setting.
-                characters.AddRange(item.HelpText.AsEnumerable());
+                // Help text is always scanned, whatever the multilingual setting. A page may have
+                // none.
+                characters.AddRange((item.HelpText ?? string.Empty).AsEnumerable());
             }
 
             // Sorting puts the characters in ascending UTF-16 code order before they go to the

@@ -71,18 +71,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
         /// <param name="data">The raw data</param>
         /// <param name="position">the position in the raw data of the ScreenLabel</param>
         public ObjectZone(byte[] data, int position)
-            : base(data, position)
+            : this()
         {
-            // This runs after the base constructor. The offset object is created only after
-            // loading, so it always starts with zero offsets and does not hold values from data.
-            _objectZoneOffset = new AttributeOffset();
+            load(data, position);
         }
         #endregion
 
         #region internal
         /// <summary>
-        /// Width and height are big-endian 16-bit words. The offset pointer is not followed when
-        /// reading.
+        /// Loads the zone and its offsets, which are held in a separate structure at the address
+        /// the zone stores.
+        /// </summary>
+        /// <param name="data">The raw data</param>
+        /// <param name="position">the position in the raw data of the object zone</param>
+        protected internal override void load(byte[] data, int position = 0)
+        {
+            var objectZoneStruct = serializer.RawDeserialize(data, position);
+            setData(objectZoneStruct);
+            _objectZoneOffset = new AttributeOffset(data, EndianSwap(objectZoneStruct.offsetListAddress));
+        }
+
+        /// <summary>
+        /// Width and height are big-endian 16-bit words. The offset pointer is followed by load.
         /// </summary>
         protected internal override void setData(UmasObjectZoneStruct umasObject)
         {
