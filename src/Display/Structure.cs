@@ -95,14 +95,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display
         /// Update umas structures addresses by a offset
         /// </summary>
         /// <param name="value">offset to apply</param>
-        internal static void setStartAddress(ulong value)
+        internal static void setStartAddress(long value)
         {
             // The old start is removed and the new one added, which moves every offset by the same
             // amount. For example, with startAddress 0x100, an entry at 0x120 goes to 0x220 when
             // value is 0x200.
             foreach (Pair<ulong, byte[]> p in structures)
-                p.Item1 = p.Item1 - startAddress + value;
-            startAddress = value;
+                p.Item1 = p.Item1 - startAddress + (ulong)value;
+            startAddress = (ulong)value;
         }
         /// <summary>
         /// Get the data of the current exporting work
@@ -304,10 +304,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display
         #endregion
 
 
-        internal static UInt16 TotalOutputSize
+        internal static int TotalOutputSize
         {
-            // Truncates silently when the total exceeds 0xFFFF.
-            get { return (UInt16)currentTotalSize; }
+            // Not cut to 16 bits, so that a file too long for 16-bit addresses can be detected.
+            get { return (int)currentTotalSize; }
         }
 
         /// <summary>

@@ -176,6 +176,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         }
 
         [Fact]
+        public void ScreenFileBeyondSixteenBitAddressesStopsTheExport()
+        {
+            Host.Start();
+            var screen = new Screen();
+            for (int i = 0; i < 255; i++)
+            {
+                screen.BackgroundObjects.Add(new BackgroundObject { HorizontalOffset = i, Data = new byte[255] });
+            }
+
+            var file = new ScreenFile();
+            file.Screens.Add(new ScreenSummary { ScreenName = "BIG", Screen = screen });
+
+            var exception = Assert.Throws<ExportException>(() => file.Export());
+            Assert.Equal(DisplayResources.FileTooLong, exception.Message);
+        }
+
+        [Fact]
         public void SecondExportGivesTheSameBytes()
         {
             ProjectDescriptor project = KeypadSample.Load(ManagementLevel.ML7, KeypadSample.Multilingual);

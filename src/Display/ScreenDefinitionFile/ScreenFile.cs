@@ -81,7 +81,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
             this.TruncationsInformations.addToExportBuffer();
 
             // start address
-            ushort nextStructAddress = 4;
+            int nextStructAddress = 4;
 
             Structure<UmasScreenSummaryStruct>.setStartAddress(nextStructAddress);
             nextStructAddress += StructureUInt16<UmasScreenSummaryStruct>.TotalOutputSize;
@@ -130,8 +130,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
             nextStructAddress += 2; // CRC
             nextStructAddress += 6; // First UMAS frame
 
-            // The addresses are 16-bit and nextStructAddress is a ushort, so a larger file wraps
-            // around during the additions instead of being caught by this check.
+            // The addresses are 16-bit, so the whole file must fit in 65535 bytes.
             if (ushort.MaxValue < nextStructAddress)
             {
                 throw new ExportException(DisplayResources.FileTooLong);
@@ -139,7 +138,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
 
             // This must run after every start address is set, because each update turns a stored
             // position into a final address through getAddress.
-            UpdateAddressInBuffer(nextStructAddress);
+            UpdateAddressInBuffer((ushort)nextStructAddress);
             ScreenSummary.UpdateAddressInBuffer();
             Screen.UpdateAddressInBuffer();
             Configuration.UpdateAddressInBuffer();
