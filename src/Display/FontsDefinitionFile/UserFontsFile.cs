@@ -82,8 +82,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.FontsDefinitionFil
                     }
                 }
 
-                // Help text is always scanned, whatever the multilingual setting.
-                characters.AddRange(item.HelpText.AsEnumerable());
+                // Help text is always scanned, whatever the multilingual setting. A page may have
+                // none.
+                characters.AddRange((item.HelpText ?? string.Empty).AsEnumerable());
             }
 
             // Sorting puts the characters in ascending UTF-16 code order before they go to the
@@ -111,7 +112,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.FontsDefinitionFil
                 return characters.ToArray();
             }
 
-            if (kpDataObject.Type == Entities.Display.NavigationStuffActionFile.Enum.DataObjectType.TEXT_ASCII || kpDataObject.Type == NavigationStuffActionFile.Enum.DataObjectType.TEXT_UNICODE)
+            if (kpDataObject.Type == Entities.Display.NavigationStuffActionFile.Enum.DataObjectType.TEXT || kpDataObject.Type == NavigationStuffActionFile.Enum.DataObjectType.TEXT_UNICODE)
             {
                 // Plain text is scanned only in single-language mode, and labels only in
                 // multilingual mode. So in each mode only the characters that will actually be
@@ -206,7 +207,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.FontsDefinitionFil
 
         protected internal override void load(byte[] data, int position = 0)
         {
-            base.load(data, position);
+            // Only the header is read, as for the labels file: setData is unsupported.
+            serializer.RawDeserialize(data, position);
         }
 
         public override void addToExportBuffer()

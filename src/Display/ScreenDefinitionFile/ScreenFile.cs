@@ -32,7 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
             foreach (Structure<UmasScreenFileStruct>.Pair<ulong, byte[]> structure in Structure<UmasScreenFileStruct>.structures)
             {
                 System.Buffer.BlockCopy(
-                    System.BitConverter.GetBytes(Structure<UmasScreenFileStruct>.EndianSwap(totalSize)),
+                    System.BitConverter.GetBytes(StructureUInt16<UmasScreenFileStruct>.EndianSwap(totalSize)),
                     0,
                     structure.Item2,
                     1,
@@ -81,7 +81,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
             this.TruncationsInformations.addToExportBuffer();
 
             // start address
-            ushort nextStructAddress = 4;
+            int nextStructAddress = 4;
 
             Structure<UmasScreenSummaryStruct>.setStartAddress(nextStructAddress);
             nextStructAddress += StructureUInt16<UmasScreenSummaryStruct>.TotalOutputSize;
@@ -130,8 +130,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
             nextStructAddress += 2; // CRC
             nextStructAddress += 6; // First UMAS frame
 
-            // The addresses are 16-bit and nextStructAddress is a ushort, so a larger file wraps
-            // around during the additions instead of being caught by this check.
+            // The addresses are 16-bit, so the whole file must fit in 65535 bytes.
             if (ushort.MaxValue < nextStructAddress)
             {
                 throw new ExportException(DisplayResources.FileTooLong);
@@ -139,7 +138,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
 
             // This must run after every start address is set, because each update turns a stored
             // position into a final address through getAddress.
-            UpdateAddressInBuffer(nextStructAddress);
+            UpdateAddressInBuffer((ushort)nextStructAddress);
             ScreenSummary.UpdateAddressInBuffer();
             Screen.UpdateAddressInBuffer();
             Configuration.UpdateAddressInBuffer();
@@ -158,7 +157,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
             nextStructAddress += StructureUInt16<UmasScreenSummaryStruct>.TotalOutputSize;
 
             // Truncation position. truncation file knows its structures
-            System.Buffer.BlockCopy(System.BitConverter.GetBytes(Structure<UmasTruncationListStruct>.getAddress(1)), 0, dataToExport, nextStructAddress, 2);
+            System.Buffer.BlockCopy(System.BitConverter.GetBytes(StructureUInt16<UmasTruncationListStruct>.getAddress(1)), 0, dataToExport, nextStructAddress, 2);
             nextStructAddress += 2;
 
             System.Buffer.BlockCopy(Structure<UmasScreenStruct>.getExportBuffer(), 0, dataToExport, nextStructAddress, StructureUInt16<UmasScreenStruct>.TotalOutputSize);
