@@ -8,7 +8,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 {
     /// <summary>
     /// Per-drive index limits for the Motion Control blocks, filled from the device catalog by
-    /// Parse. This object has no child entities, so the deep dirty and clean checks only use its
+    /// Parse or loaded from another configuration. This object has no child entities, so the deep dirty and clean checks only use its
     /// own flags.
     /// </summary>
     public class DriveTechnicalConfiguration : BaseEntity
@@ -195,11 +195,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         }
 
         /// <summary>
-        /// Instances are only populated through Parse. Loading from another entity throws.
+        /// Copies the limits of another drive configuration; any other source is ignored.
         /// </summary>
         public override void Load(BaseEntity source)
         {
-            throw new NotSupportedException();
+            var src = source as DriveTechnicalConfiguration;
+            if (src != null)
+            {
+                McPowerAtvMax = src.McPowerAtvMax;
+                McJogAtvMax = src.McJogAtvMax;
+                McMoveVelAtvMax = src.McMoveVelAtvMax;
+                McStopAtvMax = src.McStopAtvMax;
+                McReadStatusAtvMax = src.McReadStatusAtvMax;
+                McReadMotionStateAtvMax = src.McReadMotionStateAtvMax;
+                McResetAtvMax = src.McResetAtvMax;
+            }
         }
 
         public override bool IsLocalDeepDirty()

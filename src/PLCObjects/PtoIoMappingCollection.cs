@@ -3,6 +3,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
     using System;
     using System.Collections.Generic;
     using System.Globalization;
+    using System.Linq;
     using System.Reflection;
     using System.Text.RegularExpressions;
     using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
@@ -294,37 +295,43 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         #region AStateEntity Implementation
 
         /// <summary>
-        /// Do not use this function
+        /// Cleans the collection and each of its mappings.
         /// </summary>
         public override void SetDeepClean()
         {
+            SetClean();
+            foreach (PulseTrainOutputMapping mapping in this._ptoMappings)
+            {
+                mapping.SetDeepClean();
+            }
         }
 
         /// <summary>
-        /// Do not use this function.
+        /// True when the collection or one of its mappings is dirty.
         /// </summary>
-        /// <returns>Always false</returns>
         public override bool IsDeepDirty()
         {
-            // The collection never reports itself dirty, so loading or parsing it marks nothing
-            // for saving.
-            return false;
+            return Dirty || this._ptoMappings.Any(mapping => mapping.IsDeepDirty());
         }
 
         /// <summary>
-        /// Do not use this function.
+        /// True when the collection or one of its mappings is local dirty.
         /// </summary>
-        /// <returns>Always false</returns>
         public override bool IsLocalDeepDirty()
         {
-            return false;
+            return LocalDirty || this._ptoMappings.Any(mapping => mapping.IsLocalDeepDirty());
         }
 
         /// <summary>
-        ///  Do not use this function
+        /// Cleans the local flag of the collection and of each of its mappings.
         /// </summary>
         public override void SetLocalDeepClean()
         {
+            SetLocalClean();
+            foreach (PulseTrainOutputMapping mapping in this._ptoMappings)
+            {
+                mapping.SetLocalDeepClean();
+            }
         }
 
         /// <summary>

@@ -169,35 +169,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         }
 
         /// <summary>
-        /// Do not use this function 
+        /// Clears the dirty flag; the mapping has no child entities.
         /// </summary>
         public override void SetDeepClean()
         {
-            throw new NotImplementedException();
+            SetClean();
         }
 
         /// <summary>
-        /// Do not use this function 
+        /// The mapping has no child entities, so this is its own dirty flag.
         /// </summary>
         public override bool IsDeepDirty()
         {
-            throw new NotImplementedException();
+            return Dirty;
         }
 
         /// <summary>
-        /// Do not use this function 
+        /// The mapping has no child entities, so this is its own local dirty flag.
         /// </summary>
         public override bool IsLocalDeepDirty()
         {
-            throw new NotImplementedException();
+            return LocalDirty;
         }
 
         /// <summary>
-        /// Do not use this function 
+        /// Clears the local dirty flag.
         /// </summary>
         public override void SetLocalDeepClean()
         {
-            throw new NotImplementedException();
+            SetLocalClean();
         }
 
         public override void Load(BaseEntity source)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 using JaldeMex.Automation.SoMachineBasic.LanguageModel;
 using JaldeMex.Automation.SoMachineBasic.CommonHelper;
@@ -1345,13 +1347,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         #region BaseEntity
 
         /// <summary>
+        /// The sub-configurations and the mapping collection this configuration owns.
+        /// </summary>
+        private IEnumerable<BaseEntity> Children
+        {
+            get
+            {
+                return new[] { PtoConfiguration as BaseEntity, ComConfiguration as BaseEntity, DriveTechnicalConfiguration, PtoIoMappingCollection }.Where(child => child != null);
+            }
+        }
+
+        /// <summary>
         /// Sets the Internal State to Clean, recursively setting all children IsDeepDirty
         /// </summary>
         public override void SetDeepClean()
         {
-            // Only this object's own state is reset; PtoConfiguration, ComConfiguration,
-            // DriveTechnicalConfiguration and PtoIoMappingCollection are not visited here.
             SetClean();
+            foreach (BaseEntity child in Children)
+            {
+                child.SetDeepClean();
+            }
         }
 
         /// <summary>
@@ -1360,9 +1375,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// <returns>True if anything is IsDirty</returns>
         public override bool IsDeepDirty()
         {
-            // The result reflects only this object's Dirty flag; changes inside the
-            // sub-configurations or the mapping collection do not make this return true.
-            return Dirty;
+            return Dirty || Children.Any(child => child.IsDeepDirty());
         }
 
         /// <summary>
@@ -1371,9 +1384,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// <returns>True if anything is IsDirty</returns>
         public override bool IsLocalDeepDirty()
         {
-            // The result reflects only this object's LocalDirty flag, without looking at the
-            // sub-configurations.
-            return LocalDirty;
+            return LocalDirty || Children.Any(child => child.IsLocalDeepDirty());
         }
 
         /// <summary>
@@ -1381,8 +1392,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// </summary>
         public override void SetLocalDeepClean()
         {
-            // Only this object's local flag is cleared; the sub-configurations are not visited.
             this.SetLocalClean();
+            foreach (BaseEntity child in Children)
+            {
+                child.SetLocalDeepClean();
+            }
         }
 
         /// <summary>
@@ -1397,14 +1411,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
             if (source1 != null)
             {
-                // The three sub-configurations are assigned from the source rather than loaded
-                // member by member, so afterwards this object holds the same instances the source
-                // holds.
-                PtoConfiguration = source1.PtoConfiguration;
-                ComConfiguration = source1.ComConfiguration;
-                DriveTechnicalConfiguration = source1.DriveTechnicalConfiguration;
-                // The mapping collection is loaded into this object's existing collection instead
-                // of being reassigned, so this object keeps its own collection instance.
+                // The three sub-configurations and the mapping collection are loaded into this
+                // object's own instances, so this object shares none of them with the source.
+                ((BaseEntity)PtoConfiguration).Load(source1.PtoConfiguration as BaseEntity);
+                ((BaseEntity)ComConfiguration).Load(source1.ComConfiguration as BaseEntity);
+                DriveTechnicalConfiguration.Load(source1.DriveTechnicalConfiguration);
                 PtoIoMappingCollection.Load(source1.PtoIoMappingCollection);
                 // Every scalar below goes through its public setter, so each one may raise
                 // PropertyChanged and mark the entity dirty while Load runs.

@@ -134,9 +134,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
                 cloned.AnalogInputs.Add(analogInput);
             }
             
+            foreach (var analogInputStatus in AnalogInputsStatus.DeepCopy())
+            {
+                cloned.AnalogInputsStatus.Add(analogInputStatus);
+            }
+
             foreach (var analogOutput in AnalogOutputs.DeepCopy())
             {
                 cloned.AnalogOutputs.Add(analogOutput);
+            }
+
+            foreach (var analogOutputStatus in AnalogOutputsStatus.DeepCopy())
+            {
+                cloned.AnalogOutputsStatus.Add(analogOutputStatus);
             }
             
             foreach (var pulseOutput in PulseTrainOutputs.DeepCopy())
@@ -158,9 +168,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         public override void Load(BaseEntity baseEntity)
         {
             base.Load(baseEntity);
-            // Only a CpuDeviceObject source carries network settings. Any other source loads just
-            // the base fields.
-            var cpuDevice = baseEntity as CpuDeviceObject;
+            // Only a controller source carries network settings. Any other source loads just the
+            // base fields.
+            var cpuDevice = baseEntity as ControllerBaseObject;
             if (cpuDevice != null)
             {
                 // Ethernet values are loaded into this object's existing instance, but the serial
@@ -222,6 +232,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         {
         }
         #endregion
+
+        /// <summary>
+        /// See <see cref="ICloneable.Clone"/>. The cartridge is loaded from a clone of its
+        /// controller part, so the copy is a cartridge that shares nothing with the source.
+        /// </summary>
+        public new object Clone()
+        {
+            var cloned = new CartridgeObject();
+            cloned.Load(base.Clone() as ControllerBaseObject);
+            cloned.SetClean();
+            return cloned;
+        }
 
         /// <summary>
         /// After the base disposal runs, a replacement cartridge that has no additional serial line

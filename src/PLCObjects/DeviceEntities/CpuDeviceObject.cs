@@ -584,7 +584,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
                         {
                             if (!this.HoldingRegisters.Any(a => a.IsLocalDeepDirty()))
                             {
-                                return base.IsDeepDirty();
+                                return base.IsLocalDeepDirty();
                             }
                         }
                     }

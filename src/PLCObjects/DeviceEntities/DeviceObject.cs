@@ -728,8 +728,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 
         /// <summary>
         /// True if this device or any child reports unsaved changes. The checks stop at the first
-        /// dirty one found. AnalogOutputs is not part of this check, so a change that exists only
-        /// in an analog output is not reported here.
+        /// dirty one found.
         /// </summary>
         public override bool IsDeepDirty()
         {
@@ -737,7 +736,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             {
                 if (!AnalogInputs.Any(a => a.IsDeepDirty()))
                 {
-                    if (!AnalogInputsStatus.Any(a => a.IsDeepDirty()))
+                    if (!AnalogInputsStatus.Any(a => a.IsDeepDirty()) && !AnalogOutputs.Any(a => a.IsDeepDirty()))
                     {
                         if (!AnalogOutputsStatus.Any(a => a.IsDeepDirty()))
                         {
@@ -763,8 +762,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
         }
 
         /// <summary>
-        /// Same walk as IsDeepDirty but over the local dirty flags. AnalogOutputs is again left out
-        /// of the check.
+        /// Same walk as IsDeepDirty but over the local dirty flags.
         /// </summary>
         public override bool IsLocalDeepDirty()
         {
@@ -774,7 +772,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
                 // ReSharper disable once ConvertIfStatementToReturnStatement
                 if (!AnalogInputs.Any(a => a.IsLocalDeepDirty()))
                 {
-                    if (!AnalogInputsStatus.Any(a => a.IsLocalDeepDirty()))
+                    if (!AnalogInputsStatus.Any(a => a.IsLocalDeepDirty()) && !AnalogOutputs.Any(a => a.IsLocalDeepDirty()))
                     {
                         if (!AnalogOutputsStatus.Any(a => a.IsLocalDeepDirty()))
                         {

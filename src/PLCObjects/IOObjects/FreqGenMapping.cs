@@ -64,39 +64,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         #region Overridden from BaseEntity
 
         /// <summary>
-        /// Not used. Please override.
+        /// Clears the dirty flag; the mapping has no child entities.
         /// </summary>
         public override void SetDeepClean()
         {
-            // The dirty-tracking members throw, so this mapping must not be reached by deep clean
-            // or dirty checks.
-            throw new NotSupportedException();
+            SetClean();
         }
 
         /// <summary>
-        /// Not used. Please override.
+        /// The mapping has no child entities, so this is its own dirty flag.
         /// </summary>
-        /// <returns>N/A.</returns>
         public override bool IsDeepDirty()
         {
-            throw new NotSupportedException();
+            return Dirty;
         }
 
         /// <summary>
-        /// Not used. Please override.
+        /// The mapping has no child entities, so this is its own local dirty flag.
         /// </summary>
-        /// <returns>N/A.</returns>
         public override bool IsLocalDeepDirty()
         {
-            throw new NotSupportedException();
+            return LocalDirty;
         }
 
         /// <summary>
-        /// Not used. Please override.
+        /// Clears the local dirty flag.
         /// </summary>
         public override void SetLocalDeepClean()
         {
-            throw new NotSupportedException();
+            SetLocalClean();
         }
 
         /// <summary>

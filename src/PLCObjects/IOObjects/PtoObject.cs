@@ -799,6 +799,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// </summary>
         public override void SetDeepClean()
         {
+            this.SetClean();
         }
 
         /// <summary>

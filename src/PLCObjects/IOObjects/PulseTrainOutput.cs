@@ -787,8 +787,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// </summary>
         public override void SetDeepClean()
         {
-            // There are no child entities, so a deep clean is the same as this object's own clean.
+            // The PTO settings object is the only child entity.
             this.SetClean();
+            if (this._ptoObject != null)
+            {
+                this._ptoObject.SetDeepClean();
+            }
         }
 
         /// <summary>
@@ -797,8 +801,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// <returns>true if deep dirty, false otherwise</returns>
         public override bool IsDeepDirty()
         {
-            // With no children, the deep state is the same as the local dirty flag.
-            return this.Dirty;
+            return this.Dirty || (this._ptoObject != null && this._ptoObject.IsDeepDirty());
         }
 
         /// <summary>
@@ -807,7 +810,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// <returns>value indicating result of call</returns>
         public override bool IsLocalDeepDirty()
         {
-            return this.LocalDirty;
+            return this.LocalDirty || (this._ptoObject != null && this._ptoObject.IsLocalDeepDirty());
         }
 
         /// <summary>
@@ -816,6 +819,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         public override void SetLocalDeepClean()
         {
             this.SetLocalClean();
+            if (this._ptoObject != null)
+            {
+                this._ptoObject.SetLocalDeepClean();
+            }
         }
 
         /// <summary>
