@@ -1456,6 +1456,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 SupportEvents = source1.SupportEvents;
                 SupportFloatingPoint = source1.SupportFloatingPoint;
                 TimersMax = source1.TimersMax;
+                AnalogInputPrecision = source1.AnalogInputPrecision;
+                AnalogOutputPrecision = source1.AnalogOutputPrecision;
                 NumberOf1MsTimerBase = source1.NumberOf1MsTimerBase;
                 SupportEthIp = source1.SupportEthIp;
                 DefaultOutputAssemblyInstance = source1.DefaultOutputAssemblyInstance;

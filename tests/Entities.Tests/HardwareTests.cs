@@ -155,3 +155,149 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         }
     }
 }
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Reflection;
+
+    public class HardwareExplore3
+    {
+        private static List<Tuple<string, BaseEntity>> Walk(BaseEntity root)
+        {
+            var seen = new HashSet<object>(new RefEq());
+            var result = new List<Tuple<string, BaseEntity>>();
+            var stack = new Stack<Tuple<string, BaseEntity>>();
+            stack.Push(Tuple.Create("root", root));
+            while (stack.Count > 0)
+            {
+                var cur = stack.Pop();
+                if (!seen.Add(cur.Item2)) continue;
+                result.Add(cur);
+                foreach (var p in cur.Item2.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic))
+                {
+                    if (p.GetIndexParameters().Length > 0) continue;
+                    object v;
+                    if (typeof(BaseEntity).IsAssignableFrom(p.PropertyType) || p.PropertyType.IsInterface && !typeof(IEnumerable).IsAssignableFrom(p.PropertyType))
+                    {
+                        try { v = p.GetValue(cur.Item2); } catch { continue; }
+                        if (v is BaseEntity be) stack.Push(Tuple.Create(cur.Item1 + "." + p.Name, be));
+                    }
+                    else if (typeof(IEnumerable).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(string))
+                    {
+                        try { v = p.GetValue(cur.Item2); } catch { continue; }
+                        if (v == null) continue;
+                        int i = 0;
+                        foreach (var item in (IEnumerable)v)
+                        {
+                            if (item is BaseEntity be) stack.Push(Tuple.Create(cur.Item1 + "." + p.Name + "[" + i + "]", be));
+                            i++;
+                        }
+                    }
+                }
+            }
+            return result;
+        }
+
+        private class RefEq : IEqualityComparer<object>
+        {
+            public new bool Equals(object a, object b) { return ReferenceEquals(a, b); }
+            public int GetHashCode(object o) { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(o); }
+        }
+
+        [Fact]
+        public void Explore_EveryChildFollowed()
+        {
+            var project = Host.LoadProject(p => {
+                HardwareProject.Fill(p);
+                p.HardwareConfiguration.Plc.Cartridge1 = new CartridgeObject("C");
+                p.HardwareConfiguration.Plc.Cartridge1.AdditionalSerialLineConfiguration = new PLCObjects.SerialLine.SerialLineEntity();
+                p.HardwareConfiguration.Plc.Cpu.AdditionalSerialLineConfiguration = new PLCObjects.SerialLine.SerialLineEntity();
+                p.HardwareConfiguration.Plc.Cpu.InputAssemblys.Add(new PLCObjects.Network.NetworkObject());
+                p.HardwareConfiguration.Plc.SerialLineConfiguration.IoScannerEntity.Devices.Add(new PLCObjects.SerialLine.SerialLineIoScannerDeviceEntity());
+                p.HardwareConfiguration.Plc.SerialLineConfiguration.IoScannerEntity.Devices[0].ModulesExtensionObject.Add(new ModuleExtensionObject());
+                p.HardwareConfiguration.Plc.SerialLineConfiguration.IoScannerEntity.Devices[0].Channels.Add(new PLCObjects.SerialLine.SerialLineIoScannerChannelEntity());
+                p.HardwareConfiguration.Plc.SerialLineConfiguration.IoScannerEntity.Devices[0].InitRequests.Add(new PLCObjects.SerialLine.SerialLineIoScannerInitRequestEntity());
+            });
+            var root = project.HardwareConfiguration;
+            var fails = new List<string>();
+            foreach (var t in Walk(root))
+            {
+                root.SetDeepClean(); root.SetLocalDeepClean();
+                t.Item2.RaisePropertyChanged("X");
+                if (!root.IsDeepDirty()) fails.Add("deep " + t.Item1 + " " + t.Item2.GetType().Name);
+                if (!root.IsLocalDeepDirty()) fails.Add("local " + t.Item1 + " " + t.Item2.GetType().Name);
+                root.SetDeepClean();
+                if (t.Item2.Dirty || root.IsDeepDirty()) fails.Add("clean " + t.Item1 + " " + t.Item2.GetType().Name);
+                root.SetLocalDeepClean();
+                if (t.Item2.LocalDirty || root.IsLocalDeepDirty()) fails.Add("lclean " + t.Item1 + " " + t.Item2.GetType().Name);
+            }
+            fails.Add("walked " + Walk(root).Count);
+            fails.AddRange(Walk(root).Select(t => t.Item2.GetType().Name).Distinct());
+            Assert.True(fails.Count == 0, string.Join("\n", fails));
+        }
+    }
+}
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Reflection;
+
+    public class HardwareExplore4
+    {
+        private static void Fill(object o, int seed)
+        {
+            foreach (var p in o.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!p.CanWrite || p.GetSetMethod() == null || p.GetIndexParameters().Length > 0) continue;
+                try
+                {
+                    if (p.PropertyType == typeof(int)) p.SetValue(o, seed++);
+                    else if (p.PropertyType == typeof(bool)) p.SetValue(o, !(bool)p.GetValue(o));
+                    else if (p.PropertyType == typeof(string)) p.SetValue(o, "s" + seed++);
+                    else if (p.PropertyType == typeof(ushort)) p.SetValue(o, (ushort)(seed++ % 100));
+                    else if (p.PropertyType == typeof(uint)) p.SetValue(o, (uint)seed++);
+                    else if (p.PropertyType.IsEnum) { var vals = Enum.GetValues(p.PropertyType); if (vals.Length > 1) p.SetValue(o, vals.GetValue(vals.Length - 1)); }
+                }
+                catch { }
+            }
+        }
+
+        private static IEnumerable<string> Diff(object a, object b, string path)
+        {
+            foreach (var p in a.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (p.GetIndexParameters().Length > 0) continue;
+                if (!(p.PropertyType.IsPrimitive || p.PropertyType.IsEnum || p.PropertyType == typeof(string))) continue;
+                object va, vb;
+                try { va = p.GetValue(a); vb = p.GetValue(b); } catch { continue; }
+                if (!Equals(va, vb)) yield return path + "." + p.Name + " " + va + " != " + vb;
+            }
+        }
+
+        [Fact]
+        public void Explore_LoadCopiesEverything()
+        {
+            Host.Start();
+            var fails = new List<string>();
+            foreach (var t in new[] { typeof(CpuDeviceObject), typeof(ModuleExtensionObject), typeof(TechnicalConfiguration), typeof(PtoTechnicalConfiguration), typeof(ComTechnicalConfiguration), typeof(DriveTechnicalConfiguration),
+                typeof(AnalogIO), typeof(DiscretInput), typeof(DiscretOutput), typeof(HighSpeedCounter), typeof(PulseTrainOutput), typeof(PtoObject), typeof(Threshold), typeof(ReflexOutput), typeof(DedicatedInput), typeof(AnalogIoStatus),
+                typeof(PLCObjects.Network.EthernetEntity), typeof(PLCObjects.Network.NetworkObject) })
+            {
+                var src = (BaseEntity)Activator.CreateInstance(t, BindingFlags.CreateInstance | BindingFlags.Public | BindingFlags.Instance | BindingFlags.OptionalParamBinding, null, new object[0], null);
+                Fill(src, 3);
+                var dst = (BaseEntity)Activator.CreateInstance(t, BindingFlags.CreateInstance | BindingFlags.Public | BindingFlags.Instance | BindingFlags.OptionalParamBinding, null, new object[0], null);
+                dst.Load(src);
+                fails.AddRange(Diff(src, dst, "Load " + t.Name));
+                if (src is ICloneable c)
+                {
+                    fails.AddRange(Diff(src, c.Clone(), "Clone " + t.Name));
+                }
+            }
+            Assert.True(fails.Count == 0, string.Join("\n", fails));
+        }
+    }
+}

@@ -271,15 +271,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         #region BaseEntity methods to override
 
         /// <summary>
+        /// The init requests, channels and extension modules of the device.
+        /// </summary>
+        private BaseEntity[] Children
+        {
+            get { return _initRequests.Cast<BaseEntity>().Concat(_channels).Concat(_modulesExtension).ToArray(); }
+        }
+
+        /// <summary>
         /// Method called to indicate that the current entity is saved and has no modification
         /// to be persisted.
         /// Sets this to a clean state. USE ONLY IN YOUR DAL LAYER UPON ENTITY LOADING
         /// </summary>
         public override void SetDeepClean()
         {
-            // Only this object's flag is reset; the init requests, channels and extensions are not
-            // cleaned.
+            // This object's flag is reset, then the init requests, channels and extensions.
             this.SetClean();
+            foreach (BaseEntity child in Children)
+            {
+                child.SetDeepClean();
+            }
         }
 
         /// <summary>
@@ -287,16 +298,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         /// </summary>
         public override bool IsDeepDirty()
         {
-            // Changes inside the child collections are not counted here, only this object's own
-            // flag.
-            return this.Dirty;
+            return this.Dirty || Children.Any(child => child.IsDeepDirty());
         }
         /// <summary>
         /// Method indicating whether the current entity has been modified and need persistence
         /// </summary>
         public override bool IsLocalDeepDirty()
         {
-            return this.LocalDirty;
+            return this.LocalDirty || Children.Any(child => child.IsLocalDeepDirty());
         }
 
         /// <summary>
@@ -307,6 +316,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         public override void SetLocalDeepClean()
         {
             this.SetLocalClean();
+            foreach (BaseEntity child in Children)
+            {
+                child.SetLocalDeepClean();
+            }
         }
 
         /// <summary>

@@ -56,9 +56,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         /// </returns>
         public override bool IsDeepDirty()
         {
-            // Both this entity and the base must report dirty for the result to be true; one of
-            // them alone gives false.
-            bool isDeepDirty = Dirty && base.IsDeepDirty();
+            // Either this entity or a part the base walks being dirty makes the result true.
+            bool isDeepDirty = Dirty || base.IsDeepDirty();
             return (isDeepDirty);
         }
 
@@ -71,8 +70,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         /// </returns>
         public override bool IsLocalDeepDirty()
         {
-            // Same rule as above for the local flags: both levels must be locally dirty.
-            bool isDeepDirty = LocalDirty && base.IsLocalDeepDirty();
+            // Same rule as above for the local flags.
+            bool isDeepDirty = LocalDirty || base.IsLocalDeepDirty();
             return (isDeepDirty);
         }
 
