@@ -239,10 +239,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
         #endregion
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="GlobalProperties" /> class, for a project
+        /// that is not the default one.
+        /// </summary>
+        public GlobalProperties()
+            : this(false)
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="GlobalProperties" /> class.
         /// </summary>
         /// <param name="isDefaultProject">if set to <c>true</c> [is default project].</param>
-        public GlobalProperties(bool isDefaultProject = false)
+        public GlobalProperties(bool isDefaultProject)
         {
             // Children are assigned through the setters, so the constructor itself raises changes
             // and leaves the object dirty until a clean is called.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 
 namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
@@ -52,10 +53,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
         /// </summary>
         public override void SetDeepClean()
         {
-            // Only this entity's own flags are used. Changes inside an entry are not inspected;
-            // only additions, removals and resets of the list reach Dirty, through the
-            // CollectionChanged handler.
+            // Additions, removals and resets of the list reach Dirty through the CollectionChanged
+            // handler; changes inside an entry are the entry's own.
             SetClean();
+            foreach (SerialLineConfigurationEntity entity in ModemConfigurationEntities)
+            {
+                entity.SetDeepClean();
+            }
         }
 
         /// <summary>
@@ -64,7 +68,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
         /// <returns>True if the entity is changed, false otherwise.</returns>
         public override Boolean IsDeepDirty()
         {
-            return Dirty;
+            return Dirty || ModemConfigurationEntities.Any(entity => entity.IsDeepDirty());
         }
 
         /// <summary>
@@ -73,7 +77,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
         /// <returns>True if the entity is not synchronized with database, false otherwise.</returns>
         public override Boolean IsLocalDeepDirty()
         {
-            return LocalDirty;
+            return LocalDirty || ModemConfigurationEntities.Any(entity => entity.IsLocalDeepDirty());
         }
 
         /// <summary>
@@ -82,6 +86,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
         public override void SetLocalDeepClean()
         {
             SetLocalClean();
+            foreach (SerialLineConfigurationEntity entity in ModemConfigurationEntities)
+            {
+                entity.SetLocalDeepClean();
+            }
         }
 
         /// <summary>

@@ -103,9 +103,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties
         #endregion
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="ProjectInformations"/> class, for a
+        /// project that is not the default one.
+        /// </summary>
+        public ProjectInformations()
+            : this(false)
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="ProjectInformations"/> class.
         /// </summary>
-        public ProjectInformations(bool isDefaultProject = false)
+        public ProjectInformations(bool isDefaultProject)
         {
             if (isDefaultProject)
             {

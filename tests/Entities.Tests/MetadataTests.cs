@@ -1,0 +1,107 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using JaldeMex.Automation.SoMachineBasic.Entities.Metadatas;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects.Enums;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Example;
+using Xunit;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
+{
+    public class MetadataTests
+    {
+        private static T RoundTrip<T>(T value)
+        {
+            var serializer = new XmlSerializer(typeof(T));
+            using (var stream = new MemoryStream())
+            {
+                serializer.Serialize(stream, value);
+                stream.Position = 0;
+                return (T)serializer.Deserialize(stream);
+            }
+        }
+
+        /// <summary>
+        /// What the host saves of a device: each object that is not at its default, or only its
+        /// symbol and comment.
+        /// </summary>
+        private static DeviceMetadata Save(DeviceObject device)
+        {
+            var metadata = new DeviceMetadata { Name = device.Name };
+            metadata.DigitalInputs.AddRange(Kept(device.DigitalInputs));
+            metadata.DigitalOutputs.AddRange(Kept(device.DigitalOutputs));
+            metadata.AnalogInput.AddRange(Kept(device.AnalogInputs));
+            metadata.AnalogOutput.AddRange(Kept(device.AnalogOutputs));
+            metadata.HighSpeedCounters.AddRange(Kept(device.HighSpeedCounters));
+            metadata.PulseTrainOutputs.AddRange(Kept(device.PulseTrainOutputs));
+            return metadata;
+        }
+
+        private static IEnumerable<T> Kept<T>(IEnumerable<T> objects) where T : BasePlcObject
+        {
+            return objects.Where(o => o.SetObjectInMetadata() || o.SetSymbolAndCommentInMetadata()).ToList();
+        }
+
+        private static void Restore(DeviceObject device, DeviceMetadata metadata)
+        {
+            var objects = device.DigitalInputs.Cast<BasePlcObject>().Concat(device.DigitalOutputs).Concat(device.AnalogInputs)
+                .Concat(device.AnalogOutputs).Concat(device.HighSpeedCounters).Concat(device.PulseTrainOutputs).ToList();
+            var saved = metadata.DigitalInputs.Cast<BasePlcObject>().Concat(metadata.DigitalOutputs).Concat(metadata.AnalogInput)
+                .Concat(metadata.AnalogOutput).Concat(metadata.HighSpeedCounters).Concat(metadata.PulseTrainOutputs);
+            foreach (BasePlcObject item in saved)
+            {
+                objects.Single(o => o.Address == item.Address).RestoreFromMetadatas(item);
+            }
+        }
+
+        [Fact]
+        public void J10_DeviceConfigurationSymbolsAndCommentsComeBackFromMetadata()
+        {
+            var project = Host.LoadProject(HardwareProject.Fill);
+            var cpu = project.HardwareConfiguration.Plc.Cpu;
+            var module = project.HardwareConfiguration.Plc.Extensions[0];
+            cpu.DigitalInputs[2].RunStop = true;
+            cpu.DigitalOutputs[1].Symbol = "PUMP";
+            cpu.DigitalOutputs[1].Comment = "main pump";
+            module.AnalogOutputs[0].Minimum = -50;
+            module.AnalogOutputs[0].FallbackValue = 7;
+            cpu.HighSpeedCounters[0].Symbol = "ENCODER";
+
+            var cpuMetadata = RoundTrip(Save(cpu));
+            var moduleMetadata = RoundTrip(Save(module));
+            Assert.Equal(new[] { "%I0.2" }, cpuMetadata.DigitalInputs.Select(i => i.Address));
+
+            project = Host.LoadProject(HardwareProject.Fill);
+            cpu = project.HardwareConfiguration.Plc.Cpu;
+            module = project.HardwareConfiguration.Plc.Extensions[0];
+            Restore(cpu, cpuMetadata);
+            Restore(module, moduleMetadata);
+
+            Assert.True(cpu.DigitalInputs[2].RunStop);
+            Assert.Equal("PUMP", cpu.DigitalOutputs[1].Symbol);
+            Assert.Equal("main pump", cpu.DigitalOutputs[1].Comment);
+            Assert.Equal(-50, module.AnalogOutputs[0].Minimum);
+            Assert.Equal(7, module.AnalogOutputs[0].FallbackValue);
+            Assert.Equal("ENCODER", cpu.HighSpeedCounters[0].Symbol);
+            Assert.Equal(HscTypeEnum.MainSinglePhaseModuloLoop, cpu.HighSpeedCounters[0].Type);
+            Assert.Equal(500u, cpu.HighSpeedCounters[0].Preset);
+        }
+
+        [Fact]
+        public void Explore_Relations()
+        {
+            var loop = new LoopCondLabelRelationMetadata { Type = ProgramElementTypes.For, Index = 3, Label = 7 };
+            var back = RoundTrip(new List<LoopCondLabelRelationMetadata> { loop });
+            Assert.Equal(7, back[0].Label);
+            var temp = new TempMemoryRelationMetadata { SectionNumber = 2, RungIndex = 5 };
+            temp.TempMemoryAddress.AddRange(new[] { "%MW10", "%MW11" });
+            var tback = RoundTrip(temp);
+            Assert.Equal(new[] { "%MW10", "%MW11" }, tback.TempMemoryAddress);
+        }
+    }
+}
