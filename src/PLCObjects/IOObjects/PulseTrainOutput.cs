@@ -537,7 +537,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                         this._runtimePreset = value;
                     }
 
-                    this.RaisePropertyChanged(RuntimePresetPropertyName);
+                    this.RaisePropertyChanged(RuntimePresetPropertyName, false);
                 }
             }
         }
@@ -560,7 +560,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._pulsesNumber != value)
                 {
                     this._pulsesNumber = value;
-                    this.RaisePropertyChanged(PulsesNumberPropertyName);
+                    this.RaisePropertyChanged(PulsesNumberPropertyName, false);
                 }
             }
         }
@@ -581,7 +581,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._pulsesNumberDouble != value)
                 {
                     this._pulsesNumberDouble = value;
-                    this.RaisePropertyChanged(PulsesNumberDoublePropertyName);
+                    this.RaisePropertyChanged(PulsesNumberDoublePropertyName, false);
                 }
             }
         }
@@ -602,7 +602,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._current != value)
                 {
                     this._current = value;
-                    this.RaisePropertyChanged(CurrentPropertyName);
+                    this.RaisePropertyChanged(CurrentPropertyName, false);
                 }
             }
         }
@@ -623,7 +623,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._done != value)
                 {
                     this._done = value;
-                    this.RaisePropertyChanged(DonePropertyName);
+                    this.RaisePropertyChanged(DonePropertyName, false);
                 }
             }
         }
@@ -644,7 +644,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._dutyCycle != value)
                 {
                     this._dutyCycle = value;
-                    this.RaisePropertyChanged(DutyCyclePropertyName);
+                    this.RaisePropertyChanged(DutyCyclePropertyName, false);
                 }
             }
         }
@@ -665,7 +665,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._runtimeFrequency != value)
                 {
                     this._runtimeFrequency = value;
-                    this.RaisePropertyChanged(RuntimeFrequencyPropertyName);
+                    this.RaisePropertyChanged(RuntimeFrequencyPropertyName, false);
                 }
             }
         }
@@ -686,7 +686,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._errorId != value)
                 {
                     this._errorId = value;
-                    this.RaisePropertyChanged(ErrorIdPropertyName);
+                    this.RaisePropertyChanged(ErrorIdPropertyName, false);
                 }
             }
         }
@@ -707,7 +707,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._inFreq != value)
                 {
                     this._inFreq = value;
-                    this.RaisePropertyChanged(InFreqPropertyName);
+                    this.RaisePropertyChanged(InFreqPropertyName, false);
                 }
             }
         }
@@ -728,7 +728,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._busy != value)
                 {
                     this._busy = value;
-                    this.RaisePropertyChanged(BusyPropertyName);
+                    this.RaisePropertyChanged(BusyPropertyName, false);
                 }
             }
         }
@@ -749,7 +749,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._error != value)
                 {
                     this._error = value;
-                    this.RaisePropertyChanged(ErrorPropertyName);
+                    this.RaisePropertyChanged(ErrorPropertyName, false);
                 }
             }
         }

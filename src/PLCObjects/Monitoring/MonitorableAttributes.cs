@@ -314,7 +314,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring
                     // The first clause holds only when Extension is null or empty, since EndsWith
                     // of an empty string is always true. Otherwise the descriptor must end with
                     // "." plus the extension, so "%MW300.DQ2" matches DQ2 but not Q.
-                    if (((String.IsNullOrEmpty(attribute.Extension) && descriptor.EndsWith(attribute.Extension)) || (descriptor.EndsWith(String.Format(".{0}", attribute.Extension)))))
+                    if (((String.IsNullOrEmpty(attribute.Extension) && descriptor.EndsWith(attribute.Extension ?? String.Empty)) || (descriptor.EndsWith(String.Format(".{0}", attribute.Extension)))))
                     {
                         var oldValue = propertyInfo.GetGetMethod().Invoke(baseObject, null);
 
@@ -453,7 +453,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring
                 {
                     // Uses the same matching rule as the property version: an empty Extension
                     // matches any descriptor, otherwise the descriptor must end with ".Extension".
-                    if (((String.IsNullOrEmpty(attribute.Extension) && descriptor.EndsWith(attribute.Extension)) || (descriptor.EndsWith(String.Format(".{0}", attribute.Extension)))))
+                    if (((String.IsNullOrEmpty(attribute.Extension) && descriptor.EndsWith(attribute.Extension ?? String.Empty)) || (descriptor.EndsWith(String.Format(".{0}", attribute.Extension)))))
                     {
                         var oldValue = fieldInfo.GetValue(baseObject);
                         var response = false;

@@ -139,7 +139,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
                 if (oldValue != value)
                 {
                     _value = value;
-                    RaisePropertyChanged(ValuePropertyName);
+                    RaisePropertyChanged(ValuePropertyName, false);
                 }
             }
         }

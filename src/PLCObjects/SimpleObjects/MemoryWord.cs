@@ -46,7 +46,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
                 if (_value != value)
                 {
                     _value = value;
-                    RaisePropertyChanged(ValuePropertyName);
+                    RaisePropertyChanged(ValuePropertyName, false);
                 }
             }
         }
