@@ -71,6 +71,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             module.AnalogOutputs[0].Minimum = -50;
             module.AnalogOutputs[0].FallbackValue = 7;
             cpu.HighSpeedCounters[0].Symbol = "ENCODER";
+            cpu.HighSpeedCounters[0].Preset = 700;
 
             var cpuMetadata = RoundTrip(Save(cpu));
             var moduleMetadata = RoundTrip(Save(module));
@@ -89,19 +90,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal(7, module.AnalogOutputs[0].FallbackValue);
             Assert.Equal("ENCODER", cpu.HighSpeedCounters[0].Symbol);
             Assert.Equal(HscTypeEnum.MainSinglePhaseModuloLoop, cpu.HighSpeedCounters[0].Type);
-            Assert.Equal(500u, cpu.HighSpeedCounters[0].Preset);
+            Assert.Equal(700u, cpu.HighSpeedCounters[0].Preset);
         }
 
         [Fact]
-        public void Explore_Relations()
+        public void LoopAndTempMemoryRelationsComeBackFromTheirMetadata()
         {
-            var loop = new LoopCondLabelRelationMetadata { Type = ProgramElementTypes.For, Index = 3, Label = 7 };
-            var back = RoundTrip(new List<LoopCondLabelRelationMetadata> { loop });
-            Assert.Equal(7, back[0].Label);
-            var temp = new TempMemoryRelationMetadata { SectionNumber = 2, RungIndex = 5 };
-            temp.TempMemoryAddress.AddRange(new[] { "%MW10", "%MW11" });
-            var tback = RoundTrip(temp);
-            Assert.Equal(new[] { "%MW10", "%MW11" }, tback.TempMemoryAddress);
+            var loop = new LoopCondLabelRelation(ProgramElementTypes.For, 3, 7);
+            var temp = new TempMemoryRelation(new[] { "%MW10", "%MW11" }, 2, 5);
+            var loopMetadata = new LoopCondLabelRelationMetadata { Type = loop.Type, Index = loop.Index, Label = loop.Label };
+            var tempMetadata = new TempMemoryRelationMetadata { SectionNumber = temp.SectionNumber, RungIndex = temp.RungIndex };
+            tempMetadata.TempMemoryAddress.AddRange(temp.TempMemoryAddresses);
+
+            loopMetadata = RoundTrip(loopMetadata);
+            tempMetadata = RoundTrip(tempMetadata);
+            var loopBack = new LoopCondLabelRelation(loopMetadata.Type, loopMetadata.Index, loopMetadata.Label);
+            var tempBack = new TempMemoryRelation(tempMetadata.TempMemoryAddress, tempMetadata.SectionNumber, tempMetadata.RungIndex);
+
+            Assert.Equal(new object[] { ProgramElementTypes.For, 3, 7 }, new object[] { loopBack.Type, loopBack.Index, loopBack.Label });
+            Assert.Equal(new[] { "%MW10", "%MW11" }, tempBack.TempMemoryAddresses);
+            Assert.Equal(new[] { 2, 5 }, new[] { tempBack.SectionNumber, tempBack.RungIndex });
         }
     }
 }

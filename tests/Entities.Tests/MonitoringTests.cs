@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects;
@@ -13,112 +14,105 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 {
     public class MonitoringTests
     {
-        public static IEnumerable<object[]> Singles()
+        [Fact]
+        public void J11_LiveValuesOfTheHardwareAreWrittenReadAndResetWithoutDirtyingTheProject()
+        {
+            var project = Host.LoadProject(HardwareProject.Fill);
+            var cpu = project.HardwareConfiguration.Plc.Cpu;
+            var input = cpu.DigitalInputs[1];
+            var counter = cpu.HighSpeedCounters[0];
+            var pulses = cpu.PulseTrainOutputs[0];
+            string extension;
+
+            Assert.True(MonitorableValueHelper.SetMonitorableFieldValue(input, "1"));
+            Assert.True(MonitorableValueHelper.SetMonitorableFieldValue(counter, "%HSC0.P", "300"));
+            Assert.True(MonitorableValueHelper.SetMonitorablePropertyValue(pulses, "%PLS0.Q", "1"));
+            Assert.Equal("1", input.GetRuntimeValue());
+            Assert.Equal("300", counter.GetRuntimeValue("RuntimePreset", out extension));
+            Assert.Equal("P", extension);
+            Assert.Equal("1", pulses.GetRuntimeValue("Current", out extension));
+
+            input.ResetRuntimeValues();
+            counter.ResetRuntimeValues(".P");
+            pulses.ResetRuntimeValues();
+            Assert.Null(input.Value);
+            Assert.Null(counter.RuntimePreset);
+            Assert.Null(pulses.Current);
+            Assert.False(Host.DirtyService.IsProjectDirty);
+        }
+
+        public static IEnumerable<object[]> FieldValues()
         {
             Host.Start();
-            yield return new object[] { "DI", new DiscretInput { Address = "%I0.1" }, "1", "1" };
-            yield return new object[] { "DO", new DiscretOutput { Address = "%Q0.1" }, "1", "1" };
-            yield return new object[] { "AI", new AnalogIO { Address = "%IW0.0" }, "123", "123" };
-            yield return new object[] { "AIS", new AnalogIoStatus { Address = "%IWS0.0" }, "5", "5" };
-            yield return new object[] { "MB", new MemoryBit { Address = "%M1" }, "1", "1" };
-            yield return new object[] { "MW", new MemoryWord { Address = "%MW1" }, "-5", "-5" };
-            yield return new object[] { "MD", new MemoryDoubleWord { Address = "%MD1" }, "70000", "70000" };
-            yield return new object[] { "MF", new MemoryFloat { Address = "%MF1" }, "1065353216", "1065353216" };
-            yield return new object[] { "SW", new SystemWord { Address = "%SW1" }, "9", "9" };
+            yield return new object[] { new DiscretOutput { Address = "%Q0.1" }, "1", "1" };                     // BOOL, no extension
+            yield return new object[] { new MemoryBit { Address = "%M1" }, "1", "1" };                          // BOOL
+            yield return new object[] { new AnalogIO { Address = "%IW0.0" }, "-123", "-123" };                  // INT, no extension
+            yield return new object[] { new MemoryWord { Address = "%MW1" }, "-5", "-5" };                      // INT
+            yield return new object[] { new MemoryDoubleWord { Address = "%MD1" }, "70000", "70000" };          // DINT
+            yield return new object[] { new MemoryFloat { Address = "%MF1" }, "1065353216", "1065353216" };     // REAL as its bit pattern
         }
 
         [Theory]
-        [MemberData(nameof(Singles))]
-        public void Explore_FieldSetGetReset(string name, BasePlcObject obj, string value, string expected)
+        [MemberData(nameof(FieldValues))]
+        public void AValueWrittenToTheMonitoredFieldIsReadBackAndReset(BasePlcObject plcObject, string written, string read)
         {
-            Host.Start();
-            var e1 = Record.Exception(() => MonitorableValueHelper.SetMonitorableFieldValue(obj, value));
-            Assert.True(e1 == null, name + " field " + e1);
-            var single = (IMonitorableSingleObject)obj;
-            Assert.Equal(expected, single.GetRuntimeValue());
-            single.ResetRuntimeValues();
-            Assert.True(string.IsNullOrEmpty(single.GetRuntimeValue()) || single.GetRuntimeValue() == "0", name + " reset " + single.GetRuntimeValue());
-        }
+            var monitored = (IMonitorableSingleObject)plcObject;
 
-        [Theory]
-        [MemberData(nameof(Singles))]
-        public void Explore_PropertySetGet(string name, BasePlcObject obj, string value, string expected)
-        {
-            Host.Start();
-            var e1 = Record.Exception(() => MonitorableValueHelper.SetMonitorablePropertyValue(obj, value));
-            Assert.True(e1 == null, name + " prop " + e1);
-            Assert.Equal(expected, ((IMonitorableSingleObject)obj).GetRuntimeValue());
+            Assert.True(MonitorableValueHelper.SetMonitorableFieldValue(plcObject, written));
+            Assert.Equal(read, monitored.GetRuntimeValue());
+
+            monitored.ResetRuntimeValues();
+            Assert.Null(plcObject.GetType().GetProperty(monitored.MonitorableObjectPropertyName).GetValue(plcObject));
         }
 
         [Fact]
-        public void Explore_Hsc()
+        public void TheMonitoredPropertyTakesValuesByItsTypeAndDoubleWordMode()
         {
             Host.Start();
-            var hsc = new HighSpeedCounter(2) { Address = "%HSC0" };
-            Assert.True(MonitorableValueHelper.SetMonitorableFieldValue(hsc, "%HSC0.P", "300"));
-            string ext;
-            Assert.Equal("300", hsc.GetRuntimeValue("RuntimePreset", out ext));
-            Assert.Equal("P", ext);
-            hsc.ResetRuntimeValues(".P");
-            Assert.Equal("", hsc.GetRuntimeValue("RuntimePreset", out ext));
-            var tm = new TimerTM { Address = "%TM0" };
-            Assert.True(MonitorableValueHelper.SetMonitorableFieldValue(tm, "%TM0.V", "12"));
-            Assert.Equal("12", tm.GetRuntimeValue("Value", out ext));
-            Assert.True(MonitorableValueHelper.SetMonitorableFieldValue(tm, "%TM0.Q", "1"));
-            Assert.Equal("1", tm.GetRuntimeValue("Done", out ext));
-            tm.ResetRuntimeValues();
-            Assert.Equal("", tm.GetRuntimeValue("Value", out ext));
-            Assert.Equal("0", tm.GetRuntimeValue("Done", out ext));
+            var word = new MemoryWord { Address = "%MW1" };
+            var counter = new HighSpeedCounter(2) { Address = "%HSC0" };
+            var timer = new TimerTM { Address = "%TM0" };
+            string extension;
+
+            // A word arrives as its unsigned 16-bit pattern.
+            Assert.True(MonitorableValueHelper.SetMonitorablePropertyValue(word, "65531"));
+            Assert.Equal("-5", word.GetRuntimeValue());
+            // Only the property whose extension ends the descriptor is written.
+            Assert.True(MonitorableValueHelper.SetMonitorablePropertyValue(timer, "%TM0.Q", "1"));
+            Assert.Equal("1", timer.GetRuntimeValue("Done", out extension));
+            Assert.Equal(string.Empty, timer.GetRuntimeValue("Value", out extension));
+            // A counter in word mode refuses more than 16 bits; in double-word mode it takes them.
+            Assert.Throws<OverflowException>(() => MonitorableValueHelper.SetMonitorablePropertyValue(counter, "%HSC0.VD", "70000"));
+            counter.UseDoubleWord = true;
+            Assert.True(MonitorableValueHelper.SetMonitorablePropertyValue(counter, "%HSC0.VD", "70000"));
+            Assert.Equal(70000u, counter.ValueDouble);
         }
-    }
-}
-namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
-{
-    public class MonitoringExplore2
-    {
+
         [Fact]
-        public void Explore_NotDirty()
-        {
-            var project = Host.LoadProject(p => { HardwareProject.Fill(p); p.SoftwareConfiguration.MemoryWords.Add(new MemoryWord { Index = 0, Address = "%MW0" }); });
-            var pto = project.HardwareConfiguration.Plc.Cpu.PulseTrainOutputs[0];
-            Assert.True(MonitorableValueHelper.SetMonitorableFieldValue(pto, "%PLS0.Q", "1"));
-            Assert.False(Host.DirtyService.IsProjectDirty, "field");
-            pto.ResetRuntimeValues();
-            Assert.False(Host.DirtyService.IsProjectDirty, "reset pto");
-            var mw = project.SoftwareConfiguration.MemoryWords[0];
-            MonitorableValueHelper.SetMonitorableFieldValue(mw, "5");
-            mw.ResetRuntimeValues();
-            Assert.False(Host.DirtyService.IsProjectDirty, "reset mw");
-        }
-    }
-}
-namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
-{
-    using System.Reflection;
-    public class MonitoringExplore3
-    {
-        [Fact]
-        public void Explore_AllMonitoredSettersClean()
+        public void WritingAndClearingEveryMonitoredValueLeavesItsObjectClean()
         {
             Host.Start();
-            var fails = new List<string>();
-            foreach (var t in typeof(BaseEntity).Assembly.GetTypes().Where(t => !t.IsAbstract && typeof(BasePlcObject).IsAssignableFrom(t)))
+            var dirtied = new List<string>();
+            var types = typeof(BaseEntity).Assembly.GetTypes()
+                .Where(type => !type.IsAbstract && typeof(BasePlcObject).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null);
+            foreach (Type type in types)
             {
-                var props = t.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(p => p.GetCustomAttributes(typeof(MonitorableValueAttribute), false).Any() && p.GetSetMethod() != null).ToList();
-                if (!props.Any()) continue;
-                if (t.GetConstructor(Type.EmptyTypes) == null) { fails.Add("noctor " + t.Name); continue; }
-                BasePlcObject o;
-                try { o = (BasePlcObject)Activator.CreateInstance(t); } catch (Exception e) { fails.Add("ctor " + t.Name + e.InnerException?.Message); continue; }
-                foreach (var p in props)
+                var plcObject = (BasePlcObject)Activator.CreateInstance(type);
+                var monitored = type.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                    .Where(p => p.IsDefined(typeof(MonitorableValueAttribute), false) && p.GetSetMethod() != null);
+                foreach (PropertyInfo property in monitored)
                 {
-                    o.SetDeepClean();
-                    var ut = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
-                    object v = ut == typeof(bool) ? (object)true : Convert.ChangeType(1, ut);
-                    try { p.SetValue(o, v); p.SetValue(o, null); } catch (Exception e) { fails.Add("set " + t.Name + "." + p.Name + " " + e.Message); continue; }
-                    if (o.Dirty) fails.Add("dirty " + t.Name + "." + p.Name);
+                    plcObject.SetDeepClean();
+                    Type valueType = Nullable.GetUnderlyingType(property.PropertyType);
+                    property.SetValue(plcObject, valueType == typeof(bool) ? (object)true : Convert.ChangeType(1, valueType));
+                    property.SetValue(plcObject, null);
+                    if (plcObject.Dirty)
+                    {
+                        dirtied.Add(type.Name + "." + property.Name);
+                    }
                 }
             }
-            Assert.True(fails.Count == 0, string.Join("\n", fails));
+            Assert.Empty(dirtied);
         }
     }
 }

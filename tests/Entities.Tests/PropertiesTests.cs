@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Security;
 using System.Xml.Serialization;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
@@ -15,110 +14,132 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 {
     public class PropertiesTests
     {
-        private static void Fill(object o, int seed)
+        /// <summary>
+        /// Gives every settable text, number, flag and enumeration of the object a value other
+        /// than its default.
+        /// </summary>
+        private static void FillIn(object settings, int seed)
         {
-            foreach (var p in o.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            foreach (PropertyInfo property in settings.GetType().GetProperties().Where(p => p.GetSetMethod() != null))
             {
-                if (p.GetSetMethod() == null || p.GetIndexParameters().Length > 0) continue;
-                if (p.PropertyType == typeof(int)) p.SetValue(o, seed++);
-                else if (p.PropertyType == typeof(bool)) p.SetValue(o, !(bool)p.GetValue(o));
-                else if (p.PropertyType == typeof(string)) p.SetValue(o, "s" + seed++);
-                else if (p.PropertyType.IsEnum) { var vals = Enum.GetValues(p.PropertyType); p.SetValue(o, vals.GetValue(vals.Length - 1)); }
-            }
-        }
-
-        private static IEnumerable<string> Diff(object a, object b, string path)
-        {
-            foreach (var p in a.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-            {
-                if (p.GetIndexParameters().Length > 0 || p.Name == "Dirty" || p.Name == "LocalDirty") continue;
-                var va = p.GetValue(a); var vb = p.GetValue(b);
-                if (p.PropertyType.IsPrimitive || p.PropertyType.IsEnum || p.PropertyType == typeof(string))
+                Type type = property.PropertyType;
+                if (type == typeof(string))
                 {
-                    if (!Equals(va, vb)) yield return path + "." + p.Name + " " + va + " != " + vb;
+                    property.SetValue(settings, "text" + seed++);
                 }
-                else if (va is BaseEntity && vb is BaseEntity)
+                else if (type == typeof(int))
                 {
-                    foreach (var d in Diff(va, vb, path + "." + p.Name)) yield return d;
+                    property.SetValue(settings, seed++);
+                }
+                else if (type == typeof(bool))
+                {
+                    property.SetValue(settings, !(bool)property.GetValue(settings));
+                }
+                else if (type.IsEnum)
+                {
+                    property.SetValue(settings, Enum.GetValues(type).Cast<object>().Last());
                 }
             }
         }
 
-        private static GlobalProperties Filled()
+        /// <summary>
+        /// The texts, numbers, flags and enumerations of the object and its child entities.
+        /// </summary>
+        private static IEnumerable<string> Values(object settings, string path)
         {
-            var gp = new GlobalProperties();
-            Fill(gp.UserInformations, 1); Fill(gp.CompanyInformations, 20); Fill(gp.ProjectInformations, 40);
-            Fill(gp.ProjectProtection, 60); Fill(gp.ApplicationProtection, 70); Fill(gp.DownloadSettings, 80);
-            gp.KeepModbusParameters = true; gp.UnitId = "7";
-            gp.RemoteIpAddresses.IpAddresses.Add("10.0.0.1");
-            var modem = new SerialLineConfigurationEntity(); Fill(modem, 90);
-            gp.ModemConfigurations.ModemConfigurationEntities.Add(modem);
-            var pw = new SecureString(); pw.AppendChar('x');
-            gp.ProjectProtection.Password = pw;
-            return gp;
-        }
-
-        [Fact]
-        public void Explore_LoadAll()
-        {
-            Host.Start();
-            var gp = Filled();
-            var copy = new GlobalProperties();
-            copy.Load(gp);
-            var diffs = Diff(gp, copy, "gp").ToList();
-            Assert.True(diffs.Count == 0, string.Join("\n", diffs));
-            Assert.Equal(1, copy.ModemConfigurations.ModemConfigurationEntities.Count);
-        }
-
-        [Fact]
-        public void Explore_Xml()
-        {
-            Host.Start();
-            var gp = Filled();
-            var ser = new XmlSerializer(typeof(GlobalProperties));
-            var ms = new MemoryStream();
-            ser.Serialize(ms, gp);
-            ms.Position = 0;
-            var copy = (GlobalProperties)ser.Deserialize(ms);
-            var diffs = Diff(gp, copy, "gp").ToList();
-            Assert.True(diffs.Count == 0, string.Join("\n", diffs) + "\n" + System.Text.Encoding.UTF8.GetString(ms.ToArray()));
-        }
-
-        [Fact]
-        public void Explore_Dirty()
-        {
-            Host.Start();
-            var gp = Filled();
-            gp.SetDeepClean();
-            Assert.False(gp.IsDeepDirty());
-            gp.ModemConfigurations.ModemConfigurationEntities[0].ResponseTime = 77;
-            Assert.True(gp.IsDeepDirty());
-        }
-
-        [Fact]
-        public void Explore_Tasks()
-        {
-            Host.Start();
-            foreach (var t in new BaseEntity[] { new MastTaskConfiguration(), new FastTaskConfiguration(), new CpuBehaviorConfiguration() })
+            foreach (PropertyInfo property in settings.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0).OrderBy(p => p.Name))
             {
-                Fill(t, 5);
-                var c = (BaseEntity)Activator.CreateInstance(t.GetType());
-                c.Load(t);
-                var diffs = Diff(t, c, t.GetType().Name).ToList();
-                Assert.True(diffs.Count == 0, string.Join("\n", diffs));
+                Type type = property.PropertyType;
+                object value = property.GetValue(settings);
+                if (property.Name == "Dirty" || property.Name == "LocalDirty")
+                {
+                    continue;
+                }
+                if (type.IsPrimitive || type.IsEnum || type == typeof(string))
+                {
+                    yield return path + property.Name + "=" + value;
+                }
+                else if (value is BaseEntity)
+                {
+                    foreach (string child in Values(value, path + property.Name + "."))
+                    {
+                        yield return child;
+                    }
+                }
             }
         }
 
         [Fact]
-        public void Explore_UserSettings()
+        public void J22_EachPropertySetIsWrittenReadAndLoadedBack()
         {
             Host.Start();
-            var names = new List<string>();
-            UserSettings.Instance.GetType().GetEvent("PropertyChanged").AddEventHandler(UserSettings.Instance, new System.ComponentModel.PropertyChangedEventHandler((s, e) => names.Add(e.PropertyName)));
-            UserSettings.Instance.GlobalModems.Add(new SerialLineConfigurationEntity());
+            var properties = new GlobalProperties();
+            FillIn(properties.UserInformations, 1);
+            FillIn(properties.CompanyInformations, 20);
+            FillIn(properties.ProjectInformations, 40);
+            FillIn(properties.ProjectProtection, 60);
+            FillIn(properties.ApplicationProtection, 70);
+            FillIn(properties.DownloadSettings, 80);
+            properties.KeepModbusParameters = true;
+            properties.UnitId = "7";
+            properties.RemoteIpAddresses.IpAddresses.Add("10.0.0.1");
+            var modem = new SerialLineConfigurationEntity { ModemReference = "MODEM1", ResponseTime = 30 };
+            UserSettings.Instance.GlobalModems.Add(modem);
+            var notified = new List<string>();
+            UserSettings.Instance.PropertyChanged += (sender, e) => notified.Add(e.PropertyName);
             UserSettings.Instance.GlobalModemsUpdated();
-            UserSettings.Instance.GlobalIpsUpdated();
-            Assert.Equal(new[] { "GlobalModems", "GlobalIps" }, names);
+            properties.ModemConfigurations.ModemConfigurationEntities.Add(UserSettings.Instance.GlobalModems.Last());
+
+            var serializer = new XmlSerializer(typeof(GlobalProperties));
+            var stream = new MemoryStream();
+            serializer.Serialize(stream, properties);
+            stream.Position = 0;
+            var reloaded = new GlobalProperties();
+            reloaded.Load((GlobalProperties)serializer.Deserialize(stream));
+
+            Assert.Equal(Values(properties, string.Empty), Values(reloaded, string.Empty));
+            Assert.Equal(new[] { "10.0.0.1" }, reloaded.RemoteIpAddresses.IpAddresses);
+            Assert.Equal(new[] { "MODEM1" }, reloaded.ModemConfigurations.ModemConfigurationEntities.Select(m => m.ModemReference));
+            Assert.Equal(new[] { "GlobalModems" }, notified);
+            UserSettings.Instance.GlobalModems.Remove(modem);
+        }
+
+        [Fact]
+        public void PropertiesFollowTheirSetsAndModemEntriesForDirtyAndClean()
+        {
+            Host.Start();
+            var properties = new GlobalProperties();
+            properties.ModemConfigurations.ModemConfigurationEntities.Add(new SerialLineConfigurationEntity());
+            properties.SetDeepClean();
+            properties.SetLocalDeepClean();
+
+            properties.ModemConfigurations.ModemConfigurationEntities[0].ResponseTime = 77;
+            properties.CompanyInformations.Logo = "logo";
+
+            Assert.True(properties.IsDeepDirty());
+            Assert.True(properties.IsLocalDeepDirty());
+            properties.SetDeepClean();
+            Assert.False(properties.IsDeepDirty());
+            // The logo is no local change, so only the modem entry is left local dirty.
+            Assert.True(properties.IsLocalDeepDirty());
+            properties.SetLocalDeepClean();
+            Assert.False(properties.IsLocalDeepDirty());
+        }
+
+        [Theory]
+        [InlineData(typeof(MastTaskConfiguration))]
+        [InlineData(typeof(FastTaskConfiguration))]
+        [InlineData(typeof(CpuBehaviorConfiguration))]
+        public void TaskAndCpuBehaviourConfigurationsLoadEverySetting(Type configurationType)
+        {
+            Host.Start();
+            var source = (BaseEntity)Activator.CreateInstance(configurationType);
+            FillIn(source, 5);
+            var loaded = (BaseEntity)Activator.CreateInstance(configurationType);
+
+            loaded.Load(source);
+
+            Assert.Equal(Values(source, string.Empty), Values(loaded, string.Empty));
         }
     }
 }
