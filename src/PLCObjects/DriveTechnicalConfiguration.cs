@@ -8,8 +8,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 {
     /// <summary>
     /// Per-drive index limits for the Motion Control blocks, filled from the device catalog by
-    /// Parse or loaded from another configuration. This object has no child entities, so the deep dirty and clean checks only use its
-    /// own flags.
+    /// Parse or loaded from another configuration. This object has no child entities, so the deep
+    /// dirty and clean checks only use its own flags.
     /// </summary>
     public class DriveTechnicalConfiguration : BaseEntity
     {

@@ -169,7 +169,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         }
 
         /// <summary>
-        /// Clears the dirty flag; the mapping has no child entities.
+        /// Clears the dirty flag of the mapping.
         /// </summary>
         public override void SetDeepClean()
         {
@@ -177,7 +177,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         }
 
         /// <summary>
-        /// The mapping has no child entities, so this is its own dirty flag.
+        /// The dirty flag of the mapping.
         /// </summary>
         public override bool IsDeepDirty()
         {
@@ -185,7 +185,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         }
 
         /// <summary>
-        /// The mapping has no child entities, so this is its own local dirty flag.
+        /// The local dirty flag of the mapping.
         /// </summary>
         public override bool IsLocalDeepDirty()
         {

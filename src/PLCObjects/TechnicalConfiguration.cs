@@ -107,8 +107,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         public TechnicalConfiguration()
         {
             // The constructor fills every sub-configuration and the mapping collection, so a new
-            // instance never hands out null for these before Load or deserialization replaces
-            // them.
+            // instance never hands out null for these before deserialization replaces them; Load
+            // fills them in place.
             PtoConfiguration = new PtoTechnicalConfiguration();
             ComConfiguration = new ComTechnicalConfiguration();
             DriveTechnicalConfiguration = new DriveTechnicalConfiguration();

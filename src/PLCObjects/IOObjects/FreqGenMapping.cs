@@ -64,7 +64,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         #region Overridden from BaseEntity
 
         /// <summary>
-        /// Clears the dirty flag; the mapping has no child entities.
+        /// Clears the dirty flag of the mapping.
         /// </summary>
         public override void SetDeepClean()
         {
@@ -72,7 +72,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         }
 
         /// <summary>
-        /// The mapping has no child entities, so this is its own dirty flag.
+        /// The dirty flag of the mapping.
         /// </summary>
         public override bool IsDeepDirty()
         {
@@ -80,7 +80,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         }
 
         /// <summary>
-        /// The mapping has no child entities, so this is its own local dirty flag.
+        /// The local dirty flag of the mapping.
         /// </summary>
         public override bool IsLocalDeepDirty()
         {
