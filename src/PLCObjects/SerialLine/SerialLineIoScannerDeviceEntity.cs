@@ -250,18 +250,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         #region Constructors
 
         /// <summary>
-        /// A device with its own empty extension collection.
-        /// </summary>
-        public SerialLineIoScannerDeviceEntity()
-            : this(null)
-        {
-        }
-
-        /// <summary>
         /// If extensions is given, that same collection instance is used and shared; otherwise a
         /// new empty one is created. ResetVariable starts as null.
         /// </summary>
-        public SerialLineIoScannerDeviceEntity(ObservableCollection<ModuleExtensionObject> extensions)
+        public SerialLineIoScannerDeviceEntity(ObservableCollection<ModuleExtensionObject> extensions = null)
         {
             this._name = System.String.Empty;
             this._address = System.String.Empty;
