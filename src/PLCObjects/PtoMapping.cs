@@ -169,35 +169,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         }
 
         /// <summary>
-        /// Do not use this function 
+        /// Clears the dirty flag of the mapping.
         /// </summary>
         public override void SetDeepClean()
         {
-            throw new NotImplementedException();
+            SetClean();
         }
 
         /// <summary>
-        /// Do not use this function 
+        /// The dirty flag of the mapping.
         /// </summary>
         public override bool IsDeepDirty()
         {
-            throw new NotImplementedException();
+            return Dirty;
         }
 
         /// <summary>
-        /// Do not use this function 
+        /// The local dirty flag of the mapping.
         /// </summary>
         public override bool IsLocalDeepDirty()
         {
-            throw new NotImplementedException();
+            return LocalDirty;
         }
 
         /// <summary>
-        /// Do not use this function 
+        /// Clears the local dirty flag.
         /// </summary>
         public override void SetLocalDeepClean()
         {
-            throw new NotImplementedException();
+            SetLocalClean();
         }
 
         public override void Load(BaseEntity source)

@@ -64,39 +64,35 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         #region Overridden from BaseEntity
 
         /// <summary>
-        /// Not used. Please override.
+        /// Clears the dirty flag of the mapping.
         /// </summary>
         public override void SetDeepClean()
         {
-            // The dirty-tracking members throw, so this mapping must not be reached by deep clean
-            // or dirty checks.
-            throw new NotSupportedException();
+            SetClean();
         }
 
         /// <summary>
-        /// Not used. Please override.
+        /// The dirty flag of the mapping.
         /// </summary>
-        /// <returns>N/A.</returns>
         public override bool IsDeepDirty()
         {
-            throw new NotSupportedException();
+            return Dirty;
         }
 
         /// <summary>
-        /// Not used. Please override.
+        /// The local dirty flag of the mapping.
         /// </summary>
-        /// <returns>N/A.</returns>
         public override bool IsLocalDeepDirty()
         {
-            throw new NotSupportedException();
+            return LocalDirty;
         }
 
         /// <summary>
-        /// Not used. Please override.
+        /// Clears the local dirty flag.
         /// </summary>
         public override void SetLocalDeepClean()
         {
-            throw new NotSupportedException();
+            SetLocalClean();
         }
 
         /// <summary>

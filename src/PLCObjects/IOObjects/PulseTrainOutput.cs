@@ -537,7 +537,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                         this._runtimePreset = value;
                     }
 
-                    this.RaisePropertyChanged(RuntimePresetPropertyName);
+                    this.RaisePropertyChanged(RuntimePresetPropertyName, false);
                 }
             }
         }
@@ -560,7 +560,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._pulsesNumber != value)
                 {
                     this._pulsesNumber = value;
-                    this.RaisePropertyChanged(PulsesNumberPropertyName);
+                    this.RaisePropertyChanged(PulsesNumberPropertyName, false);
                 }
             }
         }
@@ -581,7 +581,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._pulsesNumberDouble != value)
                 {
                     this._pulsesNumberDouble = value;
-                    this.RaisePropertyChanged(PulsesNumberDoublePropertyName);
+                    this.RaisePropertyChanged(PulsesNumberDoublePropertyName, false);
                 }
             }
         }
@@ -602,7 +602,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._current != value)
                 {
                     this._current = value;
-                    this.RaisePropertyChanged(CurrentPropertyName);
+                    this.RaisePropertyChanged(CurrentPropertyName, false);
                 }
             }
         }
@@ -623,7 +623,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._done != value)
                 {
                     this._done = value;
-                    this.RaisePropertyChanged(DonePropertyName);
+                    this.RaisePropertyChanged(DonePropertyName, false);
                 }
             }
         }
@@ -644,7 +644,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._dutyCycle != value)
                 {
                     this._dutyCycle = value;
-                    this.RaisePropertyChanged(DutyCyclePropertyName);
+                    this.RaisePropertyChanged(DutyCyclePropertyName, false);
                 }
             }
         }
@@ -665,7 +665,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._runtimeFrequency != value)
                 {
                     this._runtimeFrequency = value;
-                    this.RaisePropertyChanged(RuntimeFrequencyPropertyName);
+                    this.RaisePropertyChanged(RuntimeFrequencyPropertyName, false);
                 }
             }
         }
@@ -686,7 +686,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._errorId != value)
                 {
                     this._errorId = value;
-                    this.RaisePropertyChanged(ErrorIdPropertyName);
+                    this.RaisePropertyChanged(ErrorIdPropertyName, false);
                 }
             }
         }
@@ -707,7 +707,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._inFreq != value)
                 {
                     this._inFreq = value;
-                    this.RaisePropertyChanged(InFreqPropertyName);
+                    this.RaisePropertyChanged(InFreqPropertyName, false);
                 }
             }
         }
@@ -728,7 +728,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._busy != value)
                 {
                     this._busy = value;
-                    this.RaisePropertyChanged(BusyPropertyName);
+                    this.RaisePropertyChanged(BusyPropertyName, false);
                 }
             }
         }
@@ -749,7 +749,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
                 if (this._error != value)
                 {
                     this._error = value;
-                    this.RaisePropertyChanged(ErrorPropertyName);
+                    this.RaisePropertyChanged(ErrorPropertyName, false);
                 }
             }
         }
@@ -787,8 +787,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// </summary>
         public override void SetDeepClean()
         {
-            // There are no child entities, so a deep clean is the same as this object's own clean.
+            // The PTO settings object is the only child entity.
             this.SetClean();
+            if (this._ptoObject != null)
+            {
+                this._ptoObject.SetDeepClean();
+            }
         }
 
         /// <summary>
@@ -797,8 +801,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// <returns>true if deep dirty, false otherwise</returns>
         public override bool IsDeepDirty()
         {
-            // With no children, the deep state is the same as the local dirty flag.
-            return this.Dirty;
+            return this.Dirty || (this._ptoObject != null && this._ptoObject.IsDeepDirty());
         }
 
         /// <summary>
@@ -807,7 +810,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// <returns>value indicating result of call</returns>
         public override bool IsLocalDeepDirty()
         {
-            return this.LocalDirty;
+            return this.LocalDirty || (this._ptoObject != null && this._ptoObject.IsLocalDeepDirty());
         }
 
         /// <summary>
@@ -816,6 +819,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         public override void SetLocalDeepClean()
         {
             this.SetLocalClean();
+            if (this._ptoObject != null)
+            {
+                this._ptoObject.SetLocalDeepClean();
+            }
         }
 
         /// <summary>
