@@ -4,6 +4,7 @@ using System.Linq;
 using CommonServiceLocator;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.Events;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
@@ -49,8 +50,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Example
         }
 
         /// <summary>
-        /// Loads a project the way the IDE does: announces the load, lets the caller fill the
-        /// descriptor, announces the end of the load (PlcObjects indexes the project then), and
+        /// Loads a project the way the IDE does: announces the load, empties the descriptor (new
+        /// hardware and software, functional level ML7), lets the caller fill it, announces the
+        /// end of the load (PlcObjects indexes the project then), and
         /// leaves the project clean. The arguments tell a load that comes from an upload or a
         /// read image apart from the opening of a file (the default).
         /// </summary>
@@ -62,7 +64,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Example
             DirtyService.StackDeactivation();
             try
             {
-                project.HardwareConfiguration.Plc.Extensions.Clear();
+                project.ManagementLevel = ManagementLevel.ML7;
+                project.HardwareConfiguration.Load(new HardwareConfiguration());
                 project.SoftwareConfiguration.Load(new Entities.Program.Pou.SoftwareConfiguration());
                 fill(project);
             }
