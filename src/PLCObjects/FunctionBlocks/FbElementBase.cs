@@ -27,6 +27,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         }
 
 
+        [System.Xml.Serialization.XmlIgnore]
         public KindOfFunctionBlockElement KindOf { get; protected set; }
 
         public virtual string Id
@@ -40,7 +41,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             get;
             set;
         }
+        [System.Xml.Serialization.XmlIgnore]
         public System.Type ElementType { get; protected set; }
+        [System.Xml.Serialization.XmlIgnore]
         public abstract object Value
         {
             get;

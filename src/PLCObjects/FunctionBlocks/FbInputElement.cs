@@ -5,6 +5,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
     [Serializable]
     public class FbInputElement : FbElementBase, IFunctionBlockInputElement
     {
+        /// <summary>
+        /// Special constructor for serialization. SHOULD NOT BE USED OTHERWISE!
+        /// </summary>
+        private FbInputElement() : base(KindOfFunctionBlockElement.Input, null)
+        {
+        }
+
         public FbInputElement(string id, string visibleName, bool isEntryPoint = false) : base(KindOfFunctionBlockElement.Input, id)
         {
             VisibleName = visibleName;
@@ -26,6 +33,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// Set only by the constructor; it is false unless true is passed.
         /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public bool IsEntryPoint { get; private set; }
     }
 }

@@ -9,6 +9,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
     {
         private object runtimeValue;
 
+        /// <summary>
+        /// Special constructor for serialization. SHOULD NOT BE USED OTHERWISE!
+        /// </summary>
+        private FbOutputElement() : base(KindOfFunctionBlockElement.Output, null)
+        {
+        }
+
         public FbOutputElement(string id, string visibleName) : base(KindOfFunctionBlockElement.Output, id)
         {
             VisibleName = visibleName;

@@ -11,12 +11,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 {
     /// <summary>
     /// XmlInclude registers the derived parameter element kinds with XmlSerializer, so it can
-    /// handle them when they are reached through this base type.
+    /// handle them when they are reached through this base type. XmlSerializer takes only
+    /// closed generic types, so each kind is listed with every value type the blocks use.
     /// </summary>
     [Serializable]
-    [XmlInclude(typeof(FbParameterElementSimpleType<>))]
-    [XmlInclude(typeof(FbParameterElementRangeType<>))]
-    [XmlInclude(typeof(FbParameterElementEnumType<>))]
+    [XmlInclude(typeof(FbParameterElementSimpleType<int>))]
+    [XmlInclude(typeof(FbParameterElementSimpleType<short>))]
+    [XmlInclude(typeof(FbParameterElementRangeType<int>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Pto.PtoAxis>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Pto.ErrorId>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Pto.AxisState>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Pto.BufferMode>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Pto.Direction>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Pto.HomeMode>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Pto.PtoMotionTaskTable>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Pto.PtoParameter>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Drive.DriveAxis>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Drive.DriveErrorId>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Drive.DriveAxisErrorId>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<DataLogging.DataLoggingErrorId>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Enums.FBComLinkParameterEnums>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Enums.FBComObjTypeParameterEnums>))]
+    [XmlInclude(typeof(FbParameterElementEnumType<Enums.RtcErrorId>))]
     public abstract class FbParameterElementBase : FbElementBase, IFunctionBlockParameterElement
     {
         #region Members
@@ -97,6 +113,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 
         #region FbElementBase implementation
 
+        [XmlIgnore]
         public override object Value 
         {
             get
@@ -179,26 +196,31 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// Gets a value indicating whether this instance is range.
         /// </summary>
+        [XmlIgnore]
         public bool IsRange { get; protected set; }
 
         /// <summary>
         /// Gets or sets the default value.
         /// </summary>
+        [XmlIgnore]
         public object DefaultValue { get; set; }
 
         /// <summary>
         /// Gets or sets the minimum value (eventually not setted if not in range context)
         /// </summary>
+        [XmlIgnore]
         public object MinValue { get; set; }
 
             /// <summary>
         /// Gets or sets the maximum value (eventually not setted if not in range context)
         /// </summary>
+        [XmlIgnore]
         public object MaxValue { get; set; }
 
         /// <summary>
         /// Gets a value indicating whether this instance is enumeration.
         /// </summary>
+        [XmlIgnore]
         public bool IsEnumeration { get; protected set; }
 
         /// <summary>
@@ -230,6 +252,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// Get the delegate for contextual valiation
         /// </summary>
+        [XmlIgnore]
         public FbParameterContextualValidationDelegate ContextualValidation { get; set; }
 
         /// <summary>
@@ -484,6 +507,22 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             {
                 base.MaxValue = value;
             }
+        }
+
+        /// <summary>
+        /// Tells XmlSerializer to write the minimum only where one is set (range parameters).
+        /// </summary>
+        public bool ShouldSerializeMinValue()
+        {
+            return base.MinValue != null;
+        }
+
+        /// <summary>
+        /// Tells XmlSerializer to write the maximum only where one is set (range parameters).
+        /// </summary>
+        public bool ShouldSerializeMaxValue()
+        {
+            return base.MaxValue != null;
         }
 
         #region Contructors

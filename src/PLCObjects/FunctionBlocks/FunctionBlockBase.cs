@@ -250,7 +250,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 
         #region IFunctionBlock Members
 
+        [XmlIgnore]
         public string FbTypeId { get; protected set; }
+        [XmlIgnore]
         public string AddressId { get; protected set; }
 
         /// <summary>
@@ -258,11 +260,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// </summary>
         public string BaseAddress { get { return string.Format("%{0}", AddressId); } }
 
+        [XmlIgnore]
         public ProgramElementTypes ProgramElementType { get; protected set; }
 
         /// <summary>
         /// Order is inputs, then outputs, then parameters.
         /// </summary>
+        [XmlIgnore]
         public IFunctionBlockElement[] AllElements
         {
             get
@@ -284,6 +288,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// If there are additional public properties in the class, you can filter by a substring copying both properties 
         /// and fields into a list and then check the type of the property:
         /// </summary>
+        [XmlIgnore]
         public virtual IFunctionBlockElement[] Inputs
         {
             get
@@ -304,6 +309,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <summary>
         /// Gets all outputs of the function block.
         /// </summary>
+        [XmlIgnore]
         public virtual IFunctionBlockElement[] Outputs
         {
             get
@@ -325,6 +331,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// If there are additional public properties in the class, you can filter by a substring copying both properties 
         /// and fields into a list and then check the type of the property:
         /// </summary>
+        [XmlIgnore]
         public IFunctionBlockElement[] Parameters
         {
             get

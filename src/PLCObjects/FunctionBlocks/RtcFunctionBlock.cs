@@ -166,7 +166,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         {
             // The six date and time fields share one model: typed DINT variables, read-write both
             // ways.
-            const FbParameterElementType model = FbParameterElementType.None;
+            const FbParameterElementType model = FbParameterElementType.Range;
             const TypeClass modelType = TypeClass.DINT;
 
             // Each call passes what appear to be default, minimum and maximum, in that order; here

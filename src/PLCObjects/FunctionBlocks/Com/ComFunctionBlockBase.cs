@@ -96,6 +96,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         /// <summary>
         /// Gets or sets the memory objects used by this block.
         /// </summary>
+        [XmlIgnore]
         public IConsumedMemoryObjectDescription[] UsedMemoryObjects
         {
             // Returns a copy, so callers cannot add to or remove from the tracked list.
@@ -252,23 +253,23 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
             // RemoteDeviceId defaults to 1 and is bounded to 1..247 here. Derived blocks may
             // rebuild it with other bounds.
-            var remoteDeviceIdAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "Id", "", "",
+            var remoteDeviceIdAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.UINT, "Id", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 247, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComId));
             RemoteDeviceId = ParameterFactory.Create<int>("RemoteDeviceId", remoteDeviceIdAttribute);
 
             // Timeout defaults to 100 within 0..255 and has no contextual validator.
-            var timeoutAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "", "", "",
+            var timeoutAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.UINT, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 100, 0, 255, false, null);
             Timeout = ParameterFactory.Create<int>("Timeout", timeoutAttribute);
 
             // CommError and OperError are read-only in both access rights and start at 0.
             // CommError is bounded to 0..255 and OperError to 0..15.
-            var commErrorAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "", "", "",
+            var commErrorAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.UINT, "", "", "",
                 AccessRight.Read, AccessRight.Read, true, 0, 0, 255, false, null);
             CommError = ParameterFactory.Create<int>("CommError", commErrorAttribute);
 
-            var operErrorAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.BYTE, "", "", "",
+            var operErrorAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.BYTE, "", "", "",
                 AccessRight.Read, AccessRight.Read, true, 0, 0, 15, false, null);
             OperError = ParameterFactory.Create<int>("OperError", operErrorAttribute);
         }

@@ -293,11 +293,40 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         public const int MinValueBValue = Int32.MinValue;
         public const int MaxValueBValue = Int32.MaxValue;
 
+        [XmlIgnore]
         public List<SendRecvSmsString> Messages { get; set; }
 
+        [XmlIgnore]
         public List<SendRecvSmsString> PhoneNumbers { get; set; }
 
+        [XmlIgnore]
         public List<SendRecvSmsString> Commands { get; set; }
+
+        /// <summary>
+        /// The three tables as XmlSerializer reads and writes them. XmlSerializer appends to a list
+        /// it finds already filled, and the constructor fills each table, so the tables go through
+        /// arrays, which the reader replaces.
+        /// </summary>
+        [XmlArray("Messages")]
+        public SendRecvSmsString[] MessagesForXml
+        {
+            get { return Messages.ToArray(); }
+            set { Messages = value.ToList(); }
+        }
+
+        [XmlArray("PhoneNumbers")]
+        public SendRecvSmsString[] PhoneNumbersForXml
+        {
+            get { return PhoneNumbers.ToArray(); }
+            set { PhoneNumbers = value.ToList(); }
+        }
+
+        [XmlArray("Commands")]
+        public SendRecvSmsString[] CommandsForXml
+        {
+            get { return Commands.ToArray(); }
+            set { Commands = value.ToList(); }
+        }
 
         /// <summary>
         /// The three lists must be assigned before InitializeStringCollection runs, because that
@@ -513,7 +542,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         /// Copies the base configuration, then replaces all three tables with new entries holding
         /// the source's index, content and type, so the two blocks share no entry objects.
         /// </summary>
-        public void LoadConfiguration(BasePlcObject functionBlock)
+        public override void LoadConfiguration(BasePlcObject functionBlock)
         {
             base.LoadConfiguration(functionBlock);
             var fb = functionBlock as SendRecvSMS;
@@ -549,6 +578,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         /// This block reports no memory objects; each call returns a new empty array and never
         /// null.
         /// </summary>
+        [XmlIgnore]
         public IConsumedMemoryObjectDescription[] UsedMemoryObjects
         {
             get { return new IConsumedMemoryObjectDescription[0]; }

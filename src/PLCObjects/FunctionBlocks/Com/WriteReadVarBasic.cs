@@ -156,33 +156,33 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             ObjType = ParameterFactory.Create<FBComObjTypeParameterEnums>("ObjType", objTypeAttribute);
 
             // IndexDataIn and IndexDataOut share the same 0..65535 range and the same validator.
-            var indexDataInAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
+            var indexDataInAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComIndexData));
             IndexDataIn = ParameterFactory.Create<int>("IndexDataIn", indexDataInAttribute);
 
-            var indexDataOutAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
+            var indexDataOutAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComIndexData));
             IndexDataOut = ParameterFactory.Create<int>("IndexDataOut", indexDataOutAttribute);
 
             // The read and write quantities have separate upper limits: 2000 for ReadQuantity and
             // 1936 for WriteQuantity.
-            var readQuantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "", "", "",
+            var readQuantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.UINT, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 2000, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidQuantity));
             ReadQuantity = ParameterFactory.Create<int>("ReadQuantity", readQuantityAttribute);
 
-            var writeQuantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "", "", "",
+            var writeQuantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.UINT, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 1936, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidQuantity));
             WriteQuantity = ParameterFactory.Create<int>("WriteQuantity", writeQuantityAttribute);
 
-            var firstReadObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
+            var firstReadObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false, null);
             FirstReadObj = ParameterFactory.Create<int>("FirstReadObj", firstReadObjAttribute);
 
-            var firstWriteObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
+            var firstWriteObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false, null);
             FirstWriteObj = ParameterFactory.Create<int>("FirstWriteObj", firstWriteObjAttribute);
         }

@@ -109,7 +109,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             base.BuildParameters();
             // RemoteDeviceId is rebuilt after the base call and replaces the base element. Here
             // the lower bound is 0 instead of 1.
-            var remoteDeviceIdAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "Id", "", "",
+            var remoteDeviceIdAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.UINT, "Id", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 0, 247, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComId));
             RemoteDeviceId = ParameterFactory.Create<int>("RemoteDeviceId", remoteDeviceIdAttribute);
@@ -121,18 +121,18 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComObjectType));
             ObjType = ParameterFactory.Create<FBComObjTypeParameterEnums>("ObjType", objTypeAttribute);
 
-            var indexDataAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
+            var indexDataAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidComIndexData));
             IndexData = ParameterFactory.Create<int>("IndexData", indexDataAttribute);
 
             // Quantity is bounded to 1..1968.
-            var quantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.UINT, "", "", "",
+            var quantityAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.UINT, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 1, 1, 1968, false,
                 new FbParameterContextualValidationDelegate(ComFbParameterValidation.IsValidQuantity));
             Quantity = ParameterFactory.Create<int>("Quantity", quantityAttribute);
 
-            var firstObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.None, TypeClass.WORD, "", "", "",
+            var firstObjAttribute = new FunctionBlockParameterAttribute<int>(FbParameterElementType.Range, TypeClass.WORD, "", "", "",
                 AccessRight.ReadWrite, AccessRight.ReadWrite, true, 0, 0, 65535, false, null);
             FirstObj = ParameterFactory.Create<int>("FirstObj", firstObjAttribute);
         }

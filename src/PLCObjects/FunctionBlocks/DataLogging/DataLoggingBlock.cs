@@ -42,8 +42,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 if (_dataLoggerType != value)
                 {
                     _dataLoggerType = value;
-                    // The notification names IsHistoricalLogger rather than DataLoggingType.
-                    RaisePropertyChanged("IsHistoricalLogger");
+                    RaisePropertyChanged("DataLoggingType");
                 }
             }
         }

@@ -100,6 +100,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         /// <summary>
         /// Gets a list of all instruction outputs.
         /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public override IFunctionBlockElement[] Outputs
         {
             get

@@ -70,6 +70,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         /// and QueueFull, whatever BuildOutputs creates. Error must already exist in the base
         /// class, and a new output appears only if it is added here too.
         /// </summary>
+        [XmlIgnore]
         public override IFunctionBlockElement[] Outputs {
             get {
                 return new List<IFunctionBlockElement> {

@@ -89,12 +89,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             {
                 var hw = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc;
                 var ptoAxisParam = ptoFB.GetParameterByValuePropertyName("Axis");
-                // The Axis parameter's value, cast to int, is used directly as an index into
-                // PulseTrainOutputs. An index outside the list throws, and IsValueValid turns that
-                // into an error message.
-                var ptoAxis = hw.Cpu.PulseTrainOutputs[(int)ptoAxisParam.Value];
+                // The axis output is found by its address, as IsValidAxis does. A block configured
+                // through a motion-task usage may have no axis (None), and then gets no axis check.
+                var ptoAxis = hw.Cpu.PulseTrainOutputs.FirstOrDefault(item => item.Address == StringEnum.GetStringValue((PtoAxis)ptoAxisParam.Value));
                 // Outputs of any other type get no range check.
-                if (ptoAxis.Type == PtoTypeEnum.PTO)
+                if (ptoAxis != null && ptoAxis.Type == PtoTypeEnum.PTO)
                 {
                     // Both bounds are inclusive. With MaximumVelocity 1000, the values 0 and 1000
                     // pass, while -1 and 1001 fail.
@@ -123,8 +122,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             {
                 var hw = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc;
                 var ptoAxisParam = ptoFB.GetParameterByValuePropertyName("Axis");
-                var ptoAxis = hw.Cpu.PulseTrainOutputs[(int)ptoAxisParam.Value];
-                if (ptoAxis.Type == PtoTypeEnum.PTO)
+                var ptoAxis = hw.Cpu.PulseTrainOutputs.FirstOrDefault(item => item.Address == StringEnum.GetStringValue((PtoAxis)ptoAxisParam.Value));
+                if (ptoAxis != null && ptoAxis.Type == PtoTypeEnum.PTO)
                 {
                     // The lower bound here is 1, not 0. With MaximumAcceleration 500, the values 1
                     // to 500 pass and 0 fails.
@@ -153,8 +152,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             {
                 var hw = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc;
                 var ptoAxisParam = ptoFB.GetParameterByValuePropertyName("Axis");
-                var ptoAxis = hw.Cpu.PulseTrainOutputs[(int)ptoAxisParam.Value];
-                if (ptoAxis.Type == PtoTypeEnum.PTO)
+                var ptoAxis = hw.Cpu.PulseTrainOutputs.FirstOrDefault(item => item.Address == StringEnum.GetStringValue((PtoAxis)ptoAxisParam.Value));
+                if (ptoAxis != null && ptoAxis.Type == PtoTypeEnum.PTO)
                 {
                     // Same rule as acceleration: 1 up to MaximumDeceleration, inclusive.
                     if (val < 1 || val > ptoAxis.PtoObject.MaximumDeceleration)
@@ -186,8 +185,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             {
                 var hw = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc;
                 var ptoAxisParam = homePtoFB.GetParameterByValuePropertyName("Axis");
-                var ptoAxis = hw.Cpu.PulseTrainOutputs[(int)ptoAxisParam.Value];
-                if (ptoAxis.Type == PtoTypeEnum.PTO)
+                var ptoAxis = hw.Cpu.PulseTrainOutputs.FirstOrDefault(item => item.Address == StringEnum.GetStringValue((PtoAxis)ptoAxisParam.Value));
+                if (ptoAxis != null && ptoAxis.Type == PtoTypeEnum.PTO)
                 {
                     // The checks run in order and stop at the first failure, so only one message
                     // is added. Example with axis maximum 1000 and high velocity 400: -5 fails the
