@@ -122,6 +122,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 		private void OnProjectOnNewProjectLoaded(object s, ProjectLoadedEventArgs e)
 		{
 			ConstructLists();
+			// The motion-task blocks the collection may still allocate are bounded by the CPU.
+			_project.SoftwareConfiguration.FunctionBlocks.MaxMotionPtoMotionTaskObjectsAllocated = _project.HardwareConfiguration.Plc.Cpu.TechnicalConfiguration.PtoConfiguration.McMotionTaskPtoMax;
 			// The fill step can tell apart projects that came from an upload or from reading an
 			// image.
 			FillLastAllocatedBasePlcObjects(e.FromUpload || e.FromReadImage);
