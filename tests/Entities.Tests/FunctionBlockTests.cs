@@ -373,6 +373,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             var loadedTimer = new TimerTM();
             loadedTimer.Load(timer);
             Assert.Equal(new object[] { "%TM1", (ushort)50, TimerTypeEnum.TOF }, new object[] { loadedTimer.Address, loadedTimer.Preset, loadedTimer.Type });
+            var timerClone = (TimerTM)timer.Clone();
+            timerClone.AddUsage("Rung 1");
+            Assert.Equal(new object[] { "%TM1", (ushort)50 }, new object[] { timerClone.Address, timerClone.Preset });
+            Assert.Empty(timer.Usages);
 
             var counter = new HighSpeedCounter { Index = 0, Address = "%HSC0", Preset = 7, Type = HscTypeEnum.SimpleCounter };
             var counterClone = (HighSpeedCounter)counter.Clone();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Reflection;
 using System.Runtime.Serialization;
 
@@ -28,9 +29,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonHelper
 
         /// <summary>
         /// Copies every field of the source, down its whole class chain, into a new instance of
-        /// the same type. Event handlers are not copied, so the copy starts with no subscriber:
-        /// a list of handlers is not shared but replaced by a new, empty one. Other reference
-        /// fields are shared with the source.
+        /// the same type. Event handlers are not copied, so the copy starts with no subscriber.
+        /// A list is not shared: the copy keeps the list its constructor made (or gets a new
+        /// one) holding the same items, except a list of handlers, which stays empty. Other
+        /// reference fields are shared with the source.
         /// </summary>
         public static T Clone<T>(this T source)
         {
@@ -48,13 +50,28 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonHelper
                     {
                         continue;
                     }
-                    if (field.FieldType.IsGenericType && typeof(System.Collections.IList).IsAssignableFrom(field.FieldType)
-                        && typeof(Delegate).IsAssignableFrom(field.FieldType.GetGenericArguments()[0]))
+                    object value = field.GetValue(source);
+                    IList list = value as IList;
+                    if (list != null && !(value is Array))
                     {
-                        field.SetValue(copy, Activator.CreateInstance(field.FieldType));
-                        continue;
+                        IList target = field.GetValue(copy) as IList;
+                        if (target == null || ReferenceEquals(target, list))
+                        {
+                            target = (IList)Activator.CreateInstance(value.GetType());
+                        }
+                        target.Clear();
+                        Type listType = value.GetType();
+                        bool holdsHandlers = listType.IsGenericType && typeof(Delegate).IsAssignableFrom(listType.GetGenericArguments()[0]);
+                        if (!holdsHandlers)
+                        {
+                            foreach (object item in list)
+                            {
+                                target.Add(item);
+                            }
+                        }
+                        value = target;
                     }
-                    field.SetValue(copy, field.GetValue(source));
+                    field.SetValue(copy, value);
                 }
             }
             return (T)copy;
