@@ -73,8 +73,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             cpu.HighSpeedCounters[0].Symbol = "ENCODER";
             cpu.HighSpeedCounters[0].Preset = 700;
 
-            var cpuMetadata = RoundTrip(Save(cpu));
-            var moduleMetadata = RoundTrip(Save(module));
+            var saved = new MetaDataEntity();
+            saved.Devices.Add(Save(cpu));
+            saved.Devices.Add(Save(module));
+            saved = RoundTrip(saved);
+            var cpuMetadata = saved.Devices[0];
+            var moduleMetadata = saved.Devices[1];
             Assert.Equal(new[] { "%I0.2" }, cpuMetadata.DigitalInputs.Select(i => i.Address));
 
             project = Host.LoadProject(HardwareProject.Fill);

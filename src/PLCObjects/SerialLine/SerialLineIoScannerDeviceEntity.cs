@@ -253,6 +253,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         /// If extensions is given, that same collection instance is used and shared; otherwise a
         /// new empty one is created. ResetVariable starts as null.
         /// </summary>
+        public SerialLineIoScannerDeviceEntity()
+            : this(null)
+        {
+        }
+
         public SerialLineIoScannerDeviceEntity(ObservableCollection<ModuleExtensionObject> extensions = null)
         {
             this._name = System.String.Empty;

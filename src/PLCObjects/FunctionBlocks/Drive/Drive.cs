@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring;
 
@@ -97,6 +98,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         /// <summary>
         /// Only set privately and never set in this class, so it stays false.
         /// </summary>
+        [XmlIgnore]
         public bool CanBeMonitored { get; private set; }
 
         /// <summary>
