@@ -55,20 +55,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 
             Assert.Equal(exported, new ScreenFile(exported).Export());
 
-            var xml = new StringBuilder();
-            using (XmlWriter writer = XmlWriter.Create(xml))
-            {
-                writer.WriteStartElement("ScreenFile");
-                file.WriteXml(writer);
-                writer.WriteEndElement();
-            }
-
-            var fromXml = new ScreenFile();
-            using (XmlReader reader = XmlReader.Create(new StringReader(xml.ToString())))
-            {
-                reader.MoveToContent();
-                fromXml.ReadXml(reader);
-            }
+            var fromXml = XmlRoundTrip.Through(file, "ScreenFile");
 
             Assert.Equal(exported, fromXml.Export());
         }

@@ -452,19 +452,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             logger.MaxFileSize = 55;
             logger.Records.Add(new DataLoggingRecord { Index = 0, Value = "%MW1" });
 
-            var text = new StringBuilder();
-            using (var writer = XmlWriter.Create(text))
-            {
-                writer.WriteStartElement("FunctionBlocks");
-                blocks.WriteXml(writer);
-                writer.WriteEndElement();
-            }
-            var read = new FunctionBlockCollection();
-            using (var reader = XmlReader.Create(new StringReader(text.ToString())))
-            {
-                reader.MoveToContent();
-                read.ReadXml(reader);
-            }
+            var read = XmlRoundTrip.Through(blocks, "FunctionBlocks");
 
             Assert.Equal(blocks.Select(b => b.GetType()), read.Select(b => b.GetType()));
             for (int i = 0; i < blocks.Count; i++)
