@@ -49,14 +49,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
                 for (int idx = 0; idx < 2; idx++)
                 {
                     KP_Object numericDisplayValue = zone.Objects[idx];
-                    // An object with fewer than four attributes is skipped, and the later item
-                    // then moves forward into Elements[0].
+                    var barGraphItemData = new BarGraphItemData { HasWriteAccess = hasWriteAccess[idx] };
+                    // An object with fewer than four attributes keeps its place with an empty item,
+                    // so that each graph stays at the index of its write access.
                     if (!(numericDisplayValue.Attributes != null && numericDisplayValue.Attributes.Count > 3))
                     {
+                        Elements.Add(barGraphItemData);
                         continue;
                     }
-                
-                    var barGraphItemData = new BarGraphItemData { HasWriteAccess = hasWriteAccess[idx] };
 
                     foreach (KP_Attribute attribute in numericDisplayValue.Attributes)
                     {
@@ -78,7 +78,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
                         }
                     }
 
-                    Add(barGraphItemData);
+                    Elements.Add(barGraphItemData);
                 }
             }
         }
@@ -90,15 +90,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
 
         public override IEnumerable<TableListData> ToElements()
         {
-            // Both elements are read by index with no count check, so this throws when fewer than
-            // two items were added.
-            var kpElement1 = Elements[0] as BarGraphItemData;
+            // Null when no zone held the two graphs.
+            var kpElement1 = Elements.ElementAtOrDefault(0) as BarGraphItemData;
             if (kpElement1 == null)
             {
                 return null;
             }
 
-            var kpElement2 = Elements[1] as BarGraphItemData;
+            var kpElement2 = Elements.ElementAtOrDefault(1) as BarGraphItemData;
             if (kpElement2 == null)
             {
                 return null;

@@ -214,14 +214,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             bye[UserLabelLanguageCode.French] = "Au revoir";
         }
 
-        private static KP_Page Page(string name, TemplateType template, string help, ScrollType zoneType)
+        internal static KP_Page Page(string name, TemplateType template, string help, ScrollType zoneType)
         {
             var page = new KP_Page { Name = name, TemplateId = template, HelpText = help };
             page.Zones.Add(new KP_Zone { Id = (int)template, Type = zoneType, NbVisibleElements = 2 });
             return page;
         }
 
-        private static KP_Object Item(KP_Page page, params IDataObject[] values)
+        internal static KP_Object Item(KP_Page page, params IDataObject[] values)
         {
             var item = new KP_Object { IsVisible = new BitValue(true), IsSelectable = new BitValue(page.TemplateId != TemplateType.Monitor) };
             var types = new[] { KP_AttributeTypeEnum.Definition, KP_AttributeTypeEnum.Value, KP_AttributeTypeEnum.Unit, KP_AttributeTypeEnum.Min, KP_AttributeTypeEnum.Max };
@@ -234,7 +234,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             return item;
         }
 
-        private static MemoryValue Word(int address)
+        internal static MemoryValue Word(int address)
         {
             return new MemoryValue { TypeMemory = MemoryType.AO_STD_MW, Address = address };
         }

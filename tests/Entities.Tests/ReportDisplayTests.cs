@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.ManagementLevel;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile;
+using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
+using JaldeMex.Automation.SoMachineBasic.Entities.Report;
+using Xunit;
+using Label = JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Label;
+
+namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
+{
+    /// <summary>
+    /// Report data of the keypad display (J29).
+    /// </summary>
+    public class ReportDisplayTests
+    {
+        /// <summary>
+        /// The sample keypad application plus a double bar graph and a VU meter page, and a
+        /// switch on the control table.
+        /// </summary>
+        private static void AddPages(ProjectDescriptor project)
+        {
+            KP_Application application = project.DisplayConfiguration;
+            Switch(application.Pages[2], "X#On", "C#Shut");
+            application.Pages.Add(DoubleBarGraph(true, true));
+            var vuMeter = KeypadSample.Page("Vu", TemplateType.VuMeter, "Meter", ScrollType.BARGRAPH_VUMETER);
+            KeypadSample.Item(vuMeter, new Text("Noise"), KeypadSample.Word(22), new Text("dB"), new WordValue { Value = 0 }, new WordValue { Value = 60 });
+            application.Pages.Add(vuMeter);
+            application.Actions.Add(new KP_Action { Event = EventType.F1_Button, DoAction = new KP_Navigation { Name = "Graph" } });
+        }
+
+        /// <summary>
+        /// A control table object the way the report reads it: the bit under Key, and under Value
+        /// the condition that shows the on or the off text.
+        /// </summary>
+        private static void Switch(KP_Page page, string on, string off)
+        {
+            var condition = new KP_Function { FunctionId = FunctionType.TERNARY_CONDITIONAL };
+            condition.Parameters.Add(new IoValue { TypeIO = IOType.AO_IO_Q, Channel = 3 });
+            condition.Parameters.Add(new Label(on));
+            condition.Parameters.Add(new Label(off));
+            var item = new KP_Object { IsSelectable = new BitValue(false) };
+            item.Attributes.Add(new KP_Attribute(KP_AttributeTypeEnum.Key, new IoValue { TypeIO = IOType.AO_IO_Q, Channel = 3 }));
+            item.Attributes.Add(new KP_Attribute(KP_AttributeTypeEnum.Value, condition));
+            page.Zones[0].Objects.Add(item);
+        }
+
+        /// <summary>
+        /// Two graphs in one zone; a graph not configured has its text only. R2 edits the second.
+        /// </summary>
+        private static KP_Page DoubleBarGraph(bool first, bool second)
+        {
+            var page = KeypadSample.Page("Double", TemplateType.DoubleBarGraph, "Two", ScrollType.BARGRAPH_VUMETER);
+            foreach (var graph in new[] { Tuple.Create(first, 20, "V"), Tuple.Create(second, 21, "A") })
+            {
+                KeypadSample.Item(page, graph.Item1
+                    ? new IDataObject[] { new Text("G"), KeypadSample.Word(graph.Item2), new Text(graph.Item3), new WordValue { Value = 0 }, new WordValue { Value = 9 } }
+                    : new IDataObject[] { new Text("G") });
+            }
+
+            page.Actions.Add(new KP_Action { Event = EventType.R2_Button, DoAction = new KP_Function { FunctionId = FunctionType.EDIT_VALUE } });
+            return page;
+        }
+
+        private static ObservableCollection<Tuple<object, object>> Destinations(KP_Application application)
+        {
+            return new ObservableCollection<Tuple<object, object>>(application.Pages.Select(p => Tuple.Create<object, object>("Page " + p.Name, p.Name)));
+        }
+
+        private static string[] Texts(IEnumerable<TableListData> rows)
+        {
+            return rows.Select(row => row is DoubleKeyValueData
+                ? ((DoubleKeyValueData)row).Key1 + ((DoubleKeyValueData)row).Value1 + "|" + ((DoubleKeyValueData)row).Key2 + ((DoubleKeyValueData)row).Value2
+                : ((KeyValueData)row).Key + ((KeyValueData)row).Value).ToArray();
+        }
+
+        [Fact]
+        public void DisplayReportRowsAreBuiltFromTheLoadedProject()
+        {
+            KeypadSample.Load(ManagementLevel.ML7, AddPages);
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            KP_Application application = project.DisplayConfiguration;
+            ObservableCollection<KP_Page> pages = application.Pages;
+
+            var general = new ReportDisplayGeneralPropertiesData(application, false);
+            var menu = new ReportDisplayPageMenuTemplateData(pages[0], Destinations(application));
+            var monitor = new ReportDisplayPageMonitorData(pages[1]);
+            var table = new ReportDisplayPageCtrlTableData(pages[2]);
+            var graph = new ReportDisplayPageBarGraphData(pages[3]);
+            var alarms = new ReportDisplayAlarmsData(pages[4]);
+            alarms.Add(new ReportDisplayAlarmData(application.AlarmBits[0], "Hot", "Motor"));
+            var doubleGraph = new ReportDisplayPageDoubleBarGraphData(pages[5]);
+            var vuMeter = new ReportDisplayPageVuMeterData(pages[6]);
+            var all = new ReportDisplayPagesData();
+            foreach (ReportDisplayPageData page in new ReportDisplayPageData[] { menu, monitor, table, graph, alarms.Page, doubleGraph, vuMeter })
+            {
+                all.Add(page);
+            }
+
+            Assert.Equal(new[] { "Date format: DD/MM/YYYY", "Time format: hh:mm:ss (24 h)", "Password protected: Yes", "Home page: Menu", "F1 key: Navigation: Graph", "F2 key: " }, Texts(general.ToValues()));
+            Assert.Equal(new[] { "Menu", "Monitor", "Control table", "Bar graph", "AlarmVizuPage", "Double bar graph", "VU meter" }, all.Pages.Select(p => p.Type));
+            Assert.Equal(new[] { "Type: Menu", "Page title: Go Monitor", "Help text: Main menu", "Password protected: No", "Page index: 0" }, Texts(menu.ToPageInfos()));
+            Assert.Equal(new[] { "Go Monitor>Page Monitor", "Go Table>Page Table", "Go Graph>Page Graph" }, menu.Elements.Cast<MenuItemData>().Select(m => m.Text + ">" + m.Destination));
+            Assert.Equal("Speed %MW10 No", string.Join(" ", monitor.Elements.Cast<MonitorItemData>().Select(m => m.Text + " " + m.Variable + " " + m.WriteAccess)));
+            Assert.Equal("%Q0.3 ON C#Shut No", string.Join(" ", table.Elements.Cast<CtrlTableItemData>().Where(c => c.Variable != string.Empty).Select(c => c.Variable + " " + c.TextOn + " " + c.TextOff + " " + c.WriteAccess)));
+            Assert.Equal(new[] { "Variable: %MW12", "Unit: %", "Min: 0", "Max: 100", "Write access: No" }, Texts(graph.ToElements()));
+            Assert.Equal(new[] { "Help text: Alarms", "Page index: 0" }, Texts(alarms.Page.ToPageInfos()));
+            Assert.Equal(new[] { "Variable: %M5", "Symbol: Hot", "Alarm text: Overheat", "Comment: Motor" }, Texts(alarms.Alarms.Single().ToValues()));
+            Assert.Equal("Bar graph 1|Bar graph 2", Texts(doubleGraph.ToElements())[0]);
+            Assert.Equal("Variable: %MW22", Texts(vuMeter.ToElements())[0]);
+            Assert.Equal(new[] { "Images/Display/48x48/BarGraph.png", "Images/Display/48x48/VUMeter.png" }, new[] { doubleGraph.ImagePath, vuMeter.ImagePath });
+        }
+    }
+}
