@@ -92,9 +92,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
 
         public override IEnumerable<TableListData> ToElements()
         {
-            // Throws when no item was added, because Elements[0] is read without a count check;
-            // returns null when the first item is not a BarGraphItemData.
-            var kpElement = Elements[0] as BarGraphItemData;
+            // Null when no item was added or the first item is not a BarGraphItemData.
+            var kpElement = Elements.ElementAtOrDefault(0) as BarGraphItemData;
             if (kpElement == null)
             {
                 return null;

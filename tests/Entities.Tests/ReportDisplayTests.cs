@@ -112,5 +112,33 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal("Variable: %MW22", Texts(vuMeter.ToElements())[0]);
             Assert.Equal(new[] { "Images/Display/48x48/BarGraph.png", "Images/Display/48x48/VUMeter.png" }, new[] { doubleGraph.ImagePath, vuMeter.ImagePath });
         }
+        [Theory]
+        [InlineData(true, true, "Variable: %MW20|Variable: %MW21")]
+        [InlineData(false, true, "Variable: |Variable: %MW21")]
+        [InlineData(true, false, "Variable: %MW20|Variable: ")]
+        public void DoubleBarGraphKeepsEachGraphInItsColumnWithItsWriteAccess(bool first, bool second, string variables)
+        {
+            KeypadSample.Load(ManagementLevel.ML7);
+
+            string[] rows = Texts(new ReportDisplayPageDoubleBarGraphData(DoubleBarGraph(first, second)).ToElements());
+
+            Assert.Equal(new[] { variables, "Write access: No|Write access: Yes" }, new[] { rows[1], rows[5] });
+        }
+
+        [Theory]
+        [InlineData(TemplateType.BarGraph)]
+        [InlineData(TemplateType.VuMeter)]
+        [InlineData(TemplateType.DoubleBarGraph)]
+        public void BarGraphPageWithoutAGraphHasNoRows(TemplateType template)
+        {
+            KeypadSample.Load(ManagementLevel.ML7);
+            var page = KeypadSample.Page("Empty", template, "None", ScrollType.BARGRAPH_VUMETER);
+            KeypadSample.Item(page, new Text("G"));
+
+            ReportDisplayPageData data = template == TemplateType.BarGraph ? new ReportDisplayPageBarGraphData(page)
+                : template == TemplateType.VuMeter ? new ReportDisplayPageVuMeterData(page) : (ReportDisplayPageData)new ReportDisplayPageDoubleBarGraphData(page);
+
+            Assert.Null(data.ToElements());
+        }
     }
 }
