@@ -141,6 +141,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 
             Assert.Null(data.ToElements());
         }
+
         [Theory]
         [InlineData(EventType.R1_Button, FunctionType.EDIT_VALUE, "Yes")]
         [InlineData(EventType.R1_Button, FunctionType.SET_VALUE, "No")]
