@@ -883,12 +883,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                 return "%MW";
             }
 
-            if (MemoryDoubleWord.IsMatch(operand))
+            if (MemoryDoubleWord.IsMatch(operand) || MemoryDoubleWordExtraction.IsMatch(operand))
             {
                 return "%MD";
             }
 
-            if (MemoryFloatWord.IsMatch(operand))
+            if (MemoryFloatWord.IsMatch(operand) || MemoryFloatWordExtraction.IsMatch(operand))
             {
                 return "%MF";
             }

@@ -62,9 +62,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
         {
             unchecked
             {
-                int hashCode = (Address != null ? Address.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ (Object != null ? Object.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ (Rung != null ? Rung.GetHashCode() : 0);
+                int hashCode = (DisplayedAddress != null ? DisplayedAddress.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (DisplayedObject != null ? DisplayedObject.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (DisplayedRung != null ? DisplayedRung.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ (Code != null ? Code.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ Index.GetHashCode();
                 return hashCode;

@@ -380,6 +380,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 
             var counter = new HighSpeedCounter { Index = 0, Address = "%HSC0", Preset = 7, Type = HscTypeEnum.SimpleCounter };
             var counterClone = (HighSpeedCounter)counter.Clone();
+            var fast = new FastCounter { Index = 1, Address = "%FC1", Symbol = "Pulses", Comment = "c" };
+            var fastClone = (FastCounter)fast.Clone();
+            Assert.Equal(new object[] { 1, "%FC1", "Pulses", "c" }, new object[] { fastClone.Index, fastClone.Address, fastClone.Symbol, fastClone.Comment });
             Assert.True(counterClone.IsConfigured);
             Assert.Equal(7u, (uint)counterClone.Preset);
             Assert.False(new HighSpeedCounter().IsConfigured);
@@ -431,7 +434,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         [Fact]
         public void CollectionOfEveryBlockRoundTripsThroughXml()
         {
-            Load();
+            Load(p => AddPto(p, "%PTO0", PtoTypeEnum.PTO, 2000));
             var blocks = new FunctionBlockCollection();
             foreach (var type in Factory.FunctionBlockTypes)
             {
@@ -474,6 +477,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             var readLogger = read.OfType<DataLoggingBlock>().Single();
             Assert.Equal(55, readLogger.MaxFileSize);
             Assert.Equal("%MW1", readLogger.Records.Single().Value);
+            var readVelocity = read.OfType<McMoveVelocityPto>().Single();
+            readVelocity.Axis.Value = PtoAxis.PTO2;
+            Assert.False(readVelocity.IsConfigured);
+            readVelocity.Axis.Value = PtoAxis.PTO0;
+            Assert.False(IsValid(readVelocity, "Velocity", 5000));
         }
 
         [Fact]

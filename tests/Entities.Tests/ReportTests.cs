@@ -213,6 +213,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal("Move relative", motionTable.MotionSteps.Single().LocalizedType);
             Assert.Equal(new[] { "X", "Speed" }, new[] { watch.Items.Single().Used, watch.Items.Single().Symbol });
             Assert.Equal(new[] { "0000 LD %I0.1", "0001 ST %Q0.2" }, listing.Select(l => l.Number + " " + l.Instruction));
+            Func<string, ReportCrossReferenceData> reference = address => new ReportCrossReferenceData { Address = address, DisplayedAddress = "%MW1", DisplayedObject = "Speed", DisplayedRung = "0" };
+            Assert.Single(new[] { reference("%MW1"), reference("%mw1") }.Distinct());
         }
 
         [Fact]

@@ -520,10 +520,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// <returns>The clone of this instance</returns>
         public override object Clone()
         {
-            // Only the four configuration properties are copied. The clone starts with null
-            // monitored values, and Address and the base state are left at their defaults.
+            // The clone starts with null monitored values.
             var clone = new FastCounter()
             {
+                Address = Address,
+                Index = Index,
+                Symbol = Symbol,
+                Comment = Comment,
                 Input = Input,
                 Configured = Configured,
                 UseDoubleWord = UseDoubleWord,

@@ -259,6 +259,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
                                         // add a property changed cookie
                                         if (functionBlock != null)
                                         {
+                                            // The contextual validation is not serialized, so it
+                                            // is taken from a new block of the same type.
+                                            var newBlock = FunctionBlockFactoryManager.Instance.CreateSingle(functionBlock.ProgramElementType);
+                                            foreach (FbParameterElementBase parameter in functionBlock.Parameters)
+                                            {
+                                                parameter.ContextualValidation = newBlock.GetParameterByValuePropertyName(parameter.ValuePropertyName).ContextualValidation;
+                                            }
+
                                             // Events are subscribed before Add, so the block is
                                             // already wired when the collection raises its change
                                             // notification.
