@@ -15,13 +15,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
     /// </summary>
     public class ApplicationContext : IApplicationContext
     {
-        private readonly ProjectDescriptor _project;
         private readonly HashSet<Guid> _tracedWatchLists = new HashSet<Guid>();
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
         public ApplicationContext(ProjectDescriptor project)
         {
-            _project = project;
             ApplicationCulture = CultureInfo.CurrentCulture;
             ApplicationUiCulture = CultureInfo.CurrentUICulture;
             CanWriteController = true;

@@ -21,8 +21,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
 
         public ProjectDescriptor(string path, bool isNew)
         {
-            Path = path;
-            IsNew = isNew;
             ManagementLevel = ManagementLevel.ML7;
             _hardwareConfiguration = new HardwareConfiguration();
             _softwareConfiguration = new SoftwareConfiguration();
@@ -37,13 +35,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public event EventHandler<ProjectLoadedEventArgs> NewProjectReLoading;
 
         public event EventHandler<ProjectLoadedEventArgs> NewProjectReLoaded;
-
-        /// <summary>
-        /// The file the project is saved to; empty for a project never saved.
-        /// </summary>
-        public string Path { get; set; }
-
-        public bool IsNew { get; set; }
 
         /// <summary>
         /// The functional level the project is built for; it decides which features and which

@@ -36,14 +36,6 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator
         private readonly List<byte> _buffer = new List<byte>();
 
         /// <summary>
-        /// Gets the number of bytes written so far, which is also the offset of the next byte.
-        /// </summary>
-        internal int Length
-        {
-            get { return _buffer.Count; }
-        }
-
-        /// <summary>
         /// Tells whether a label version belongs to the keypad display family 0xDD01xxxx that
         /// the generators can write; 0 (display not supported) and any other family are refused.
         /// </summary>
@@ -59,21 +51,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator
 
         internal void WriteUInt16(int value)
         {
-            // Callers check the range beforehand; a value outside it is a programming error.
-            if (value < 0 || value > ushort.MaxValue)
-            {
-                throw new ArgumentOutOfRangeException("value");
-            }
-
             _buffer.Add((byte)(value >> 8));
-            _buffer.Add((byte)(value & 0xFF));
-        }
-
-        internal void WriteUInt32(uint value)
-        {
-            _buffer.Add((byte)(value >> 24));
-            _buffer.Add((byte)((value >> 16) & 0xFF));
-            _buffer.Add((byte)((value >> 8) & 0xFF));
             _buffer.Add((byte)(value & 0xFF));
         }
 

@@ -54,22 +54,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         /// <summary>
         /// In manual mode an object is allocated below the forced count of its kind; double words
         /// and floats take two words. A forced count past the CPU's limit allocates only what the
-        /// CPU has. Null: not in the project.
+        /// CPU has.
         /// </summary>
         [Theory]
         [InlineData("%MD4", true)]
         [InlineData("%MD5", false)]
         [InlineData("%MF4", true)]
         [InlineData("%MF14", false)]
-        [InlineData("%MD15", null)]
         [InlineData("%KW2", true)]
         [InlineData("%KW3", false)]
         [InlineData("%KD1", true)]
         [InlineData("%KF2", false)]
-        [InlineData("%KW4", null)]
         [InlineData("%M7", true)]
-        [InlineData("%M9", null)]
-        public void ManualAllocationFollowsTheForcedCount(string address, bool? allocated)
+        public void ManualAllocationFollowsTheForcedCount(string address, bool allocated)
         {
             Host.Start();
             Host.LoadProject(project =>

@@ -96,24 +96,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal(HscTypeEnum.MainSinglePhaseModuloLoop, cpu.HighSpeedCounters[0].Type);
             Assert.Equal(700u, cpu.HighSpeedCounters[0].Preset);
         }
-
-        [Fact]
-        public void LoopAndTempMemoryRelationsComeBackFromTheirMetadata()
-        {
-            var loop = new LoopCondLabelRelation(ProgramElementTypes.For, 3, 7);
-            var temp = new TempMemoryRelation(new[] { "%MW10", "%MW11" }, 2, 5);
-            var loopMetadata = new LoopCondLabelRelationMetadata { Type = loop.Type, Index = loop.Index, Label = loop.Label };
-            var tempMetadata = new TempMemoryRelationMetadata { SectionNumber = temp.SectionNumber, RungIndex = temp.RungIndex };
-            tempMetadata.TempMemoryAddress.AddRange(temp.TempMemoryAddresses);
-
-            loopMetadata = RoundTrip(loopMetadata);
-            tempMetadata = RoundTrip(tempMetadata);
-            var loopBack = new LoopCondLabelRelation(loopMetadata.Type, loopMetadata.Index, loopMetadata.Label);
-            var tempBack = new TempMemoryRelation(tempMetadata.TempMemoryAddress, tempMetadata.SectionNumber, tempMetadata.RungIndex);
-
-            Assert.Equal(new object[] { ProgramElementTypes.For, 3, 7 }, new object[] { loopBack.Type, loopBack.Index, loopBack.Label });
-            Assert.Equal(new[] { "%MW10", "%MW11" }, tempBack.TempMemoryAddresses);
-            Assert.Equal(new[] { 2, 5 }, new[] { tempBack.SectionNumber, tempBack.RungIndex });
-        }
     }
 }

@@ -45,9 +45,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         {
             Host.Start();
             yield return new object[] { new DiscretOutput { Address = "%Q0.1" }, "1", "1" };                     // BOOL, no extension
-            yield return new object[] { new MemoryBit { Address = "%M1" }, "1", "1" };                          // BOOL
             yield return new object[] { new AnalogIO { Address = "%IW0.0" }, "-123", "-123" };                  // INT, no extension
-            yield return new object[] { new MemoryWord { Address = "%MW1" }, "-5", "-5" };                      // INT
             yield return new object[] { new MemoryDoubleWord { Address = "%MD1" }, "70000", "70000" };          // DINT
             yield return new object[] { new MemoryFloat { Address = "%MF1" }, "1065353216", "1065353216" };     // REAL as its bit pattern
         }

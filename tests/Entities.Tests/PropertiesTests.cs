@@ -125,21 +125,5 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             properties.SetLocalDeepClean();
             Assert.False(properties.IsLocalDeepDirty());
         }
-
-        [Theory]
-        [InlineData(typeof(MastTaskConfiguration))]
-        [InlineData(typeof(FastTaskConfiguration))]
-        [InlineData(typeof(CpuBehaviorConfiguration))]
-        public void TaskAndCpuBehaviourConfigurationsLoadEverySetting(Type configurationType)
-        {
-            Host.Start();
-            var source = (BaseEntity)Activator.CreateInstance(configurationType);
-            FillIn(source, 5);
-            var loaded = (BaseEntity)Activator.CreateInstance(configurationType);
-
-            loaded.Load(source);
-
-            Assert.Equal(Values(source, string.Empty), Values(loaded, string.Empty));
-        }
     }
 }

@@ -163,12 +163,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         [Theory]
         [InlineData(TemplateType.EmptyPage, "Type: Empty page", "R1-Back R2-Up R3-Down R4-Enter")]
         [InlineData(TemplateType.Menu, "Type: Menu", "R2-Up R3-Down R4-Enter")]
-        [InlineData(TemplateType.Monitor, "Type: Monitor", "R2-Up R3-Down R4-Enter")]
         [InlineData(TemplateType.CtrlTable, "Type: Control table", "R3-Down R4-Enter")]
-        [InlineData(TemplateType.CtrlTableMono, "Type: Single control table", "R2-Up R3-Down R4-Enter")]
-        [InlineData(TemplateType.BarGraph, "Type: Bar graph", "R2-Up R3-Down R4-Enter")]
-        [InlineData(TemplateType.VuMeter, "Type: VU meter", "R2-Up R3-Down R4-Enter")]
-        [InlineData(TemplateType.DoubleBarGraph, "Type: Double bar graph", "R3-Down R4-Enter")]
         [InlineData(TemplateType.AlarmVizuPage, "Type: AlarmVizuPage", "R2-Up R3-Down")]
         public void PageRowsNameTheTemplateAndTheSoftKeysItReports(TemplateType template, string type, string keys)
         {

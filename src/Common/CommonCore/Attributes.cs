@@ -9,13 +9,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonCore
     public class CloneableAttribute : Attribute
     {
         public CloneableAttribute()
-            : this(true)
         {
-        }
-
-        public CloneableAttribute(bool cloneable)
-        {
-            Cloneable = cloneable;
+            Cloneable = true;
         }
 
         public bool Cloneable { get; set; }

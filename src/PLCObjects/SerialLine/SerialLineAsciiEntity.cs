@@ -6,7 +6,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
     /// The settings of the ASCII protocol: how a received frame ends (a length or a timeout)
     /// and which start and end characters frame it.
     /// </summary>
-    public class SerialLineAsciiEntity : BaseEntity, ICloneable
+    public class SerialLineAsciiEntity : BaseEntity
     {
         private bool _frameLengthReceivedAvailable;
         private int _frameLengthReceived;
@@ -167,14 +167,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
                 SecondEndCharacterEnabled = entity.SecondEndCharacterEnabled;
                 SecondEndCharacter = entity.SecondEndCharacter;
             }
-        }
-
-        public object Clone()
-        {
-            var clone = new SerialLineAsciiEntity();
-            clone.Load(this);
-            clone.SetClean();
-            return clone;
         }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Helpers
 {
     /// <summary>
@@ -43,28 +41,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonResources.Helpers
         /// <summary>
         /// Returns the relative path of an image in a size, for example
         /// PathFrom(EDisplayImage.BarGraph, EImageSize.Size48x48) gives
-        /// "Images/Display/48x48/BarGraph.png". A value outside the enums throws
-        /// ArgumentOutOfRangeException.
+        /// "Images/Display/48x48/BarGraph.png".
         /// </summary>
         public static string PathFrom(EDisplayImage image, EImageSize size)
         {
-            if (!Enum.IsDefined(typeof(EDisplayImage), image))
-            {
-                throw new ArgumentOutOfRangeException("image", image, "Unknown display image.");
-            }
-
-            return DisplayImagesFolder + "/" + SizeFolder(size) + "/" + image + ImageExtension;
-        }
-
-        private static string SizeFolder(EImageSize size)
-        {
-            switch (size)
-            {
-                case EImageSize.Size48x48:
-                    return "48x48";
-                default:
-                    throw new ArgumentOutOfRangeException("size", size, "Unknown image size.");
-            }
+            return DisplayImagesFolder + "/" + size.ToString().Substring("Size".Length) + "/" + image + ImageExtension;
         }
     }
 }

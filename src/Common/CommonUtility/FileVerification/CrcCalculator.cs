@@ -1,5 +1,3 @@
-using System;
-
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.FileVerification
 {
     /// <summary>
@@ -34,20 +32,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.FileVerificati
         /// <param name="data">The data, never null.</param>
         /// <param name="length">Number of bytes to cover, from index 0; 0 gives 0xFFFF.</param>
         /// <returns>The 16-bit CRC.</returns>
-        /// <exception cref="ArgumentNullException">data is null.</exception>
-        /// <exception cref="ArgumentOutOfRangeException">length is negative or above data.Length.</exception>
         public static ushort ComputeCrc16(byte[] data, int length)
         {
-            if (data == null)
-            {
-                throw new ArgumentNullException("data");
-            }
-
-            if (length < 0 || length > data.Length)
-            {
-                throw new ArgumentOutOfRangeException("length", length, "The length must be between 0 and the length of the data.");
-            }
-
             ushort crc = InitialValue;
             for (int i = 0; i < length; i++)
             {
@@ -68,8 +54,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.FileVerificati
         /// <param name="data">The data, never null.</param>
         /// <param name="length">Number of bytes to cover, from index 0.</param>
         /// <returns>A new 2-byte array, most significant byte first.</returns>
-        /// <exception cref="ArgumentNullException">data is null.</exception>
-        /// <exception cref="ArgumentOutOfRangeException">length is negative or above data.Length.</exception>
         public static byte[] ComputeCrc16InBytes(byte[] data, int length)
         {
             ushort crc = ComputeCrc16(data, length);

@@ -1,4 +1,3 @@
-using System;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -21,19 +20,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonUtility.FileVerificati
         /// <param name="md5">The MD5 algorithm to use, never null; the caller keeps ownership.</param>
         /// <param name="data">The data to hash, never null.</param>
         /// <returns>The digest as 32 lowercase hexadecimal characters.</returns>
-        /// <exception cref="ArgumentNullException">md5 or data is null.</exception>
         public static string ComputeMd5Hash(MD5 md5, byte[] data)
         {
-            if (md5 == null)
-            {
-                throw new ArgumentNullException("md5");
-            }
-
-            if (data == null)
-            {
-                throw new ArgumentNullException("data");
-            }
-
             byte[] hash = md5.ComputeHash(data);
 
             var builder = new StringBuilder(hash.Length * 2);

@@ -93,8 +93,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // ones to them.
             base.BuildParameters();
 
-            // Parameters of this kind can be written through I/O. fixedId marks parameters whose
-            // value the user does not choose freely.
+            // id marks parameters whose value lies in a range; fixedId marks parameters whose
+            // value is one of an enumeration.
             const FbParameterElementType id = FbParameterElementType.Range;
             const FbParameterElementType fixedId = FbParameterElementType.Enumeration;
             const TypeClass baseTypeMode = TypeClass.TINT;
