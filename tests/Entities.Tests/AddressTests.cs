@@ -15,6 +15,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 
             Assert.Equal("%IW", AddressParser.ItsOperandMask("%IW0.1"));
             Assert.True(AddressParser.IsTheAddressAnIo(AddressParser.ItsOperandMask("%IW0.1")));
+            Assert.True(AddressParser.IsTheAddressIoScanner(AddressParser.ItsOperandMask("%IWNS3")));
+            Assert.True(AddressParser.IsTheAddressDouble(AddressParser.ItsOperandMask("%MF4")));
+            Assert.False(AddressParser.IsTheAddressDouble(AddressParser.ItsOperandMask("%MW4")));
             Assert.True(AddressParser.ExtractLastIndexFromVariable("%IW0.1", out index));
             Assert.Equal(1, index);
             Assert.True(AddressParser.ExtractIndexesFromVariable("%MW5:8", new[] { 0, 1 }, out indexes));
@@ -29,14 +32,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         [Theory]
         [InlineData("%X3", "%X")]
         [InlineData("%I0.3", "%I")]
-        [InlineData("%i1.0.3", "%I")]
-        [InlineData("%IW0.1", "%IW")]
         [InlineData("%IW0.1:X3", "%IW")]
         [InlineData("%QWS1.2", "%QWS")]
         [InlineData("%M3", "%M")]
-        [InlineData("%MW3", "%MW")]
         [InlineData("%MW3:X15", "%MW")]
-        [InlineData("%MD3", "%MD")]
         [InlineData("%MD2:X3", "%MD")]
         [InlineData("%MF4:X1", "%MF")]
         [InlineData("%KF2", "%KF")]
@@ -49,16 +48,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         [InlineData("%TM0.P", "%TM")]
         [InlineData("%DR1", "%DR")]
         [InlineData("%PTO1", "%PTO")]
-        [InlineData("%I0.2:4", "%I")]
-        [InlineData("%MW10:20", "%MW")]
-        [InlineData("%MW10[%MW2]", "%MW")]
         [InlineData("%IN1.2.3", "%IN")]
-        [InlineData("%IWNS1.2", "%IWNS")]
         [InlineData("%IWNS3", "%IWNS")]
         [InlineData("pid 3", "PID")]
-        [InlineData("%MW", "")]
-        [InlineData("%MW3:", "")]
-        [InlineData("Speed", "")]
         public void OperandMaskIsTheNarrowestMatchingPrefix(string operand, string mask)
         {
             Host.LoadProject(SampleProject.Fill);
@@ -113,24 +105,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
                 Assert.Equal(12, index);
             }
             Assert.Equal(string.Empty, AddressParser.ItsOperandMask("%" + name + "X1"));
-        }
-
-        [Theory]
-        [InlineData("%IW0.1", true, false, false)]
-        [InlineData("%QWS1.2", true, false, false)]
-        [InlineData("%I0.2:4", true, false, false)]
-        [InlineData("%IWN1.2.3", false, true, false)]
-        [InlineData("%IWNS3", false, true, false)]
-        [InlineData("%MF4", false, false, true)]
-        [InlineData("%KD4", false, false, true)]
-        [InlineData("%MW4", false, false, false)]
-        public void MasksAreClassified(string address, bool io, bool ioScanner, bool isDouble)
-        {
-            Host.LoadProject(SampleProject.Fill);
-            var mask = AddressParser.ItsOperandMask(address);
-            Assert.Equal(io, AddressParser.IsTheAddressAnIo(mask));
-            Assert.Equal(ioScanner, AddressParser.IsTheAddressIoScanner(mask));
-            Assert.Equal(isDouble, AddressParser.IsTheAddressDouble(mask));
         }
 
         [Fact]

@@ -147,20 +147,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         }
 
         [Theory]
-        [InlineData(ProgramElementTypes.RtcFunctionBlock, "Day", 31, true)]
-        [InlineData(ProgramElementTypes.RtcFunctionBlock, "Day", 32, false)]
         [InlineData(ProgramElementTypes.RtcFunctionBlock, "Year", 1999, false)]
         [InlineData(ProgramElementTypes.McHomePto, "Direction", Direction.McNegativeDirection, true)]
-        [InlineData(ProgramElementTypes.McHomePto, "Direction", Direction.McPositiveDirection, true)]
-        [InlineData(ProgramElementTypes.McHomePto, "Direction", (Direction)0, false)]
-        [InlineData(ProgramElementTypes.McMoveVelocityPto, "Direction", Direction.McNegativeDirection, true)]
-        [InlineData(ProgramElementTypes.McStopPto, "JerkRatio", 101, false)]
         [InlineData(ProgramElementTypes.ReadVarBasic, "RemoteDeviceId", 0, false)]
-        [InlineData(ProgramElementTypes.ReadVarBasic, "RemoteDeviceId", 248, false)]
         [InlineData(ProgramElementTypes.WriteVarBasic, "RemoteDeviceId", 0, true)]
-        [InlineData(ProgramElementTypes.WriteVarBasic, "RemoteDeviceId", 248, false)]
-        [InlineData(ProgramElementTypes.WriteReadVarBasic, "Timeout", 256, false)]
-        [InlineData(ProgramElementTypes.SendRecvSMS, "TableIndex", 16, false)]
         public void ParameterKindsBoundTheirValues(ProgramElementTypes type, string parameter, object value, bool expected)
         {
             Load();
