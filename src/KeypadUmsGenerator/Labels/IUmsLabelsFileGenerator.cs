@@ -18,10 +18,9 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
         /// another value makes the generation fail.
         /// </param>
         /// <param name="requireAllTranslations">
-        /// true to make the generation fail when a mnemonic has no text (null or empty) in one of
-        /// the activated languages; false to write an empty text for it.
+        /// Not used: a mnemonic with no text (null or empty) in one of the activated languages is
+        /// written with an empty text.
         /// </param>
-        /// <exception cref="System.ArgumentNullException">configuration is null.</exception>
         void Initialize(IUserLabelConfiguration configuration, uint labelVersion, bool requireAllTranslations);
     }
 }

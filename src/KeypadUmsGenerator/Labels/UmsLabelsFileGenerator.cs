@@ -60,24 +60,17 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
 
         private IUserLabelConfiguration _configuration;
         private uint _labelVersion;
-        private bool _requireAllTranslations;
 
         /// <summary>
         /// Sets the input of the next generations.
         /// </summary>
         /// <param name="configuration">The user labels configuration, never null.</param>
         /// <param name="labelVersion">Version of the display label format, 0xDD01xxxx.</param>
-        /// <param name="requireAllTranslations">true to fail on a missing or empty text.</param>
+        /// <param name="requireAllTranslations">Not used: a missing or empty text is written empty.</param>
         public void Initialize(IUserLabelConfiguration configuration, uint labelVersion, bool requireAllTranslations)
         {
-            if (configuration == null)
-            {
-                throw new ArgumentNullException("configuration");
-            }
-
             _configuration = configuration;
             _labelVersion = labelVersion;
-            _requireAllTranslations = requireAllTranslations;
         }
 
         /// <summary>
@@ -87,11 +80,6 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
         /// <returns>The result, never null.</returns>
         public IUmsFileGenerationResult Generate(bool appendFooter)
         {
-            if (_configuration == null)
-            {
-                throw new InvalidOperationException("Initialize must be called before Generate.");
-            }
-
             byte[] data;
             if (!TryGenerate(appendFooter, out data))
             {
@@ -160,17 +148,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
                     IUserLabelTranslation translation;
                     translationsByMnemonic.TryGetValue(entries[entryIndex].Value, out translation);
                     string text = translation == null ? null : translation[languages[languageIndex].Code];
-                    if (string.IsNullOrEmpty(text))
-                    {
-                        if (_requireAllTranslations)
-                        {
-                            return false;
-                        }
-
-                        text = string.Empty;
-                    }
-
-                    byte[] encodedText = EncodeText(text);
+                    byte[] encodedText = EncodeText(text ?? string.Empty);
                     if (encodedText == null)
                     {
                         return false;
