@@ -719,16 +719,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 					_outputAnalogStatusCount = outputAnalogStatusCount;
 				}
 				// i reaches the module count only when no break happened, meaning the offset lies
-				// beyond every module's words.
-				if (i == devices[coupler].ModulesExtensionObject.Count) throw new Exception("INTERNAL ERROR");
-				// Here indexModule is a channel index, not a module slot. Both checks only read
-				// indices under the module count and can return the address unchanged.
-				if (!hasBitExtraction && devices[coupler].ModulesExtensionObject.Count > indexModule)
-					if (devices[coupler].ModulesExtensionObject[indexModule].AnalogOutputs.Count != 0 || devices[coupler].ModulesExtensionObject[indexModule].AnalogInputs.Count != 0)
-						return match.Value;
-				if (!hasBitExtraction && devices[coupler].ModulesExtensionObject.Count > indexModule)
-					if (devices[coupler].ModulesExtensionObject[indexModule].DigitalOutputs.Count != 0 || devices[coupler].ModulesExtensionObject[indexModule].DigitalInputs.Count != 0)
-						return match.Value;
+				// beyond every module's words; such an address is left unchanged.
+				if (i == devices[coupler].ModulesExtensionObject.Count) return match.Value;
+				// A word without a bit in slot i is an analog word only under that module's analog
+				// count; otherwise it is a digital word and is left unchanged.
+				if (!hasBitExtraction && !digitalWord && devices[coupler].ModulesExtensionObject[i].AnalogOutputs.Count <= indexModule)
+					return match.Value;
+				if (!hasBitExtraction && digitalWord && !isInputAnalogStatus && !isOutputAnalogStatus && devices[coupler].ModulesExtensionObject[i].AnalogInputs.Count <= indexModule)
+					return match.Value;
 
 				// The coupler is padded to two digits, so coupler 3 becomes "03".
 				string busCouplerNum = coupler.ToString();

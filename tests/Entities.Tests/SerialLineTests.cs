@@ -127,6 +127,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal(expectedBase, IoScannerHelper.GetIoScannerDeviceIndex(current));
             string firstRegister = "%IWN" + (expectedBase + 1) + ".0.0";
             Assert.Equal(expectedType != 0, context.PlcObjects.GetPlcObject(firstRegister) is RegisterIoScanner);
+
+            current.HardwareConfiguration.Plc.Cpu.EthernetConfiguration.ModbusTcpSlave.Devices[0].Name = "renamed";
+            Assert.True(current.HardwareConfiguration.Plc.Cpu.EthernetConfiguration.IsDeepDirty());
+            Assert.True(current.HardwareConfiguration.Plc.Cpu.EthernetConfiguration.IsLocalDeepDirty());
+            Assert.True(Host.DirtyService.IsProjectDirty);
         }
 
         /// <summary>
@@ -256,11 +261,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal(new[] { "dev1", "dev2" }, copy.IoScannerEntity.Devices.Select(d => d.Name));
             Assert.Equal("7", copy.IoScannerEntity.Devices[1].InitRequests.Single().InitializationValue);
             Assert.NotSame(line.IoScannerEntity.Devices[0], copy.IoScannerEntity.Devices[0]);
+            Assert.NotSame(line.IoScannerEntity.Devices[1].InitRequests[0], copy.IoScannerEntity.Devices[1].InitRequests[0]);
+            copy.IoScannerEntity.Devices[0].Channels[0].ReadLength = 9;
+            Assert.Equal(2, line.IoScannerEntity.Devices[0].Channels[0].ReadLength);
         }
 
         /// <summary>
-        /// A bus coupler (device 1) with three modules: 20 digital inputs; 4 digital outputs and
-        /// 2 analog inputs; 16 digital inputs. Its channel 2 reads and writes the coupler's image.
+        /// A bus coupler (device 1) with four modules: 20 digital inputs; 4 digital outputs and
+        /// 2 analog inputs; 16 digital inputs; an analog input and output with their status words.
+        /// Its channel 2 reads and writes the coupler's image.
         /// </summary>
         private static SerialLineIoScannerDeviceEntity BusCoupler()
         {
@@ -287,7 +296,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             }
             coupler.ModulesExtensionObject.Add(digital);
             coupler.ModulesExtensionObject.Add(mixed);
+            var analog = new ModuleExtensionObject();
+            analog.AnalogInputs.Add(new AnalogIO { Index = 0, Address = "%IW101.4.0" });
+            analog.AnalogOutputs.Add(new AnalogIO { Index = 0, Address = "%QW101.4.0" });
+            analog.AnalogInputsStatus.Add(new AnalogIoStatus { Index = 0, Address = "%IWS101.4.0" });
+            analog.AnalogOutputsStatus.Add(new AnalogIoStatus { Index = 0, Address = "%QWS101.4.0" });
             coupler.ModulesExtensionObject.Add(digital2);
+            coupler.ModulesExtensionObject.Add(analog);
             return coupler;
         }
 
@@ -318,14 +333,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 
         /// <summary>
         /// Digital words of the modules before the target come first, rounded up to whole words,
-        /// then their analog words; outputs count only output words.
+        /// then their analog words and status words; outputs count only output words.
         /// </summary>
         [Theory]
         [InlineData("%I101.1.3", "%IWN101.2.0:X3")]
         [InlineData("%I101.3.5", "%IWN101.2.4:X5")]
         [InlineData("%Q101.2.2", "%QWN101.2.0:X2")]
         [InlineData("LD %I101.3.0 ST %Q101.2.3", "LD %IWN101.2.4:X0 ST %QWN101.2.0:X3")]
-        public void BusCouplerBitsConvertBothWays(string instruction, string network)
+        [InlineData("%IW101.2.1", "%IWN101.2.3")]
+        [InlineData("%IW101.4.0", "%IWN101.2.5")]
+        [InlineData("%QW101.4.0", "%QWN101.2.1")]
+        [InlineData("%IWS101.4.0", "%IWN101.2.6")]
+        [InlineData("%QWS101.4.0", "%IWN101.2.7")]
+        public void BusCouplerBitsAndWordsConvertBothWays(string instruction, string network)
         {
             var context = Host.Start();
             LoadBusCoupler(Protocol.ProtocolIoScanner);
@@ -335,7 +355,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         }
 
         /// <summary>
-        /// What no bus coupler of a scanning line declares is left as it is.
+        /// What no bus coupler of a scanning line declares, such as a word past its modules, is left
+        /// as it is.
         /// </summary>
         [Theory]
         [InlineData(Protocol.ProtocolIoScanner, "%I101.1.30")]
@@ -343,6 +364,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         [InlineData(Protocol.ProtocolIoScanner, "%IWN100.2.0:X1")]
         [InlineData(Protocol.ProtocolIoScanner, "%IWN103.2.0:X1")]
         [InlineData(Protocol.ProtocolIoScanner, "%IWN101.1.0:X1")]
+        [InlineData(Protocol.ProtocolIoScanner, "%IWN101.2.8:X0")]
         [InlineData(Protocol.ProtocolModbus, "%I101.1.3")]
         [InlineData(Protocol.ProtocolModbus, "%IWN101.2.0:X3")]
         public void AddressesNoBusCouplerDeclaresStayAsTheyAre(Protocol protocol, string address)

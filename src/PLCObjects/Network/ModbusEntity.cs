@@ -247,9 +247,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network
         /// </summary>
         public override bool IsDeepDirty()
         {
-            // Both this object and its sub-entities must be dirty for the result to be true; one
-            // dirty side alone gives false.
-            bool isDeepDirty = this.Dirty && base.IsDeepDirty();
+            // Either this object or one of its sub-entities being dirty makes the result true.
+            bool isDeepDirty = this.Dirty || base.IsDeepDirty();
             return isDeepDirty;
         }
         /// <summary>
@@ -258,7 +257,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network
         public override bool IsLocalDeepDirty()
         {
             // Same combination as IsDeepDirty, using the local dirty flags.
-            bool isDeepDirty = this.LocalDirty && base.IsLocalDeepDirty();
+            bool isDeepDirty = this.LocalDirty || base.IsLocalDeepDirty();
             return isDeepDirty;
         }
 

@@ -397,16 +397,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
                 ResetVariable = this.ResetVariable
             };
 
-            // The child items are shared by reference with the source, unlike ModbusEntity.Clone,
-            // which uses DeepCopy.
+            // Init requests and channels are cloned; the module extensions are shared by
+            // reference with the source.
             foreach (SerialLineIoScannerInitRequestEntity initRequest in this.InitRequests)
             {
-                sl.InitRequests.Add(initRequest);
+                sl.InitRequests.Add((SerialLineIoScannerInitRequestEntity)initRequest.Clone());
             }
 
             foreach (SerialLineIoScannerChannelEntity serialLineIoScannerChannelEntity in this.Channels)
             {
-                sl.Channels.Add(serialLineIoScannerChannelEntity);
+                sl.Channels.Add((SerialLineIoScannerChannelEntity)serialLineIoScannerChannelEntity.Clone());
             }
 
             foreach (ModuleExtensionObject moduleExtension in this.ModulesExtensionObject)
