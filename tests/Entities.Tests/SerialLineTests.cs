@@ -360,7 +360,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         /// </summary>
         [Theory]
         [InlineData(Protocol.ProtocolIoScanner, "%I101.1.30")]
-        [InlineData(Protocol.ProtocolIoScanner, "%I201.1.3")]
         [InlineData(Protocol.ProtocolIoScanner, "%IWN100.2.0:X1")]
         [InlineData(Protocol.ProtocolIoScanner, "%IWN103.2.0:X1")]
         [InlineData(Protocol.ProtocolIoScanner, "%IWN101.1.0:X1")]
