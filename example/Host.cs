@@ -76,6 +76,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Example
             project.RaiseNewProjectLoaded(args);
             project.HardwareConfiguration.SetDeepClean();
             project.SoftwareConfiguration.SetDeepClean();
+            project.HardwareConfiguration.SetLocalDeepClean();
+            project.SoftwareConfiguration.SetLocalDeepClean();
             DirtyService.IsProjectDirty = false;
             return project;
         }

@@ -204,6 +204,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             {
                 HardwareProject.Fill(p);
                 p.HardwareConfiguration.Plc.Cartridge1 = new CartridgeObject("TMC2");
+                p.HardwareConfiguration.Plc.Cpu.AnaInTranslationX = 15;
+                p.HardwareConfiguration.Plc.Cpu.Sl1SizeY = 33;
+                p.HardwareConfiguration.Plc.Extensions[0].AnaOutTranslationX = 9;
             });
             var plc = project.HardwareConfiguration.Plc;
 
@@ -216,6 +219,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal(new[] { "%QW1.0" }, clone.Extensions.Single().AnalogOutputs.Select(a => a.Address));
             Assert.Equal(3, clone.Cpu.TechnicalConfiguration.PtoIoMappingCollection.PtoMappings.Count);
             Assert.Equal(3, clone.Cpu.TechnicalConfiguration.DriveTechnicalConfiguration.McPowerAtvMax);
+            Assert.Equal(new[] { 15, 33, 9 }, new[] { clone.Cpu.AnaInTranslationX, clone.Cpu.Sl1SizeY, clone.Extensions[0].AnaOutTranslationX });
 
             clone.Cpu.TechnicalConfiguration.PtoConfiguration.McPowerPtoMax = 9;
             clone.Cpu.EthernetConfiguration.IpAddress = "10.0.0.9";

@@ -72,6 +72,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             module.AnalogOutputs[0].FallbackValue = 7;
             cpu.HighSpeedCounters[0].Symbol = "ENCODER";
             cpu.HighSpeedCounters[0].Preset = 700;
+            cpu.PulseTrainOutputs[0].Type = PtoTypeEnum.PWM;
+            cpu.PulseTrainOutputs[0].TimeBase = PtoTimeBaseEnum.OneMilliSeconds;
+            var changed = new List<string>();
+            module.DigitalInputs[0].PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+            cpu.DigitalInputs[3].PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+            module.DigitalInputs[0].DIFiltering = DIFilterings.DIFilterings12ms;
+            cpu.DigitalInputs[3].DILatch = DILatch.DILatchRisingEdge;
+            Assert.Contains("DIFiltering", changed);
+            Assert.Contains("DILatch", changed);
 
             var saved = new MetaDataEntity();
             saved.Devices.Add(Save(cpu));
@@ -79,7 +88,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             saved = RoundTrip(saved);
             var cpuMetadata = saved.Devices[0];
             var moduleMetadata = saved.Devices[1];
-            Assert.Equal(new[] { "%I0.2" }, cpuMetadata.DigitalInputs.Select(i => i.Address));
+            Assert.Equal(new[] { "%I0.2", "%I0.3" }, cpuMetadata.DigitalInputs.Select(i => i.Address));
 
             project = Host.LoadProject(HardwareProject.Fill);
             cpu = project.HardwareConfiguration.Plc.Cpu;
@@ -95,6 +104,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal("ENCODER", cpu.HighSpeedCounters[0].Symbol);
             Assert.Equal(HscTypeEnum.MainSinglePhaseModuloLoop, cpu.HighSpeedCounters[0].Type);
             Assert.Equal(700u, cpu.HighSpeedCounters[0].Preset);
+            Assert.Equal(PtoTypeEnum.PWM, cpu.PulseTrainOutputs[0].Type);
+            Assert.Equal(PtoTimeBaseEnum.OneMilliSeconds, cpu.PulseTrainOutputs[0].TimeBase);
+            Assert.Equal(DIFilterings.DIFilterings12ms, module.DigitalInputs[0].DIFiltering);
+            Assert.Equal(DILatch.DILatchRisingEdge, cpu.DigitalInputs[3].DILatch);
         }
 
         [Fact]

@@ -12,12 +12,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         public void LoadedProjectIsIndexedByAddress()
         {
             var context = Host.Start();
-            Host.LoadProject(SampleProject.Fill);
+            var project = Host.LoadProject(SampleProject.Fill);
 
             Assert.IsType<DiscretInput>(context.PlcObjects.GetPlcObject("%I0.3"));
             Assert.IsType<MemoryWord>(context.PlcObjects.GetPlcObject("%MW2"));
             Assert.IsType<TimerTM>(context.PlcObjects.GetPlcObject("%TM0"));
             Assert.Null(context.PlcObjects.GetPlcObject("%MW99"));
+            Assert.False(project.HardwareConfiguration.IsLocalDeepDirty() || project.SoftwareConfiguration.IsLocalDeepDirty());
         }
     }
 }

@@ -84,9 +84,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
             set
             {
                 _difiltering = value;
-                // The raised name "DiFiltering" differs in case from the property name
-                // "DIFiltering", so listeners matching on "DIFiltering" are not notified.
-                RaisePropertyChanged("DiFiltering", true);
+                RaisePropertyChanged("DIFiltering", true);
             }
         }
         /// <summary>
@@ -102,8 +100,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
             set
             {
                 _diLatch = value;
-                // Likewise, this raises "DiLatch" rather than "DILatch".
-                RaisePropertyChanged("DiLatch", true);
+                RaisePropertyChanged("DILatch", true);
             }
         }
         /// <summary>
@@ -388,12 +385,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         }
 
         /// <summary>
-        /// DIFiltering and DILatch play no part in this check. A non-default value in either still
-        /// counts as default, and any non-null subroutine string, even an empty one, does not.
+        /// Any non-null subroutine string, even an empty one, does not count as default.
         /// </summary>
         public override bool IsConfigurationByDefault()
         {
             return _filtering == Enums.Filterings.Filterings3Ms &&
+                    _difiltering == DefaultDiFiltering &&
+                    _diLatch == DefaultDiLatch &&
                     !_latched &&
                     !_runStop &&
                     _deactivation == Enums.TriggerEventTypeEnum.NotUsed &&

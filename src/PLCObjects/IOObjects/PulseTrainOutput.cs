@@ -858,14 +858,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.IOObjects
         /// <param name="metadatas">the metadatas to restore from</param>
         public override void RestoreFromMetadatas(BasePlcObject metadatas)
         {
-            // Only base data and Preset are restored. Type, TimeBase and the other configuration
-            // values keep their current values.
-            var pulseTrainMetadatas = metadatas as PulseTrainOutput;
-            if (pulseTrainMetadatas != null)
-            {
-                base.Load(pulseTrainMetadatas);
-                this.Preset = pulseTrainMetadatas.Preset;
-            }
+            this.SpecificLoad(metadatas);
         }
 
         /// <summary>
