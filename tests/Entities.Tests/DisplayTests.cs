@@ -42,6 +42,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal("WRITE_VALUE %MW11 42", back.Pages[2].Zones[0].Objects[0].Actions[0].DoAction.ToString());
             Assert.Equal(new[] { "Level", "%MW12", "%", "0", "100" }, back.Pages[3].Zones[0].Objects[0].Attributes.Select(a => a.DataObject.ToString()));
             Assert.Equal("Overheat", ((Text)back.AlarmBits[0].Message).TextValue);
+            Assert.Equal(new[] { "en", "SCR0" }, new[] { back.Language, back.Pages[0].BackgroundName });
             // Everything the images hold is read back: the application read back gives the same images.
             KeypadSample.AssertSameImages(images, KeypadSample.Export(KeypadSample.Reload(back)));
         }
@@ -58,6 +59,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             var fromXml = XmlRoundTrip.Through(file, "ScreenFile");
 
             Assert.Equal(exported, fromXml.Export());
+
+            file.TruncationsInformations.SmallFontTruncationInfo.ValueAttributeMaxSize = 12;
+            file.TruncationsInformations.BigFontTruncationInfo.UnitAttributeMaxSize = 6;
+            var back = new ScreenFile(file.Export());
+            Assert.Equal("SCR0", back.Screens[0].ScreenName);
+            Assert.Equal(new[] { 12, 6 }, new[] { back.TruncationsInformations.SmallFontTruncationInfo.ValueAttributeMaxSize, back.TruncationsInformations.BigFontTruncationInfo.UnitAttributeMaxSize });
         }
 
         [Fact]
@@ -145,8 +152,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         /// </summary>
         internal static KP_Application Application()
         {
-            var application = new KP_Application { HomePageIndex = 0 };
+            var application = new KP_Application { HomePageIndex = 0, Language = "en" };
             var menu = Page("Menu", TemplateType.Menu, "Main menu", ScrollType.STANDARD_SCROLL);
+            menu.BackgroundName = "SCR0";
             foreach (string target in new[] { "Monitor", "Table", "Graph" })
             {
                 KP_Object item = Item(menu, new Text("Go " + target));

@@ -182,9 +182,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                 return;
             }
             kpObject.Password = kpStruct.password;
-            // The trailing NUL padding is trimmed from the name but not from the background name.
+            // The trailing NUL padding is trimmed from both names.
             kpObject.Name = Encoding.GetEncoding(1252).GetString(kpStruct.name).TrimEnd(new char[] { '\0' });
-            kpObject.BackgroundName = Encoding.GetEncoding(1252).GetString(kpStruct.umasName);
+            kpObject.BackgroundName = Encoding.GetEncoding(1252).GetString(kpStruct.umasName).TrimEnd(new char[] { '\0' });
             kpObject.IsReadOnly = (1 & kpStruct.flags) == 1;
             kpObject.IsHelpTextLabel = (2 & kpStruct.flags) == 2;
             kpObject.TemplateId = (TemplateType)kpStruct.templateId;

@@ -259,6 +259,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
                 currentPosition += Structure<UmasScreenSummaryStruct>.GetInternalStructureSize();
                 this.Screens.Add(screenSummary);
             }
+
+            // The truncation list address follows the summaries.
+            this.TruncationsInformations = new TruncationList(data, EndianSwap(System.BitConverter.ToUInt16(data, currentPosition)), 0);
         }
 
         protected internal override void setData(UmasScreenFileStruct umasObject)

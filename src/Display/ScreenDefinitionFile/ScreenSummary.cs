@@ -26,8 +26,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
             UmasScreenSummaryStruct umasScreenSummaryStruct = new UmasScreenSummaryStruct();
 
             umasScreenSummaryStruct = this.serializer.RawDeserialize(data, position);
-            // Any padding bytes in the 7-byte field are kept in the name.
-            this.ScreenName = System.Text.Encoding.ASCII.GetString(umasScreenSummaryStruct.name);
+            // The NUL padding of the 7-byte field is trimmed from the name.
+            this.ScreenName = System.Text.Encoding.ASCII.GetString(umasScreenSummaryStruct.name).TrimEnd('\0');
             this.Screen = new Screen(data, EndianSwap(umasScreenSummaryStruct.screenAddress));
         }
 

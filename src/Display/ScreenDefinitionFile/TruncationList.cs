@@ -103,6 +103,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
 
         protected internal override void setData(UmasTruncationListStruct umasObject)
         {
+            SmallFontTruncationInfo.setData(umasObject.smallFontTrunctationInfo);
+            Medium1FontTruncationInfo.setData(umasObject.medium1FontTrunctationInfo);
+            Medium2FontTruncationInfo.setData(umasObject.medium2FontTrunctationInfo);
+            BigFontTruncationInfo.setData(umasObject.bigFontTrunctationInfo);
         }
 
         /// <summary>

@@ -36,6 +36,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.Tools
         {
             try
             {
+                // The configuration image starts with the language code, NUL padded to 2 bytes.
+                kpApplication.Language = Encoding.UTF8.GetString(confBuffer, 0, 2).TrimEnd('\0');
                 // The start addresses and the configuration and memory buffers must be registered
                 // before Deserialize. Deserialize needs them to resolve pointers that lead into
                 // those areas.
@@ -51,6 +53,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.Tools
         {
             try
             {
+                kpApplication.Language = Encoding.UTF8.GetString(confBuffer, 0, 2).TrimEnd('\0');
                 // Our application
                 KP_ApplicationSerializerFL7.Instance.InititializeBeforeImport(applicationStartAddress, confStartAddress, confBuffer, memoryStartAddress, memoryBuffer);
                 // Like the FL3 path, an exception leaves the application partly filled and is not
