@@ -266,7 +266,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             KeypadSample.Export(project.DisplayConfiguration);
 
             byte[] fonts = new UserFontsFile().Export();
-            Assert.Equal(8 + (10 * ((fonts[6] << 8) | fonts[7])) + 8, fonts.Length);
+            Assert.Equal(8 + (14 * ((fonts[6] << 8) | fonts[7])) + 8, fonts.Length);
         }
 
         /// <summary>

@@ -98,9 +98,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
                 : new[] { "Go Monitor", "Go Table", "Go Graph", "Speed", "rpm", "Pump", "Level", "%", "Overheat" });
             char[] expected = texts.SelectMany(text => text).Distinct().OrderBy(c => c).ToArray();
             int count = (file[6] << 8) | file[7];
-            char[] characters = Enumerable.Range(0, count).Select(i => (char)((file[8 + (10 * i)] << 8) | file[9 + (10 * i)])).ToArray();
+            char[] characters = Enumerable.Range(0, count).Select(i => (char)((file[8 + (14 * i)] << 8) | file[9 + (14 * i)])).ToArray();
             Assert.Equal(expected, characters);
-            Assert.Equal(file.Length, 8 + (10 * count) + 8);
+            Assert.Equal(file.Length, 8 + (14 * count) + 8);
+            // Glyphs of 8 x 12 pixels drawn from a font: an "i" lights fewer pixels than an "M".
+            Func<char, int> lit = c => file.Skip(10 + (14 * Array.IndexOf(characters, c))).Take(12).Sum(row => Convert.ToString(row, 2).Count(bit => bit == '1'));
+            Assert.Equal(new byte[] { 8, 12, 12 }, file.Skip(3).Take(3));
+            Assert.InRange(lit('i'), 1, lit('M') - 1);
             new UserFontsFile(file);
         }
     }

@@ -1,7 +1,3 @@
-// The glyph bitmaps written by this generator come from StandInGlyphRasterizer, a deterministic
-// stand-in for the real glyph rasterizer, which is not available here (see that file). The file
-// format around the glyphs is the real one.
-
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -17,8 +13,8 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
     /// 0x00  u8   reserved, 0                       (bytes 0-7 are UmasUserFontsFileStruct)
     /// 0x01  u16  file size (whole file, footer included)
     /// 0x03  u8   glyph width in pixels, 8
-    /// 0x04  u8   glyph height in pixels, 8
-    /// 0x05  u8   bytes per glyph, 8
+    /// 0x04  u8   glyph height in pixels, 12
+    /// 0x05  u8   bytes per glyph, 12
     /// 0x06  u16  N, number of characters
     /// 0x08  N x { u16 UTF-16 code of the character, glyph bitmap (bytes per glyph) }
     ///       [CRC-16/MODBUS of all bytes before it, 2 bytes][UMAS frame "UF" + version, 4 bytes]
@@ -27,7 +23,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
     /// search them by dichotomy. Control characters are left out (or make the generation fail, see
     /// Initialize). The generation fails (no exception) when the label version is not 0xDD01xxxx,
     /// when a required character is a surrogate (the display only has 16-bit characters), or when
-    /// the file would exceed 65535 bytes (6551 characters with the footer).
+    /// the file would exceed 65535 bytes (4679 characters with the footer).
     /// </remarks>
     public sealed class UmsFontsFileGenerator : IUmsFontsFileGenerator, IUmsFileGenerator
     {
@@ -115,7 +111,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
                 characters.Add(character);
             }
 
-            int entryLength = 2 + StandInGlyphRasterizer.BytesPerGlyph;
+            int entryLength = 2 + GlyphRasterizer.BytesPerGlyph;
             if (HeaderLength + ((long)characters.Count * entryLength) > UmsFileBuilder.MaxFileSize)
             {
                 return false;
@@ -124,15 +120,15 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
             var builder = new UmsFileBuilder();
             builder.WriteByte(0);
             builder.WriteUInt16(0); // file size, written by TryComplete
-            builder.WriteByte(StandInGlyphRasterizer.GlyphWidth);
-            builder.WriteByte(StandInGlyphRasterizer.GlyphHeight);
-            builder.WriteByte(StandInGlyphRasterizer.BytesPerGlyph);
+            builder.WriteByte(GlyphRasterizer.GlyphWidth);
+            builder.WriteByte(GlyphRasterizer.GlyphHeight);
+            builder.WriteByte(GlyphRasterizer.BytesPerGlyph);
             builder.WriteUInt16(characters.Count);
 
             foreach (char character in characters)
             {
                 builder.WriteUInt16(character);
-                builder.WriteBytes(StandInGlyphRasterizer.GetGlyph(character));
+                builder.WriteBytes(GlyphRasterizer.GetGlyph(character));
             }
 
             return builder.TryComplete(FileTypeTag, _labelVersion, appendFooter, out data);
