@@ -42,6 +42,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal("WRITE_VALUE %MW11 42", back.Pages[2].Zones[0].Objects[0].Actions[0].DoAction.ToString());
             Assert.Equal(new[] { "Level", "%MW12", "%", "0", "100" }, back.Pages[3].Zones[0].Objects[0].Attributes.Select(a => a.DataObject.ToString()));
             Assert.Equal("Overheat", ((Text)back.AlarmBits[0].Message).TextValue);
+            Assert.Equal(new[] { "en", "SCR0" }, new[] { back.Language, back.Pages[0].BackgroundName });
             // Everything the images hold is read back: the application read back gives the same images.
             KeypadSample.AssertSameImages(images, KeypadSample.Export(KeypadSample.Reload(back)));
         }
@@ -58,6 +59,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             var fromXml = XmlRoundTrip.Through(file, "ScreenFile");
 
             Assert.Equal(exported, fromXml.Export());
+
+            file.TruncationsInformations.SmallFontTruncationInfo.ValueAttributeMaxSize = 12;
+            file.TruncationsInformations.BigFontTruncationInfo.UnitAttributeMaxSize = 6;
+            var back = new ScreenFile(file.Export());
+            Assert.Equal("SCR0", back.Screens[0].ScreenName);
+            Assert.Equal(new[] { 12, 6 }, new[] { back.TruncationsInformations.SmallFontTruncationInfo.ValueAttributeMaxSize, back.TruncationsInformations.BigFontTruncationInfo.UnitAttributeMaxSize });
         }
 
         [Fact]
@@ -91,9 +98,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
                 : new[] { "Go Monitor", "Go Table", "Go Graph", "Speed", "rpm", "Pump", "Level", "%", "Overheat" });
             char[] expected = texts.SelectMany(text => text).Distinct().OrderBy(c => c).ToArray();
             int count = (file[6] << 8) | file[7];
-            char[] characters = Enumerable.Range(0, count).Select(i => (char)((file[8 + (10 * i)] << 8) | file[9 + (10 * i)])).ToArray();
+            char[] characters = Enumerable.Range(0, count).Select(i => (char)((file[8 + (14 * i)] << 8) | file[9 + (14 * i)])).ToArray();
             Assert.Equal(expected, characters);
-            Assert.Equal(file.Length, 8 + (10 * count) + 8);
+            Assert.Equal(file.Length, 8 + (14 * count) + 8);
+            // Glyphs of 8 x 12 pixels drawn from a font: an "i" lights fewer pixels than an "M".
+            Func<char, int> lit = c => file.Skip(10 + (14 * Array.IndexOf(characters, c))).Take(12).Sum(row => Convert.ToString(row, 2).Count(bit => bit == '1'));
+            Assert.Equal(new byte[] { 8, 12, 12 }, file.Skip(3).Take(3));
+            Assert.InRange(lit('i'), 1, lit('M') - 1);
             new UserFontsFile(file);
         }
     }
@@ -145,8 +156,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         /// </summary>
         internal static KP_Application Application()
         {
-            var application = new KP_Application { HomePageIndex = 0 };
+            var application = new KP_Application { HomePageIndex = 0, Language = "en" };
             var menu = Page("Menu", TemplateType.Menu, "Main menu", ScrollType.STANDARD_SCROLL);
+            menu.BackgroundName = "SCR0";
             foreach (string target in new[] { "Monitor", "Table", "Graph" })
             {
                 KP_Object item = Item(menu, new Text("Go " + target));
