@@ -11,11 +11,10 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator
         /// bytes.
         /// </summary>
         /// <param name="appendFooter">
-        /// true to end the file with its CRC-16 and the 6-byte UMAS frame, the form downloaded to
-        /// the keypad; false to stop right after the content.
+        /// Not used: the file always ends with its CRC-16 and the 6-byte UMAS frame, the form
+        /// downloaded to the keypad.
         /// </param>
         /// <returns>The generation result, never null.</returns>
-        /// <exception cref="System.InvalidOperationException">The generator was not initialized.</exception>
         IUmsFileGenerationResult Generate(bool appendFooter);
     }
 }

@@ -10,7 +10,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator
     /// </summary>
     /// <remarks>
     /// Every UMS file starts like the screen definition file: byte 0 is reserved (0) and bytes 1-2
-    /// hold the total file size, most significant byte first. With a footer, the file ends with
+    /// hold the total file size, most significant byte first. The file ends with
     /// the CRC-16/MODBUS of every byte before it (2 bytes, most significant first) followed by a
     /// 6-byte UMAS frame: 2 ASCII characters naming the file type, then the label version as a
     /// big-endian 32-bit value. The CRC does not cover the UMAS frame. The size is 16-bit, so a
@@ -61,18 +61,17 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator
         }
 
         /// <summary>
-        /// Writes the file size, and the footer when requested, and returns the whole file.
+        /// Writes the file size and the footer and returns the whole file.
         /// </summary>
         /// <param name="fileTypeTag">Two ASCII characters naming the file type in the UMAS frame.</param>
         /// <param name="labelVersion">Version written in the UMAS frame.</param>
-        /// <param name="appendFooter">true to append the CRC and the UMAS frame.</param>
         /// <param name="data">The file, or null when it would exceed <see cref="MaxFileSize"/>.</param>
         /// <returns>false when the file would exceed <see cref="MaxFileSize"/>.</returns>
-        internal bool TryComplete(string fileTypeTag, uint labelVersion, bool appendFooter, out byte[] data)
+        internal bool TryComplete(string fileTypeTag, uint labelVersion, out byte[] data)
         {
             data = null;
 
-            int totalSize = _buffer.Count + (appendFooter ? FooterLength : 0);
+            int totalSize = _buffer.Count + FooterLength;
             if (totalSize > MaxFileSize)
             {
                 return false;
@@ -85,20 +84,17 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator
             file[FileSizeOffset] = (byte)(totalSize >> 8);
             file[FileSizeOffset + 1] = (byte)(totalSize & 0xFF);
 
-            if (appendFooter)
-            {
-                int position = _buffer.Count;
-                byte[] crc = CrcCalculator.ComputeCrc16InBytes(file, position);
-                Buffer.BlockCopy(crc, 0, file, position, 2);
-                position += 2;
+            int position = _buffer.Count;
+            byte[] crc = CrcCalculator.ComputeCrc16InBytes(file, position);
+            Buffer.BlockCopy(crc, 0, file, position, 2);
+            position += 2;
 
-                file[position++] = (byte)fileTypeTag[0];
-                file[position++] = (byte)fileTypeTag[1];
-                file[position++] = (byte)(labelVersion >> 24);
-                file[position++] = (byte)((labelVersion >> 16) & 0xFF);
-                file[position++] = (byte)((labelVersion >> 8) & 0xFF);
-                file[position] = (byte)(labelVersion & 0xFF);
-            }
+            file[position++] = (byte)fileTypeTag[0];
+            file[position++] = (byte)fileTypeTag[1];
+            file[position++] = (byte)(labelVersion >> 24);
+            file[position++] = (byte)((labelVersion >> 16) & 0xFF);
+            file[position++] = (byte)((labelVersion >> 8) & 0xFF);
+            file[position] = (byte)(labelVersion & 0xFF);
 
             data = file;
             return true;

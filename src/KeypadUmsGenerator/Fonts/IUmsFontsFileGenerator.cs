@@ -19,10 +19,9 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
         /// another value makes the generation fail.
         /// </param>
         /// <param name="rejectControlCharacters">
-        /// true to make the generation fail when a control character (which has no glyph, such as
-        /// a line feed) is required; false to leave such characters out of the file.
+        /// Not used: a control character (which has no glyph, such as a line feed) is left out of
+        /// the file.
         /// </param>
-        /// <exception cref="System.ArgumentNullException">requiredCharacters is null.</exception>
         void Initialize(char[] requiredCharacters, uint labelVersion, bool rejectControlCharacters);
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
@@ -20,8 +19,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
     ///       [CRC-16/MODBUS of all bytes before it, 2 bytes][UMAS frame "UF" + version, 4 bytes]
     /// </code>
     /// The entries are sorted by ascending character code, each code once, so that the keypad can
-    /// search them by dichotomy. Control characters are left out (or make the generation fail, see
-    /// Initialize). The generation fails (no exception) when the label version is not 0xDD01xxxx,
+    /// search them by dichotomy. Control characters are left out. The generation fails (no exception) when the label version is not 0xDD01xxxx,
     /// when a required character is a surrogate (the display only has 16-bit characters), or when
     /// the file would exceed 65535 bytes (4679 characters with the footer).
     /// </remarks>
@@ -39,40 +37,28 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
 
         private char[] _requiredCharacters;
         private uint _labelVersion;
-        private bool _rejectControlCharacters;
 
         /// <summary>
         /// Sets the input of the next generations.
         /// </summary>
         /// <param name="requiredCharacters">The characters to provide, never null.</param>
         /// <param name="labelVersion">Version of the display label format, 0xDD01xxxx.</param>
-        /// <param name="rejectControlCharacters">true to fail on a control character.</param>
+        /// <param name="rejectControlCharacters">Not used: control characters are left out.</param>
         public void Initialize(char[] requiredCharacters, uint labelVersion, bool rejectControlCharacters)
         {
-            if (requiredCharacters == null)
-            {
-                throw new ArgumentNullException("requiredCharacters");
-            }
-
             _requiredCharacters = (char[])requiredCharacters.Clone();
             _labelVersion = labelVersion;
-            _rejectControlCharacters = rejectControlCharacters;
         }
 
         /// <summary>
         /// Generates the fonts file.
         /// </summary>
-        /// <param name="appendFooter">true to append the CRC and the UMAS frame.</param>
+        /// <param name="appendFooter">Not used: the CRC and the UMAS frame are always appended.</param>
         /// <returns>The result, never null.</returns>
         public IUmsFileGenerationResult Generate(bool appendFooter)
         {
-            if (_requiredCharacters == null)
-            {
-                throw new InvalidOperationException("Initialize must be called before Generate.");
-            }
-
             byte[] data;
-            if (!TryGenerate(appendFooter, out data))
+            if (!TryGenerate(out data))
             {
                 return UmsFileGenerationResult.Failure();
             }
@@ -80,7 +66,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
             return UmsFileGenerationResult.Success(data);
         }
 
-        private bool TryGenerate(bool appendFooter, out byte[] data)
+        private bool TryGenerate(out byte[] data)
         {
             data = null;
 
@@ -98,17 +84,10 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
                     return false;
                 }
 
-                if (char.IsControl(character))
+                if (!char.IsControl(character))
                 {
-                    if (_rejectControlCharacters)
-                    {
-                        return false;
-                    }
-
-                    continue;
+                    characters.Add(character);
                 }
-
-                characters.Add(character);
             }
 
             int entryLength = 2 + GlyphRasterizer.BytesPerGlyph;
@@ -131,7 +110,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Fonts
                 builder.WriteBytes(GlyphRasterizer.GetGlyph(character));
             }
 
-            return builder.TryComplete(FileTypeTag, _labelVersion, appendFooter, out data);
+            return builder.TryComplete(FileTypeTag, _labelVersion, out data);
         }
     }
 }

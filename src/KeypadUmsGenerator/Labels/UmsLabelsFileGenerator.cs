@@ -76,12 +76,12 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
         /// <summary>
         /// Generates the labels file from the current state of the configuration.
         /// </summary>
-        /// <param name="appendFooter">true to append the CRC and the UMAS frame.</param>
+        /// <param name="appendFooter">Not used: the CRC and the UMAS frame are always appended.</param>
         /// <returns>The result, never null.</returns>
         public IUmsFileGenerationResult Generate(bool appendFooter)
         {
             byte[] data;
-            if (!TryGenerate(appendFooter, out data))
+            if (!TryGenerate(out data))
             {
                 return UmsFileGenerationResult.Failure();
             }
@@ -89,7 +89,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
             return UmsFileGenerationResult.Success(data);
         }
 
-        private bool TryGenerate(bool appendFooter, out byte[] data)
+        private bool TryGenerate(out byte[] data)
         {
             data = null;
 
@@ -226,7 +226,7 @@ namespace JaldeMex.Automation.SoMachineBasic.KeypadUmsGenerator.Labels
                 }
             }
 
-            return builder.TryComplete(FileTypeTag, _labelVersion, appendFooter, out data);
+            return builder.TryComplete(FileTypeTag, _labelVersion, out data);
         }
 
         /// <summary>
