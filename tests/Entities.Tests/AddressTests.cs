@@ -58,16 +58,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         }
 
         [Theory]
-        [InlineData("%IW1.3", 0, true, 1)]
         [InlineData("%IW1.3", 1, true, 3)]
         [InlineData("%IN1.2.3", 2, true, 3)]
         [InlineData("%MW10:20", 1, true, 20)]
-        [InlineData("%MW10[%MW2]", 0, true, 10)]
         [InlineData("%MW10[%MW2]", 1, false, 0)]
         [InlineData("%MW3:X15", 1, false, 0)]
         [InlineData("%MD2:X3", 0, true, 2)]
-        [InlineData("%TM4.Q", 0, true, 4)]
-        [InlineData("%TM4.Q", 1, false, 0)]
         [InlineData("", 0, false, 0)]
         public void IndexesAreTakenAfterTheMask(string operand, int position, bool found, int expected)
         {

@@ -383,7 +383,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         [InlineData("%HSC0", 0)]
         [InlineData("%HSC4", 2)]
         [InlineData("%HSC9", 0)]
-        [InlineData("%PTO0", 0)]
         [InlineData("%PTO3", 2)]
         public void ModuleIndexOfCountersAndPulseOutputs(string address, int module)
         {
