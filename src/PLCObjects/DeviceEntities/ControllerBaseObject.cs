@@ -158,26 +158,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             {
                 cloned.HighSpeedCounters.Add(hsCounter);
             }
-            cloned.AnaInTranslationX = AnaInTranslationX;
-            cloned.AnaInTranslationY = AnaInTranslationY;
-            cloned.AnaInSizeX = AnaInSizeX;
-            cloned.AnaInSizeY = AnaInSizeY;
-            cloned.AnaOutTranslationX = AnaOutTranslationX;
-            cloned.AnaOutTranslationY = AnaOutTranslationY;
-            cloned.AnaOutSizeX = AnaOutSizeX;
-            cloned.AnaOutSizeY = AnaOutSizeY;
-            cloned.DigitalInTranslationX = DigitalInTranslationX;
-            cloned.DigitalInTranslationY = DigitalInTranslationY;
-            cloned.DigitalInSizeX = DigitalInSizeX;
-            cloned.DigitalInSizeY = DigitalInSizeY;
-            cloned.DigitalOutTranslationX = DigitalOutTranslationX;
-            cloned.DigitalOutTranslationY = DigitalOutTranslationY;
-            cloned.DigitalOutSizeX = DigitalOutSizeX;
-            cloned.DigitalOutSizeY = DigitalOutSizeY;
-            cloned.Sl1TranslationX = Sl1TranslationX;
-            cloned.Sl1TranslationY = Sl1TranslationY;
-            cloned.Sl1SizeX = Sl1SizeX;
-            cloned.Sl1SizeY = Sl1SizeY;
+            CopyLayoutTo(cloned);
 
             // The property setters and Add calls above raise change notifications. Clearing the
             // flags here makes a fresh clone report as unchanged.

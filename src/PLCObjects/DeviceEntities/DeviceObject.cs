@@ -608,6 +608,21 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
 
             foreach (var highSpeedCounter in DeepCopyHelper.DeepCopy(HighSpeedCounters))
                 clonedDevice.HighSpeedCounters.Add(highSpeedCounter);
+            CopyLayoutTo(clonedDevice);
+
+            // Each property setter above marks the clone dirty. Resetting here makes a fresh clone
+            // report no unsaved changes. This call must stay after the last assignment, or the
+            // later setters would mark the clone dirty again.
+            clonedDevice.SetClean();
+
+            return clonedDevice;
+        }
+
+        /// <summary>
+        /// Copies the translations and sizes of the device picture's I/O and serial line areas.
+        /// </summary>
+        protected void CopyLayoutTo(DeviceObject clonedDevice)
+        {
             clonedDevice.AnaInTranslationX = AnaInTranslationX;
             clonedDevice.AnaInTranslationY = AnaInTranslationY;
             clonedDevice.AnaInSizeX = AnaInSizeX;
@@ -630,13 +645,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             clonedDevice.Sl1TranslationY = Sl1TranslationY;
             clonedDevice.Sl1SizeX = Sl1SizeX;
             clonedDevice.Sl1SizeY = Sl1SizeY;
-
-            // Each property setter above marks the clone dirty. Resetting here makes a fresh clone
-            // report no unsaved changes. This call must stay after the last assignment, or the
-            // later setters would mark the clone dirty again.
-            clonedDevice.SetClean();
-
-            return clonedDevice;
         }
 
         #endregion

@@ -178,26 +178,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             {
                 doClone.HighSpeedCounters.Add(hsc);
             }
-            doClone.AnaInTranslationX = AnaInTranslationX;
-            doClone.AnaInTranslationY = AnaInTranslationY;
-            doClone.AnaInSizeX = AnaInSizeX;
-            doClone.AnaInSizeY = AnaInSizeY;
-            doClone.AnaOutTranslationX = AnaOutTranslationX;
-            doClone.AnaOutTranslationY = AnaOutTranslationY;
-            doClone.AnaOutSizeX = AnaOutSizeX;
-            doClone.AnaOutSizeY = AnaOutSizeY;
-            doClone.DigitalInTranslationX = DigitalInTranslationX;
-            doClone.DigitalInTranslationY = DigitalInTranslationY;
-            doClone.DigitalInSizeX = DigitalInSizeX;
-            doClone.DigitalInSizeY = DigitalInSizeY;
-            doClone.DigitalOutTranslationX = DigitalOutTranslationX;
-            doClone.DigitalOutTranslationY = DigitalOutTranslationY;
-            doClone.DigitalOutSizeX = DigitalOutSizeX;
-            doClone.DigitalOutSizeY = DigitalOutSizeY;
-            doClone.Sl1TranslationX = Sl1TranslationX;
-            doClone.Sl1TranslationY = Sl1TranslationY;
-            doClone.Sl1SizeX = Sl1SizeX;
-            doClone.Sl1SizeY = Sl1SizeY;
+            CopyLayoutTo(doClone);
 
             // The assignments above raise change notifications on the new object. SetClean resets
             // its state so it starts as an unmodified copy.
