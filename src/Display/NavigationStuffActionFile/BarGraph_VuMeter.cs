@@ -19,10 +19,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         #endregion Properties
 
         /// <summary>
-        /// This hides the base virtual rather than overriding it. A call through a KP_DataObject
-        /// reference runs the empty base version and skips these children.
+        /// This overrides the base virtual, so a call through a KP_DataObject
+        /// reference also updates these children.
         /// </summary>
-        internal void UpdateTemporaryVariableId(Dictionary<string, int> tempVarIds)
+        public override void UpdateTemporaryVariableId(Dictionary<string, int> tempVarIds)
         {
             if (Title != null)
                 Title.UpdateTemporaryVariableId(tempVarIds);
