@@ -42,6 +42,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal("WRITE_VALUE %MW11 42", back.Pages[2].Zones[0].Objects[0].Actions[0].DoAction.ToString());
             Assert.Equal(new[] { "Level", "%MW12", "%", "0", "100" }, back.Pages[3].Zones[0].Objects[0].Attributes.Select(a => a.DataObject.ToString()));
             Assert.Equal("Overheat", ((Text)back.AlarmBits[0].Message).TextValue);
+            Assert.Null(back.AlarmBits[1].Message);
             Assert.Equal(new[] { "en", "SCR0" }, new[] { back.Language, back.Pages[0].BackgroundName });
             // Everything the images hold is read back: the application read back gives the same images.
             KeypadSample.AssertSameImages(images, KeypadSample.Export(KeypadSample.Reload(back)));
@@ -189,6 +190,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 
             application.Actions.Add(new KP_Action { Event = EventType.Home_Button, DoAction = new KP_Navigation { Name = "Menu" } });
             application.AlarmBits.Add(new KP_Alarm { Bit = new MemoryValue { TypeMemory = MemoryType.AO_STD_M, Address = 5 }, Message = new Text("Overheat") });
+            application.AlarmBits.Add(new KP_Alarm { Bit = new MemoryValue { TypeMemory = MemoryType.AO_STD_M, Address = 6 } });
             return application;
         }
 

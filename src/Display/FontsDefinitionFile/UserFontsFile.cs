@@ -105,9 +105,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.FontsDefinitionFil
         {
             List<char> characters = new List<char>();
 
-            // Allocated objects are placeholders and contribute no characters. A null kpDataObject
-            // is not checked and would throw on the Type access below.
-            if (kpDataObject is AllocatedDataObject)
+            // Allocated objects are placeholders and contribute no characters, nor does a missing
+            // object, such as an alarm without a message.
+            if (kpDataObject == null || kpDataObject is AllocatedDataObject)
             {
                 return characters.ToArray();
             }

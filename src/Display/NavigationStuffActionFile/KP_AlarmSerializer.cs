@@ -40,13 +40,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         /// <returns>The resulting structure</returns>
         internal override KP_AlarmStruct? CreateAndFillStruct(KP_Alarm kpObject)
         {
-            // A null alarm exports nothing. A non-null alarm needs both Bit and Message set,
-            // because their Position is read without a null check.
+            // A null alarm exports nothing. A missing Bit or Message is stored as a zero address.
             if (kpObject == null) return null;
             KP_AlarmStruct structure = new KP_AlarmStruct
                                            {
-                                               alarmBitAddress = kpObject.Bit.Position,
-                                               alarmMessageAddress = kpObject.Message.Position
+                                               alarmBitAddress = kpObject.Bit == null ? 0 : kpObject.Bit.Position,
+                                               alarmMessageAddress = kpObject.Message == null ? 0 : kpObject.Message.Position
                                            };
 
             return structure;
@@ -68,9 +67,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         {
             if (kpObject == null) return;
             // The casts to KP_DataObject throw if Bit or Message is some other IDataObject
-            // implementation.
-            KP_DataObjectSerializer.Instance.Export((KP_DataObject)kpObject.Bit);
-            KP_DataObjectSerializer.Instance.Export((KP_DataObject)kpObject.Message);
+            // implementation. A missing Bit or Message exports nothing.
+            if (kpObject.Bit != null)
+                KP_DataObjectSerializer.Instance.Export((KP_DataObject)kpObject.Bit);
+            if (kpObject.Message != null)
+                KP_DataObjectSerializer.Instance.Export((KP_DataObject)kpObject.Message);
         }
 
         /// <summary>
