@@ -199,10 +199,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         /// </summary>
         internal void Export(ObservableCollection<IDataObject> _objects)
         {
-            // A single item is exported on its own, and then exported again through the list path
-            // below, because there is no return.
-            if (_objects.Count == 1)
+            // A single KP_DataObject item is exported on its own, without the list path below.
+            if (_objects.Count == 1 && _objects[0] is KP_DataObject)
+            {
                Export((KP_DataObject)_objects[0]);
+               return;
+            }
             
             ObservableCollection<KP_DataObject> toListToKp_dataObjects = new ObservableCollection<KP_DataObject>();
             
