@@ -54,8 +54,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                 return;
             }
 
-            // Trailing padding from the fixed-width field stays in the decoded name.
-            kpObject.Name = Encoding.ASCII.GetString(kpStruct.name);
+            // Trailing padding from the fixed-width field is removed from the decoded name.
+            kpObject.Name = Encoding.ASCII.GetString(kpStruct.name).TrimEnd('\0');
         }
 
         internal override void ExportSubObject(Image _object)

@@ -55,9 +55,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                 return;
             }
 
-            // The name is decoded as ASCII from the fixed 7-byte field, so any padding bytes stay
-            // in the string.
-            kpObject.Name = Encoding.ASCII.GetString(kpStruct.name);
+            // The name is decoded as ASCII from the fixed 7-byte field, and the padding bytes are
+            // removed.
+            kpObject.Name = Encoding.ASCII.GetString(kpStruct.name).TrimEnd('\0');
             kpObject.Index = kpStruct.index;
         }
 

@@ -44,9 +44,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         {
             if(kpObject == null) return;
 
-            // The name is read back as all 7 bytes, so any padding bytes stay in the resulting
-            // string.
-            kpObject.Name = Encoding.ASCII.GetString(kpStruct.name);
+            // The name is read back from all 7 bytes, and the padding bytes are removed.
+            kpObject.Name = Encoding.ASCII.GetString(kpStruct.name).TrimEnd('\0');
             kpObject.Index = kpStruct.index;
         }
 
