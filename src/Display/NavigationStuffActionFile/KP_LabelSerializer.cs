@@ -53,7 +53,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
             }
             byte[] labelData = new byte[endLabel - beginLabel];
             System.Buffer.BlockCopy(data, beginLabel, labelData, 0, (endLabel - beginLabel));
-            return new Label(System.Text.Encoding.ASCII.GetString(labelData));
+            return new Label(Encoding.GetEncoding(1252).GetString(labelData));
         }
 
         internal override byte[] Serialize(Label kpObject)
