@@ -111,6 +111,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
             if (kpStruct.actionsAddress != 0)
             {
                 KP_ActionSerializer actionSerializer = KP_ActionSerializer.Instance;
+                actionSerializer.BufferOffset = BufferOffset;
                 //fill sub attribute with uliPosition
                 for (int i = 0; i < kpStruct.nbActions; i++)
                 {
