@@ -173,7 +173,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                     throw new StructureSerializerException();
 
                 objectCopy.numberOfActions = (byte)kpObject.Actions.Count(KP_ActionSerializer.IsExported);
-                objectCopy.actionsAddress = (UInt32)(kpObject.Actions.Count > 0 ? kpObject.Actions[0].Position : 0);
+                objectCopy.actionsAddress = kpObject.Actions.Where(KP_ActionSerializer.IsExported).Select(action => action.Position).FirstOrDefault();
             }
             else
             {

@@ -249,8 +249,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                     throw new StructureSerializerException();
 
                 objectCopy.numberOfActions = (byte)kpObject.Actions.Count(KP_ActionSerializer.IsExported);
-                // An empty list yields address 0, which Deserialize treats as absent.
-                objectCopy.actionsAddress = (UInt32)(kpObject.Actions.Count > 0 ? kpObject.Actions[0].Position : 0);
+                // A list with no exported action yields address 0, which Deserialize treats as absent.
+                objectCopy.actionsAddress = kpObject.Actions.Where(KP_ActionSerializer.IsExported).Select(action => action.Position).FirstOrDefault();
             }
             else
             {

@@ -123,7 +123,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                     throw new StructureSerializerException();
                 }
                 kpStruct.numberOfActions = (byte)kpObject.Actions.Count(KP_ActionSerializer.IsExported);
-                kpStruct.actionsAddress = (uint)(0 < kpObject.Actions.Count ? kpObject.Actions[0].Position : 0);
+                kpStruct.actionsAddress = kpObject.Actions.Where(KP_ActionSerializer.IsExported).Select(action => action.Position).FirstOrDefault();
             }
             else
             {

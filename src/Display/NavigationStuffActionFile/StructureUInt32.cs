@@ -274,16 +274,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                 return;
 
             List<byte[]> kpDatas = new List<byte[]>();
+            List<KP> kpItems = new List<KP>();
             foreach (KP item in lstItems)
             {
                 this.ExportSubObject(item);
                 byte[] kpData = Serialize(item);
 
-                // Items with null or empty data are left out of the run, yet the loop below still
-                // numbers every item. After such an item, later positions no longer line up with
-                // the stored run.
+                // Items with null or empty data are left out of the run, and the loop below only
+                // numbers the items that were kept, so positions line up with the stored run.
                 if (kpData != null && 0 < kpData.Length)
+                {
                     kpDatas.Add(kpData);
+                    kpItems.Add(item);
+                }
             }
 
             if (kpDatas.Count != 0)
@@ -301,7 +304,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                 }
 
                 int position = 0;
-                foreach (KP item in lstItems)
+                foreach (KP item in kpItems)
                 {
                     item.Position = (UInt32)(index + ++position);
                 }
