@@ -138,10 +138,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.UserLabels
             var tmp = source as UserLabelTranslation;
             if (tmp == null)
                 return;
-            // The mnemonic object and dictionary are taken by reference, so this translation and
-            // the source share them afterwards.
+            // The mnemonic object is taken by reference, so this translation and the source share
+            // it afterwards; the texts are copied into this translation's own dictionary.
             Mnemonic = tmp.Mnemonic;
-            _translationValues = tmp._translationValues;
+            foreach (var pair in tmp._translationValues)
+                this[pair.Key] = pair.Value;
         }
         #endregion
 
