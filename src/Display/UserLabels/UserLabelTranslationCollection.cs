@@ -68,10 +68,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.UserLabels
             if (!IsExist(mnemonicValue))
                 return false;
 
-            // Removing through Items skips CollectionChanged, so observers are not told of the
-            // removal.
+            // Removing through the base collection raises CollectionChanged, so observers are told
+            // of the removal.
             var itemValue = Items.SingleOrDefault(item => item.Mnemonic.Value == mnemonicValue);
-            Items.Remove(itemValue);
+            base.Remove(itemValue);
             return true;
         }
     }
