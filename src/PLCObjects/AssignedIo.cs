@@ -29,6 +29,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// </summary>
         private readonly bool _isAvailable;
 
+        /// <summary>
+        /// Gets whether the assigned io is available by default (without device).
+        /// </summary>
+        protected bool IsAvailableByDefault
+        {
+            get
+            {
+                return _isAvailable;
+            }
+        }
+
         protected AssignedIo()
         {
         }
@@ -298,8 +309,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         public override object Clone()
         {
             // The copy has no Id, its IsDefault is false, its temporary reservation is cleared and
-            // its ignore list is empty; the device is shared, not copied.
-            var assignedIo = new AssignedOutput();
+            // its default availability and ignore list are copied; the device is shared, not copied.
+            var assignedIo = new AssignedOutput(null, Address, IsAvailableByDefault);
+            assignedIo.UsageListToIgnore.AddRange(UsageListToIgnore);
 
             assignedIo.Address = Address;
             assignedIo.UsageDescription = UsageDescription;

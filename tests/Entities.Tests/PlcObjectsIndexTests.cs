@@ -349,6 +349,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             var other = new AssignedOutput("PLS0.Q", "%Q0.1", "PLS0");
             other.AssociateDevice(plc);
             Assert.False(other.IsAvailable);
+            var sharing = new AssignedOutput("PLS0.Q", "%Q0.1", "PLS0", new[] { "PWM0" });
+            sharing.AssociateDevice(plc);
+            Assert.True(sharing.IsAvailable);
+            Assert.True(((AssignedIo)sharing.Clone()).IsAvailable);
             Assert.True(Host.Start().PlcObjects.IsAddressUsed("%Q0.1"));
         }
     }
