@@ -43,13 +43,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
         public override object Clone()
         {
-            var ret = new AssignedInput
+            var ret = new AssignedInput(null, Address, IsAvailableByDefault, IsDefault)
             {
-                Address = Address,
                 UsageDescription = UsageDescription,
-                IsReserved = IsReserved,
-                IsDefault = IsDefault
+                IsReserved = IsReserved
             };
+            ret.UsageListToIgnore.AddRange(UsageListToIgnore);
             // The clone is attached to the same device as the source, so GetDiscretIo on the clone
             // resolves to the same physical input.
             ret.AssociateDevice(AssociatedDevice);
