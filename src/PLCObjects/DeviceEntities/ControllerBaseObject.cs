@@ -174,11 +174,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities
             var cpuDevice = baseEntity as ControllerBaseObject;
             if (cpuDevice != null)
             {
-                // Ethernet values are loaded into this object's existing instance, but the serial
-                // line reference is assigned directly, so afterwards both objects hold the same
+                // Ethernet values are loaded into this object's existing instance, and the serial
+                // line is cloned when present, so afterwards the two objects do not share a
                 // serial line instance.
                 EthernetConfiguration.Load(cpuDevice.EthernetConfiguration);
-                this.AdditionalSerialLineConfiguration = cpuDevice.AdditionalSerialLineConfiguration;
+                this.AdditionalSerialLineConfiguration = cpuDevice.AdditionalSerialLineConfiguration != null ? cpuDevice.AdditionalSerialLineConfiguration.Clone() as SerialLineEntity : null;
             }
         }
 
