@@ -427,6 +427,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 return false;
             }
 
+            // An empty buffer uses no memory word, so there is no location to check
+            if (iSizeUsedOnMemory == 0)
+            {
+                return true;
+            }
+
             // check that all the memory locations used by incoming buffers have at least marked as "in use"
             var lastAddress = string.Format("%MW{0}", iIndexData + iSizeUsedOnMemory - 1);
             bool containsAddress;
