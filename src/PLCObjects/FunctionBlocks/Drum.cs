@@ -297,9 +297,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             Drum drum = functionBlock as Drum;
             if (drum != null)
             {
-                // As in SpecificLoad, the bits collection is shared with the source drum, not
-                // copied.
-                Bits = drum.Bits;
+                // Unlike SpecificLoad, the bits collection is copied from the source drum, not
+                // shared.
+                Bits = drum.Bits.DeepCopy();
                 StepsNumber = drum.StepsNumber;
             }
         }
