@@ -68,6 +68,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             {
                 errorMessage = string.Format("\"{0}\" is not an integer", value);
             }
+            catch (ArgumentException)
+            {
+                errorMessage = string.Format("\"{0}\" is not underlying value of {1}", value, typeof(T));
+            }
 
             return (string.IsNullOrEmpty(errorMessage));
         }
