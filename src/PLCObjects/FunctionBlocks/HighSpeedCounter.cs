@@ -1097,15 +1097,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
                 Preset = hsc.Preset;
                 UseDoubleWord = hsc.UseDoubleWord;
                 Adjustable = hsc.Adjustable;
-                // The loaded entries are the source's own objects, not copies, so after loading
-                // both counters share the same input, output and threshold instances; Clone uses
-                // DeepCopyHelper instead.
+                // The loaded entries are copies of the source's objects, made with DeepCopyHelper
+                // as in Clone, so the two counters do not share instances.
                 DedicatedInputs.Clear();
-                DedicatedInputs.AddRange(hsc.DedicatedInputs);
+                DedicatedInputs.AddRange(DeepCopyHelper.DeepCopy<DedicatedInput>(hsc.DedicatedInputs));
                 ReflexOutputs.Clear();
-                ReflexOutputs.AddRange(hsc.ReflexOutputs);
+                ReflexOutputs.AddRange(DeepCopyHelper.DeepCopy<ReflexOutput>(hsc.ReflexOutputs));
                 Thresholds.Clear();
-                Thresholds.AddRange(hsc.Thresholds);
+                Thresholds.AddRange(DeepCopyHelper.DeepCopy<Threshold>(hsc.Thresholds));
                 TimeWindow = hsc.TimeWindow;
                 // Only the word runtime values are copied; the double-word runtime values, presets
                 // and thresholds are left unchanged.
