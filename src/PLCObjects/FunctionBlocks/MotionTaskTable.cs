@@ -181,9 +181,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             {
                 //Load configuration
                 this.MotionSteps.Clear();
-                // The source's step objects are added as they are, so both tables then share the
-                // same MotionStep instances; later edits show in both.
-                this.MotionSteps.AddRange(motionTableTable2Copy.MotionSteps);
+                // The source's steps are cloned, so each table holds its own MotionStep instances.
+                this.MotionSteps.AddRange(motionTableTable2Copy.MotionSteps.Select(ms => (MotionStep)ms.Clone()).ToList());
                 this.ProbeEventWindowOnly = motionTableTable2Copy.ProbeEventWindowOnly;
                 this.FirstPosition = motionTableTable2Copy.FirstPosition;
                 this.LastPosition = motionTableTable2Copy.LastPosition;
@@ -231,11 +230,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
 
         protected override void Dispose(bool disposing)
         {
-            // Goes through every table in the current project, not just this one, and removes from
-            // each matched pulse output the usage text built from the owning table's index.
-            var mtts = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.MotionTaskTables;
+            // Goes through this table's steps only, and removes from each matched pulse output the
+            // usage text built from this table's index.
             {
-                foreach (var mtt in mtts)
+                foreach (var mtt in new[] { this })
                 {
                     foreach (var motionStep in mtt.MotionSteps)
                     {
