@@ -105,7 +105,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
                     {
                         // Activating a step clears the previously active one so only one flag is
                         // true.
-                        if (_currentStep != null)
+                        if (_currentStep != null && _currentStep.Value != step)
                         {
                             _registersBits[_currentStep.Value] = false;
                         }
