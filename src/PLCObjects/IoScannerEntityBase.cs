@@ -249,7 +249,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             // children when set.
             if (!this.Dirty)
             {
-                if (!this.DigitalOutputsIoScanner.Any(a => a.IsDeepDirty()))
+                if (!this.DigitalInputsIoScanner.Any(a => a.IsDeepDirty()) && !this.DigitalOutputsIoScanner.Any(a => a.IsDeepDirty()))
                 {
                     if (!this.Devices.Any(a => a.IsDeepDirty()))
                     {
@@ -286,7 +286,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             // from the result of IsDeepDirty.
             if (!this.LocalDirty)
             {
-                if (!this.DigitalOutputsIoScanner.Any(a => a.IsLocalDeepDirty()))
+                if (!this.DigitalInputsIoScanner.Any(a => a.IsLocalDeepDirty()) && !this.DigitalOutputsIoScanner.Any(a => a.IsLocalDeepDirty()))
                 {
                     if (!this.Devices.Any(a => a.IsLocalDeepDirty()))
                     {
