@@ -425,7 +425,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring
                     int index;
                     if (arrayAttribute != null && AddressParser.ExtractLastIndexFromVariable(descriptor, out index))
                     {
-                        var oldValue = fieldInfo.GetValue(baseObject);
+                        var array = (Array)fieldInfo.GetValue(baseObject);
+                        var oldValue = array.GetValue(index);
                         bool? changedValue = null;
                         if (value != null)
                             changedValue = (value == "1");
@@ -444,7 +445,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Monitoring
                         isSet = true;
                         // Array fields are written directly, so no property-changed notification
                         // is raised for them.
-                        fieldInfo.SetValue(baseObject, changedValue);
+                        array.SetValue(changedValue, index);
                     }
                     continue;
                 }
