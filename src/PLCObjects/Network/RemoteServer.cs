@@ -62,9 +62,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network
         /// </summary>
         public override void SetDeepClean()
         {
-            // SetClean runs twice here and the base deep clean is never called, so child entities
-            // keep whatever dirty state they had.
-            SetClean();
+            // Children are cleaned through the base deep clean, then this entity's own flag.
+            base.SetDeepClean();
             SetClean();
         }
 
@@ -76,9 +75,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network
         /// </returns>
         public override bool IsDeepDirty()
         {
-            // Deep dirty is reported only when this entity and the base deep check are both dirty;
-            // a dirty child under a clean server yields false.
-            return Dirty && base.IsDeepDirty();
+            // Deep dirty is reported when either this entity or the base deep check is dirty.
+            return Dirty || base.IsDeepDirty();
         }
 
         /// <summary>
@@ -89,9 +87,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network
         /// </returns>
         public override bool IsLocalDeepDirty()
         {
-            // Same conjunction as IsDeepDirty, so local changes held only by children are not
+            // Same disjunction as IsDeepDirty, so local changes held only by children are
             // reported.
-            return LocalDirty && base.IsLocalDeepDirty();
+            return LocalDirty || base.IsLocalDeepDirty();
         }
 
         /// <summary>
