@@ -56,6 +56,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             userFunctionBlockPou.PropertyChanged += OnUserFunctionBlockPouPropertyChanged;
         }
 
+        private readonly List<UserDefineFunctionBlock> _registeredUserDefineFunctionBlocks =
+            new List<UserDefineFunctionBlock>();
+
         private void OnUserDefineFunctionBlocksCollectionChanged( object sender,
             NotifyCollectionChangedEventArgs e )
         {
@@ -64,7 +67,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
                 foreach (
-                    UserDefineFunctionBlock userDefineFunctionBlock in _project.SoftwareConfiguration.UserDefineFunctionBlocks )
+                    UserDefineFunctionBlock userDefineFunctionBlock in _registeredUserDefineFunctionBlocks.ToList() )
                 {
                     RemoveUserDefineFunctionBlock( userDefineFunctionBlock );
                 }
@@ -96,6 +99,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             // are skipped here as well to keep add and remove symmetric.
             if (userDefineFunctionBlock.Index != -1)
             {
+                _registeredUserDefineFunctionBlocks.Remove( userDefineFunctionBlock );
                 RemoveFunctionBlock( userDefineFunctionBlock );
 
                 // Remove arguments
@@ -135,6 +139,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             {
                 // Registers the block itself before its arguments, variables and instances.
                 // RemoveUserDefineFunctionBlock unregisters them in the same order.
+                _registeredUserDefineFunctionBlocks.Add( userDefineFunctionBlock );
                 AddFunctionBlock( userDefineFunctionBlock );
 
                 // Add arguments

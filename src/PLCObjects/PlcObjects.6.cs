@@ -271,6 +271,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             _binaryOutputs.Clear();
             _functionBlockReadablePropertySuggestions.Clear();
             _wordBitExtractionMainAddress.Clear();
+            _registeredUserDefineFunctionBlocks.Clear();
 
             // With no project loaded the index stays empty, though reordering and the BaseEntityCollectionChanged
             // notification still run below.
