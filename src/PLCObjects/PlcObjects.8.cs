@@ -574,6 +574,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         }
 
         /// <summary>
+        /// Determines whether the key belongs to the block with the given address.
+        /// </summary>
+        private static bool IsKeyOfBlock(string key, string address)
+        {
+            return key.StartsWith(address, StringComparison.OrdinalIgnoreCase)
+                && (key.Length == address.Length || !char.IsDigit(key[address.Length]));
+        }
+
+        /// <summary>
         /// Re-registers a function block after its address changes. Everything derived from the old
         /// address (extensions, readable suggestions, word-bit main addresses) is purged and then
         /// rebuilt from the object.
@@ -602,10 +611,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 //We remove all the previous function blocks extensions as the original function block address is moved.
                 foreach (var extension in _functionBlockExtensions)
                 {
-                    // The match is a case-insensitive prefix test. An old key such as "%TM1"
-                    // therefore also removes entries of "%TM10", "%TM11" and so on. Those are not
-                    // re-added here unless AddFunctionBlockExtensions regenerates them.
-                    if (extension.StartsWith(addressKey, StringComparison.OrdinalIgnoreCase))
+                    // The match is a case-insensitive prefix test that must end at the address, so
+                    // an old key such as "%TM1" does not remove entries of "%TM10", "%TM11" and so on.
+                    if (IsKeyOfBlock(extension, addressKey))
                         toRemoveFunctionBlockExtension.Add(extension);
                 }
                 // Removal runs in a second pass because changing _functionBlockExtensions while
@@ -618,7 +626,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 var toRemoveSuggestions = new List<string>();
                 foreach (var suggestion in _functionBlockReadablePropertySuggestions)
                 {
-                    if (suggestion.StartsWith(addressKey, StringComparison.OrdinalIgnoreCase))
+                    if (IsKeyOfBlock(suggestion, addressKey))
                         toRemoveSuggestions.Add(suggestion);
                 }
                 foreach (var toRemoveSuggestion in toRemoveSuggestions)
@@ -629,7 +637,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 var toRemoveWordBitExtractionMainAddress = new List<string>();
                 foreach (var s in _wordBitExtractionMainAddress)
                 {
-                    if (s.StartsWith(addressKey, StringComparison.OrdinalIgnoreCase))
+                    if (IsKeyOfBlock(s, addressKey))
                         toRemoveWordBitExtractionMainAddress.Add(s);
                 }
                 foreach (var toRemove in toRemoveWordBitExtractionMainAddress)
