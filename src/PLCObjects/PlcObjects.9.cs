@@ -82,13 +82,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
                 #region remove extensions
                 // Extensions are keyed by the block address followed by a suffix, so a prefix
-                // match collects all of them. Matching is case-insensitive and prefix-only, so
-                // removing "%HSC1" also drops extensions of "%HSC10". The keys are gathered first
-                // so the set is not changed while it is being enumerated.
+                // match collects all of them. Matching is case-insensitive, and a digit right after
+                // the prefix marks another block, so removing "%HSC1" keeps extensions of "%HSC10".
+                // The keys are gathered first so the set is not changed while it is being enumerated.
                 var listToRemove = new List<string>();
                 foreach (var extension in _functionBlockExtensions)
                 {
-                    if (extension.StartsWith(functionBlock.Address, StringComparison.OrdinalIgnoreCase))
+                    if (IsKeyOfBlock(extension, functionBlock.Address))
                     {
                         listToRemove.Add(extension);
                     }
@@ -101,11 +101,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
                 #region remove FBReadable Property Suggestions
                 // Readable-property suggestions use the same prefix rule as the extensions,
-                // including the wider match on longer addresses.
+                // including the exclusion of longer addresses.
                 var listToRemoveFbReadabaleHashSet = new List<string>();
                 foreach (var extension in _functionBlockReadablePropertySuggestions)
                 {
-                    if (extension.StartsWith(functionBlock.Address, StringComparison.OrdinalIgnoreCase))
+                    if (IsKeyOfBlock(extension, functionBlock.Address))
                     {
                         listToRemoveFbReadabaleHashSet.Add(extension);
                     }
@@ -122,7 +122,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 var listToRemoveWholeWordHashSet = new List<string>();
                 foreach (var extension in _wordBitExtractionMainAddress)
                 {
-                    if (extension.StartsWith(functionBlock.Address, StringComparison.OrdinalIgnoreCase))
+                    if (IsKeyOfBlock(extension, functionBlock.Address))
                     {
                         listToRemoveWholeWordHashSet.Add(extension);
                     }
@@ -536,9 +536,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// <param name="e">The <see cref="NotifyCollectionChangedEventArgs" /> instance containing the event data.</param>
         private void OnIoScannerEntityDevicesChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Only one branch runs per event. A Replace event, with both lists set, removes the
-            // old items but never adds the new ones. A Reset event has neither list, so it changes
-            // nothing.
+            // Old items are removed first, then new items are added, so a Replace event handles
+            // both lists. A Reset event has neither list, so it changes nothing.
             if (e.OldItems != null)
             {
                 foreach (var entity in e.OldItems)
@@ -546,7 +545,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     RemoveSerialLineDeviceEntity((SerialLineIoScannerDeviceEntity)entity);
                 }
             }
-            else if (e.NewItems != null)
+            if (e.NewItems != null)
             {
                 foreach (var entity in e.NewItems)
                 {
@@ -590,8 +589,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// <param name="e">The <see cref="NotifyCollectionChangedEventArgs" /> instance containing the event data.</param>
         private void EntityModulesExtensionCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // The same single-branch rule applies to module collections: Replace only removes and
-            // Reset is ignored.
+            // Module collections use a single-branch rule: Replace only removes and Reset is
+            // ignored.
             if (e.OldItems != null)
             {
                 foreach (var module in e.OldItems)

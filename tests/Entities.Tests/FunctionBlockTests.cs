@@ -314,6 +314,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             read.CleanMemoryObjectsUsage();
             Assert.Empty(read.UsedMemoryObjects);
             Assert.Empty(context.PlcObjects.GetPlcObject("%MW6").Usages);
+
+            var read1 = Create<ReadVarBasic>(ProgramElementTypes.ReadVarBasic, 1);
+            project.SoftwareConfiguration.FunctionBlocks.Add(read1);
+            project.SoftwareConfiguration.FunctionBlocks.Add(Create<ReadVarBasic>(ProgramElementTypes.ReadVarBasic, 10));
+            project.SoftwareConfiguration.FunctionBlocks.Remove(read1);
+            Assert.Null(context.PlcObjects.GetPlcObject("%READ_VAR1.Done"));
+            Assert.IsType<ReadVarBasic>(context.PlcObjects.GetPlcObject("%READ_VAR10.Done"));
         }
 
         [Fact]
