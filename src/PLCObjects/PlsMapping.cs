@@ -103,8 +103,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// </summary>
         public override object Clone()
         {
-            // A null PlsOutputMapping makes Clone throw.
-            var clone = new PlsMapping(this.Index, this.SharedIndex) { PlsOutputMapping = (PlsOutputMapping.Clone() as PropertyMapping) };
+            // A null PlsOutputMapping gives a clone with a null mapping.
+            var clone = new PlsMapping(this.Index, this.SharedIndex) { PlsOutputMapping = (PlsOutputMapping != null ? PlsOutputMapping.Clone() as PropertyMapping : null) };
             return clone;
         }
     }
