@@ -106,7 +106,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                                                 {
                                                     // Only the first run of digits is kept, so a value
                                                     // like "PTO1" gives 1.
-                                                    int.TryParse(Regex.Match(xmlAttributes["shared"].ToString(), @"\d+").Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out shared);
+                                                    if (!int.TryParse(Regex.Match(xmlAttributes["shared"].ToString(), @"\d+").Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out shared))
+                                                    {
+                                                        shared = -1;
+                                                    }
                                                 }
 
                                                 PulseTrainOutputMapping pulseTrainOutputMapping;
