@@ -256,17 +256,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// </summary>
         public override object Clone()
         {
-            // Any of the seven mappings being null makes Clone throw, since the parser may leave
+            // A null mapping is cloned as null, since the parser may leave
             // any of them unset.
             var clone = new PtoMapping(this.Index, this.SharedIndex)
             {
-                PulseDirectionFirstOutputMapping = PulseDirectionFirstOutputMapping.Clone() as PropertyMapping,
-                PulseDirectionSecondOutputMapping = PulseDirectionSecondOutputMapping.Clone() as PropertyMapping,
-                CwCcwFirstOutputMapping = CwCcwFirstOutputMapping.Clone() as PropertyMapping,
-                CwCcwSecondOutputMapping = CwCcwSecondOutputMapping.Clone() as PropertyMapping,
-                RefInputMapping = RefInputMapping.Clone() as PropertyMapping,
-                ZPhaseInputMapping = ZPhaseInputMapping.Clone() as PropertyMapping,
-                ProbeInputMapping = ProbeInputMapping.Clone() as PropertyMapping,
+                PulseDirectionFirstOutputMapping = PulseDirectionFirstOutputMapping == null ? null : PulseDirectionFirstOutputMapping.Clone() as PropertyMapping,
+                PulseDirectionSecondOutputMapping = PulseDirectionSecondOutputMapping == null ? null : PulseDirectionSecondOutputMapping.Clone() as PropertyMapping,
+                CwCcwFirstOutputMapping = CwCcwFirstOutputMapping == null ? null : CwCcwFirstOutputMapping.Clone() as PropertyMapping,
+                CwCcwSecondOutputMapping = CwCcwSecondOutputMapping == null ? null : CwCcwSecondOutputMapping.Clone() as PropertyMapping,
+                RefInputMapping = RefInputMapping == null ? null : RefInputMapping.Clone() as PropertyMapping,
+                ZPhaseInputMapping = ZPhaseInputMapping == null ? null : ZPhaseInputMapping.Clone() as PropertyMapping,
+                ProbeInputMapping = ProbeInputMapping == null ? null : ProbeInputMapping.Clone() as PropertyMapping,
             };
             return clone;
         }
