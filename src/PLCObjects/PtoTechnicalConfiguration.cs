@@ -297,9 +297,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 				if (dico.ContainsKey(MotionTaskTableMaxPropertyName)
 				    && int.TryParse(dico[MotionTaskTableMaxPropertyName].ToString(), out res))
 				{
-					// This writes the backing field directly, so no property-changed notification
+					// This goes through the property setter, so a property-changed notification
 					// is raised for this value during parsing.
-					motionTaskTableMax = res;
+					MotionTaskTableMax = res;
 				}
 
 				// The per-block limits are read only when this nested section exists;
