@@ -347,23 +347,27 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
                 this.ResetVariable = entity.ResetVariable;
                 
                 // The child lists are replaced with the same instances the source holds, not
-                // copies, so both entities share those items.
+                // copies, so both entities share those items. Each source list is taken before
+                // the target is cleared, so loading an entity into itself keeps its items.
+                var initRequests = entity.InitRequests.ToList();
                 this.InitRequests.Clear();
-                foreach (var initRequest in entity.InitRequests)
+                foreach (var initRequest in initRequests)
                 {
                     this.InitRequests.Add(initRequest);
                 }
 
+                var channels = entity.Channels.ToList();
                 this.Channels.Clear();
-                foreach (SerialLineIoScannerChannelEntity serialLineIoScannerChannelEntity in entity.Channels)
+                foreach (SerialLineIoScannerChannelEntity serialLineIoScannerChannelEntity in channels)
                 {
                     this.Channels.Add(serialLineIoScannerChannelEntity);
                 }
 
-                // If this device was built with the same extensions collection as the source,
-                // clearing it also empties the source before the copy loop.
+                // The source items are taken first, so a collection shared with the source is not
+                // emptied before the copy loop.
+                var moduleExtensions = entity.ModulesExtensionObject.ToList();
                 this.ModulesExtensionObject.Clear();
-                foreach (ModuleExtensionObject moduleExtension in entity.ModulesExtensionObject)
+                foreach (ModuleExtensionObject moduleExtension in moduleExtensions)
                 {
                     this.ModulesExtensionObject.Add(moduleExtension);
                 }
@@ -383,7 +387,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         public virtual object Clone()
         {
             // Setting DeviceTypeId here can query the catalog for types 38 and 39. The delay and
-            // retry values are not copied.
+            // retry values are copied after it.
             SerialLineIoScannerDeviceEntity sl = new SerialLineIoScannerDeviceEntity
             {
                 DeviceId = this.DeviceId,
@@ -392,6 +396,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
                 DeviceGeneralType = this.DeviceGeneralType,
                 DeviceTypeName = this.DeviceTypeName,
                 DeviceTypeId = this.DeviceTypeId,
+                DelayBetweenInitReq = this.DelayBetweenInitReq,
+                NbRetriesOnExcepInitReq = this.NbRetriesOnExcepInitReq,
                 SlaveAddress = this.SlaveAddress,
                 ResponseTime = this.ResponseTime,
                 ResetVariable = this.ResetVariable
