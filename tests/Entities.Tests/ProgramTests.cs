@@ -298,7 +298,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         [Theory]
         [InlineData(new[] { 0, 0, 0 }, new[] { 1, 2, 3 })]
         [InlineData(new[] { 2, 3, 0 }, new[] { 1, 2, 3 })]
-        [InlineData(new[] { 1, 1, 3 }, new[] { 2, 4, 5 })]
+        [InlineData(new[] { 1, 1, 3 }, new[] { 1, 2, 3 })]
         public void GrafcetStepsGetDistinctIncreasingIndexes(int[] before, int[] after)
         {
             var program = SampleProgram.Load();

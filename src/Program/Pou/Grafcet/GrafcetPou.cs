@@ -297,9 +297,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet
             int index = 1;
             foreach (GrafcetNodeStep grafcetStep in grafcetSteps)
             {
-                // The list being searched includes the current step, so a step that already holds
-                // the current index moves past it.
-                while (grafcetSteps.Any(s => s.StepIlLadderPou.PouIndex == index))
+                // Only the steps before the current one are searched, so steps are numbered
+                // compactly from 1 and a step that already holds its index keeps it.
+                while (grafcetSteps.TakeWhile(s => s != grafcetStep).Any(s => s.StepIlLadderPou.PouIndex == index))
                 {
                     index += 1;
                 }

@@ -294,10 +294,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
             var index = 1;
             foreach (GrafcetNodeStep grafcetNodeStep in grafcetNodeSteps)
             {
-                // Takes the smallest index not already used by any step, so steps that already
-                // hold an index may be skipped over. Example: with steps holding 1, 1 and 3, the
-                // loop assigns 2, then 4, then 5.
-                while (grafcetNodeSteps.Any(s => s.StepIlLadderPou.PouIndex == index))
+                // Takes the smallest index not already given to an earlier step, so steps are
+                // numbered compactly from 1. Example: with steps holding 1, 1 and 3, the
+                // loop assigns 1, then 2, then 3.
+                while (grafcetNodeSteps.TakeWhile(s => s != grafcetNodeStep).Any(s => s.StepIlLadderPou.PouIndex == index))
                 {
                     index++;
                 }
