@@ -168,6 +168,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou
 		public EventPou(EventPou pou)
 			: base(pou, pou.Id)
 		{
+			_linkedEvent = pou.LinkedEvent;
 		}
 
 		/// <summary>
