@@ -308,14 +308,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBl
             RootAddress = toClone.RootAddress;
             TemplateAddress = toClone.TemplateAddress;
             // Setting Type here runs the setter's switch and builds a fresh internal block, but
-            // the next line but one overwrites it with the source's block. The reordering matters:
-            // moving the InternalFunctionBlock assignment above this line would lose the shared
-            // instance.
+            // the next line but one overwrites it with a copy of the source's block. The reordering
+            // matters: moving the InternalFunctionBlock assignment above this line would lose the
+            // copied instance.
             Type = toClone.Type;
             IndexedUserFunctionObject = (UserFunctionWordObject) toClone.IndexedUserFunctionObject.Clone();
-            // The internal block is shared by reference with the source, not cloned, so changes to
-            // it through either template show in both.
-            InternalFunctionBlock = toClone.InternalFunctionBlock;
+            // The internal block is cloned from the source, so changes to it through either
+            // template do not show in the other.
+            InternalFunctionBlock = toClone.InternalFunctionBlock == null ? null : (BasePlcObject) toClone.InternalFunctionBlock.Clone();
         }
         #endregion
 
@@ -355,20 +355,20 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBl
             // base state.
             if (instance == null) return;
             base.Load(instance);
-            // Unlike the copy constructor, Load shares the source's collections,
-            // IndexedUserFunctionObject and internal block instead of copying them. Later edits to
-            // either object show in the other.
-            Inputs = instance.Inputs;
-            Outputs = instance.Outputs;
-            ExtensionsWord = instance.ExtensionsWord;
-            ExtensionsDoubleWord = instance.ExtensionsDoubleWord;
+            // Like the copy constructor, Load copies the source's collections,
+            // IndexedUserFunctionObject and internal block. Later edits to either object do not
+            // show in the other.
+            Inputs = new ObservableCollection<string>(instance.Inputs);
+            Outputs = new ObservableCollection<string>(instance.Outputs);
+            ExtensionsWord = new ObservableCollection<string>(instance.ExtensionsWord);
+            ExtensionsDoubleWord = new ObservableCollection<string>(instance.ExtensionsDoubleWord);
             TemplateAddress = instance.TemplateAddress;
             RootAddress = instance.RootAddress;
             // The setter may build a new internal block here, but it is replaced right after by
-            // the source's block.
+            // a copy of the source's block.
             Type = instance.Type;
-            IndexedUserFunctionObject = instance.IndexedUserFunctionObject;
-            InternalFunctionBlock = instance.InternalFunctionBlock;
+            IndexedUserFunctionObject = instance.IndexedUserFunctionObject == null ? null : (UserFunctionWordObject) instance.IndexedUserFunctionObject.Clone();
+            InternalFunctionBlock = instance.InternalFunctionBlock == null ? null : (BasePlcObject) instance.InternalFunctionBlock.Clone();
         }
         
         /// <summary>
