@@ -25,12 +25,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Report
         public ValueData[] Phones { get { return _phones.Where(elt => !String.IsNullOrEmpty(elt)).Select(it => new ValueData{Value = it}).ToArray(); } }
 
         /// <summary>
-        /// When the block is null these arrays stay null, and reading Messages, Commands or Phones
-        /// would then throw.
+        /// When the block is null these arrays stay empty, so Messages, Commands and Phones
+        /// read as empty lists.
         /// </summary>
-        private readonly string[] _messages;
-        private readonly string[] _phones;
-        private readonly string[] _commands;
+        private readonly string[] _messages = new string[0];
+        private readonly string[] _phones = new string[0];
+        private readonly string[] _commands = new string[0];
 
         internal ReportComSendRecvSms(SendRecvSMS com)
             : base(com)
