@@ -11,7 +11,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
     ///<summary>
     ///Class which represents an user settings
     ///</summary>
-    public class UserSettings
+    public class UserSettings : INotifyPropertyChanged
     {
         /// <summary>
         /// Holds only a file name, with no directory part.
