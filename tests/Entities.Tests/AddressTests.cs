@@ -5,7 +5,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 {
     public class AddressTests
     {
-        // J1
         [Fact]
         public void AddressesOfTheProjectAreParsedAndClassified()
         {

@@ -14,7 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 {
     /// <summary>
     /// Memory objects sized to the CPU, their allocation, and the balancing of function block
-    /// instances (J6).
+    /// instances.
     /// </summary>
     public class AllocationTests
     {

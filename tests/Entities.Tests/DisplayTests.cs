@@ -21,7 +21,7 @@ using Screen = JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinit
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 {
     /// <summary>
-    /// The keypad display files, one test per job (J23-J26).
+    /// The keypad display files.
     /// </summary>
     public class DisplayTests
     {

@@ -80,7 +80,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             project.HardwareConfiguration.Plc.Cpu.PulseTrainOutputs.Add(output);
         }
 
-        // ---- J12: the factory ----
+        // ---- the factory ----
 
         [Fact]
         public void FactoryCreatesAndNumbersEveryBlockType()
@@ -118,7 +118,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Null(Factory.CreateSingle("%TM0"));
         }
 
-        // ---- J13: pins, parameters and their validation ----
+        // ---- pins, parameters and their validation ----
 
         [Fact]
         public void EveryBlockAcceptsItsDefaultsAndRefusesValuesOutsideItsParameters()
@@ -291,7 +291,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal(expected, IsValid(Create<IFunctionBlock>(ProgramElementTypes.McJogAtv), "Axis", axis));
         }
 
-        // ---- J14: memory words used by communication blocks ----
+        // ---- memory words used by communication blocks ----
 
         [Fact]
         public void CommunicationBlockReportsTheMemoryWordsItUses()
@@ -360,7 +360,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Empty(words(4));
         }
 
-        // ---- J15: configure, clone, load, XML ----
+        // ---- configure, clone, load, XML ----
 
         [Fact]
         public void BlocksAreConfiguredClonedAndLoaded()
@@ -510,7 +510,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal(3, blocks.GetAllPtoObject(ProgramElementTypes.McPowerPto));
         }
 
-        // ---- J16: motion task tables and user-defined function block instances ----
+        // ---- motion task tables and user-defined function block instances ----
 
         [Fact]
         public void MotionTaskTableAndUdfbInstanceAreBuilt()

@@ -55,7 +55,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 
     public class PlcObjectsIndexTests
     {
-        // J2
         [Fact]
         public void LoadedProjectIsIndexedAndLookedUp()
         {
@@ -146,7 +145,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.False(isAllocated);
         }
 
-        // J3
         [Fact]
         public void SymbolsAndCommentsAreAssociatedAndDissociated()
         {
@@ -216,7 +214,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.True(index.ContainsSymbol("Speed"));
         }
 
-        // J4
         [Fact]
         public void EditorSuggestsAddressesAndSymbols()
         {
@@ -267,7 +264,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Contains("%MYFB0.OUT1", index.GetContactAddressSuggestions("out1", false));
         }
 
-        // J5
         [Fact]
         public void UsagesMarkAddressesUsed()
         {

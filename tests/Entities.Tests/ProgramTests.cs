@@ -154,7 +154,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             return rung.InstructionLines.Select(l => l.InstructionLine).ToArray();
         }
 
-        // J17
         [Fact]
         public void IlLadderPouRungsAreRenumberedClonedAndDecomposed()
         {
@@ -178,7 +177,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.False(new InstructionLineEntity(line).HasMultiOperandDecompositionInstructions);
         }
 
-        // J18
         [Fact]
         public void GrafcetChartWithForkAndJunctionIsIndexedAndCloned()
         {
@@ -203,7 +201,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.NotSame(program.Step2.StepIlLadderPou.RungEntities[0], steps[1].StepIlLadderPou.RungEntities[0]);
         }
 
-        // J19
         [Fact]
         public void UserFunctionAndBlockObjectsGetTheirUdfAddresses()
         {
@@ -228,7 +225,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal("%UDF1.RETW4", copy.TemplateFunctionBlocks.Single().IndexedUserFunctionObject.Address);
         }
 
-        // J20
         [Fact]
         public void ProgramIsCopiedAndPastedWithItsUdfAndUdfbRenamed()
         {
@@ -268,7 +264,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal("Motor", program.Main.RungEntities[0].LadderElements[1].ElementName);
         }
 
-        // J21
         [Fact]
         public void WatchListIsRenamedOnceWithAVeto()
         {

@@ -12,7 +12,7 @@ using Label = JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuf
 namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 {
     /// <summary>
-    /// Report data of the keypad display (J29).
+    /// Report data of the keypad display.
     /// </summary>
     public class ReportDisplayTests
     {

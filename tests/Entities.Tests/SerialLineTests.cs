@@ -15,7 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
 {
     /// <summary>
     /// Serial lines, the I/O scanner on each medium, its addresses, and the bus-coupler address
-    /// conversion (J7, J8).
+    /// conversion.
     /// </summary>
     public class SerialLineTests
     {
