@@ -28,7 +28,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         [Theory]
         [InlineData(ManagementLevel.ML3)]
         [InlineData(ManagementLevel.ML7)]
-        public void J23_KeypadApplicationImagesReadBackEqual(ManagementLevel level)
+        public void KeypadApplicationImagesReadBackEqual(ManagementLevel level)
         {
             ProjectDescriptor project = KeypadSample.Load(level);
             KeypadSample.Images images = KeypadSample.Export(project.DisplayConfiguration);
@@ -49,7 +49,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         }
 
         [Fact]
-        public void J24_ScreenFileReadsBackAndRoundTripsThroughXml()
+        public void ScreenFileReadsBackAndRoundTripsThroughXml()
         {
             Host.Start();
             ScreenFile file = KeypadSample.ScreenFile();
@@ -69,7 +69,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         }
 
         [Fact]
-        public void J25_UserLabelsFileHoldsEachActivatedLanguage()
+        public void UserLabelsFileHoldsEachActivatedLanguage()
         {
             KeypadSample.Load(ManagementLevel.ML7, KeypadSample.Multilingual);
 
@@ -85,7 +85,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void J26_UserFontsFileHoldsTheCharactersTheTextsUse(bool multilingual)
+        public void UserFontsFileHoldsTheCharactersTheTextsUse(bool multilingual)
         {
             KeypadSample.Load(ManagementLevel.ML7, multilingual ? KeypadSample.Multilingual : (Action<ProjectDescriptor>)null);
 

@@ -67,7 +67,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
     public class HardwareTests
     {
         [Fact]
-        public void J9_AnEditInTheLoadedHardwareMakesTheProjectDirtyUntilDeepClean()
+        public void AnEditInTheLoadedHardwareMakesTheProjectDirtyUntilDeepClean()
         {
             var project = Host.LoadProject(HardwareProject.Fill);
             Assert.False(Host.DirtyService.IsProjectDirty);

@@ -60,7 +60,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         }
 
         [Fact]
-        public void J10_DeviceConfigurationSymbolsAndCommentsComeBackFromMetadata()
+        public void DeviceConfigurationSymbolsAndCommentsComeBackFromMetadata()
         {
             var project = Host.LoadProject(HardwareProject.Fill);
             var cpu = project.HardwareConfiguration.Plc.Cpu;

@@ -15,7 +15,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
     public class MonitoringTests
     {
         [Fact]
-        public void J11_LiveValuesOfTheHardwareAreWrittenReadAndResetWithoutDirtyingTheProject()
+        public void LiveValuesOfTheHardwareAreWrittenReadAndResetWithoutDirtyingTheProject()
         {
             var project = Host.LoadProject(HardwareProject.Fill);
             var cpu = project.HardwareConfiguration.Plc.Cpu;

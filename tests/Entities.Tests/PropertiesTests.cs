@@ -70,7 +70,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         }
 
         [Fact]
-        public void J22_EachPropertySetIsWrittenReadAndLoadedBack()
+        public void EachPropertySetIsWrittenReadAndLoadedBack()
         {
             Host.Start();
             var properties = new GlobalProperties();
