@@ -312,7 +312,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             }
         }
 
-        //FD Ticket 2315309 - FBD SoMachine : remanence issue with Function Blocks QUARTZ
         /// <summary>
         /// Restores the parameter values (inputs, outputs and reset values) from the given metadatas
         /// </summary>
