@@ -801,13 +801,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         case ProgramElementTypes.Pulse:
                         case ProgramElementTypes.ModulationPulse:
                         case ProgramElementTypes.FrequencyGenerator:
-                            var fgl = _addresses[address] as PulseTrainOutput;
-                            if (fgl != null)
+                            var pto = _addresses[address] as PulseTrainOutput;
+                            if (pto != null)
                             {
                                 // The element type is also checked here, so a PWM output is
                                 // accepted only for a ModulationPulse element, and likewise for
                                 // the other types.
-                                switch (fgl.Type)
+                                switch (pto.Type)
                                 {
                                     case PtoTypeEnum.PWM:
                                         return ladderProgramElement.ElementType == ProgramElementTypes.ModulationPulse;

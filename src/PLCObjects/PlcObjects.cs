@@ -322,13 +322,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 		/// <summary>
 		/// Tells whether an I/O of a module of the given devices has an address containing the instruction
 		/// </summary>
-		/// <param name="ocslie"></param>
+		/// <param name="devices"></param>
 		/// <param name="instruct"></param>
 		/// <returns></returns>
 		// ReSharper disable once MemberCanBePrivate.Global
-		public static bool IsAddressExist(ObservableCollection<SerialLineIoScannerDeviceEntity> ocslie, string instruct)
+		public static bool IsAddressExist(ObservableCollection<SerialLineIoScannerDeviceEntity> devices, string instruct)
 		{
-			foreach (var serialLineIoScannerDeviceEntity in ocslie)
+			foreach (var serialLineIoScannerDeviceEntity in devices)
 			{
 				foreach (var moduleExtensionObject in serialLineIoScannerDeviceEntity.ModulesExtensionObject)
 				{

@@ -264,9 +264,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
         {
             if (source == null) return;
             // A source of another type throws an InvalidCastException.
-            var drd = (DataLoggingRecord)source;
-            Index = drd.Index;
-            Value = drd.Value;
+            var sourceRecord = (DataLoggingRecord)source;
+            Index = sourceRecord.Index;
+            Value = sourceRecord.Value;
         }
 
             public object Clone()

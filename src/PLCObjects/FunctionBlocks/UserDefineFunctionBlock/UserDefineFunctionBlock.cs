@@ -448,12 +448,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
 
 
             // Compute address for internals reserved words of UDFB        
-            foreach (InstanceFunctionBlock inhe in _instanceFunctionBlocks)
+            foreach (InstanceFunctionBlock instanceFunctionBlock in _instanceFunctionBlocks)
             {
                 // Nested instances continue the return-value numbering after the output words:
                 // with 4 outputs the first instance gets 4, the next 5, so adding or removing
                 // output words shifts every nested block's addresses.
-                inhe.ComputeInternalAddress(UdfbIndex, returnCount);
+                instanceFunctionBlock.ComputeInternalAddress(UdfbIndex, returnCount);
                 returnCount++;
             }
         }
