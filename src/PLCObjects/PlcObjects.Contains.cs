@@ -263,7 +263,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         // from 0 to ForcedCount-1.
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.MemoryBitsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.MemoryBitsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.MemoryBitsMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(MemoryBit)))
                         {
@@ -290,7 +290,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.MemoryWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(MemoryWord)))
                         {
@@ -322,7 +322,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         // to 8.
                         isAllocated = instruction.Index + 1 < _project.SoftwareConfiguration.MemoryWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(MemoryDoubleWord)))
                         {
@@ -348,7 +348,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         // settings, hence the same +1 check as for double words.
                         isAllocated = instruction.Index + 1 < _project.SoftwareConfiguration.MemoryWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.MemoryWordsMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(MemoryFloat)))
                         {
@@ -372,7 +372,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.ConstantWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(ConstantWord)))
                         {
@@ -398,7 +398,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         // constant word forced count.
                         isAllocated = instruction.Index + 1 < _project.SoftwareConfiguration.ConstantWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(ConstantDoubleWord)))
                         {
@@ -424,7 +424,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                         // like constant double words.
                         isAllocated = instruction.Index + 1 < _project.SoftwareConfiguration.ConstantWordsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.ConstantWordsMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(ConstantFloat)))
                         {
@@ -448,7 +448,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.TimersMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.TimersMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.TimersMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(Timer)))
                         {
@@ -472,7 +472,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.CountersMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.CountersMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.CountersMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(Counter)))
                         {
@@ -496,7 +496,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.RegistersMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.RegistersMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.RegistersMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(Register)))
                         {
@@ -520,7 +520,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.DrumsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.DrumsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.DrumsMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(Drum)))
                         {
@@ -544,7 +544,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.SbrsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.SbrsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.SbrsMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(ShiftBitRegister)))
                         {
@@ -568,7 +568,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     {
                         isAllocated = instruction.Index < _project.SoftwareConfiguration.ScsMemoryAllocation.ForcedCount;
                     }
-                    else if ((int)_project.SoftwareConfiguration.ScsMemoryAllocation.Allocation == (int)AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
+                    else if (_project.SoftwareConfiguration.ScsMemoryAllocation.Allocation == AllocationModeEnum.Automatic && _applicationContext != null && _applicationContext.IsConnected)
                     {
                         if (_lastAllocatedBasePlcObjects.ContainsKey(typeof(StepCounter)))
                         {
