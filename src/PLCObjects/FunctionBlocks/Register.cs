@@ -234,9 +234,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// Gets the specified object (apply to all instances) runtime value as string
         public string GetRuntimeValue(string propertyName, out string functionBlockExtension)
         {
-            // The cast picks the BasePlcObject overload of the helper; the extension of the
-            // matching property is returned through the out parameter.
-            return MonitorableValueHelper.GetMonitorableValue((BasePlcObject)this, propertyName, out functionBlockExtension);
+            // The extension of the matching property is returned through the out parameter.
+            return MonitorableValueHelper.GetMonitorableValue(this, propertyName, out functionBlockExtension);
         }
         #endregion
         #endregion

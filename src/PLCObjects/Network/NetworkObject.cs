@@ -110,7 +110,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network
         /// <returns>The value of this object.</returns>
         public string GetRuntimeValue()
         {
-            return MonitorableValueHelper.GetMonitorableValue((BasePlcObject)this, ValuePropertyName);
+            return MonitorableValueHelper.GetMonitorableValue(this, ValuePropertyName);
         }
         #endregion
 

@@ -54,7 +54,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
         ///<inheritdoc />
         public string GetRuntimeValue()
         {
-            return MonitorableValueHelper.GetMonitorableValue((BasePlcObject)this, DigitalIoScannerStatus.ValuePropertyName);
+            return MonitorableValueHelper.GetMonitorableValue(this, DigitalIoScannerStatus.ValuePropertyName);
         }
 
         ///<inheritdoc />

@@ -43,7 +43,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
 
         public string GetRuntimeValue()
         {
-            return MonitorableValueHelper.GetMonitorableValue((BasePlcObject)this, ValuePropertyName);
+            return MonitorableValueHelper.GetMonitorableValue(this, ValuePropertyName);
         }
 
         public override void SetDeepClean()

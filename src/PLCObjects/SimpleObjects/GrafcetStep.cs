@@ -163,7 +163,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 
         public string GetRuntimeValue()
         {
-            return MonitorableValueHelper.GetMonitorableValue((BasePlcObject)this, ValuePropertyName);
+            return MonitorableValueHelper.GetMonitorableValue(this, ValuePropertyName);
         }
 
         #endregion
