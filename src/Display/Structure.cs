@@ -159,7 +159,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display
             List<byte[]> datas = new List<byte[]>();
             foreach (T1 item in lstItems)
             {
-                Structure<T> o = (Structure<T>)item;
+                Structure<T> o = item;
                 datas.Add(o.getExportData());
             }
 
@@ -180,7 +180,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display
                 int position = 0;
                 foreach (T1 item in lstItems)
                 {
-                    Structure<T> o = (Structure<T>)item;
+                    Structure<T> o = item;
                     // The pre-increment makes the first item index+1, which matches the 1-based
                     // scheme. This relies on the items being enumerated in the same order as when
                     // datas was built.

@@ -52,7 +52,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
                 {
                     for(int i = 0;i < nbAttributes;i++, attributeAlignmentAddress += Structure<UmasAttributeAlignmentStruct>.GetInternalStructureSize())
                     {
-                        AttributeAlignment attributeAlignment = new AttributeAlignment(data, (int)attributeAlignmentAddress);
+                        AttributeAlignment attributeAlignment = new AttributeAlignment(data, attributeAlignmentAddress);
                         Alignments.Add(attributeAlignment);
                     }
                 }
@@ -61,7 +61,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
                 {
                     for(int index = 0;index < nbAttributes;index++, attributeFontAddress += Structure<UmasAttributeFontStruct>.GetInternalStructureSize())
                     {
-                        AttributeFont font = new AttributeFont(data, (int)attributeFontAddress);
+                        AttributeFont font = new AttributeFont(data, attributeFontAddress);
                         FontsSize.Add(font);
                     }
                 }
@@ -70,7 +70,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.ScreenDefinitionFi
                 {
                     for(int index = 0;index < nbAttributes;index++, attributeOffsetAddress += Structure<UmasAttributeOffsetStruct>.GetInternalStructureSize())
                     {
-                        AttributeOffset offset = new AttributeOffset(data, (int)attributeOffsetAddress);
+                        AttributeOffset offset = new AttributeOffset(data, attributeOffsetAddress);
                         Offsets.Add(offset);
                     }
                 }

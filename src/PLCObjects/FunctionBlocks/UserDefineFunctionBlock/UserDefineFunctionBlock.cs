@@ -372,13 +372,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
             // the order of _inputObjects must be settled before this runs.
             _inputs = new ObservableCollection<UserDefineFunctionBlockInput>(
                 userFunctionBlockPou.Inputs.Select(input => new UserDefineFunctionBlockInput(
-                    (UserFunctionObject)InputOutputObjectHelper.GetInputObjectFromIndex(_inputObjects, userFunctionBlockPou.Inputs.IndexOf(input)),
+                    InputOutputObjectHelper.GetInputObjectFromIndex(_inputObjects, userFunctionBlockPou.Inputs.IndexOf(input)),
                     input.Name,
                     input.Index)));
 
             _outputs = new ObservableCollection<UserDefineFunctionBlockOutput>(
                 userFunctionBlockPou.Outputs.Select(output => new UserDefineFunctionBlockOutput(
-                    (UserFunctionObject)InputOutputObjectHelper.GetOutputObjectFromIndex(_outputObjects, userFunctionBlockPou.Outputs.IndexOf(output)),
+                    InputOutputObjectHelper.GetOutputObjectFromIndex(_outputObjects, userFunctionBlockPou.Outputs.IndexOf(output)),
                     output.Name,
                     output.Index)));
 
