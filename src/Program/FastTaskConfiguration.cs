@@ -17,7 +17,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program
 		/// </summary>
 		public const int MaxPeriod = 255;
 
-		private int _period = 255;
+		private int _period = MaxPeriod;
 
 		private string _fastTaskSubroutine;
 
