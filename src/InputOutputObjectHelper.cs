@@ -12,7 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public static int GetIndexInFunctionWord(int currentIndex)
         {
             // Position of the bit within its word; for example, index 19 gives 3.
-            var indexInFunctionWord = currentIndex % 8;
+            var indexInFunctionWord = currentIndex % Constants.NbBitsInFunctionWord;
             return indexInFunctionWord;
         }
 
@@ -45,7 +45,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         {
             // Integer division picks the word; for example, index 19 gives word 2. An index beyond
             // the last word throws, and a negative one does too.
-            var functionWordInputIndex = currentIndex / 8;
+            var functionWordInputIndex = currentIndex / Constants.NbBitsInFunctionWord;
 
             var functionWord = objects[functionWordInputIndex];
 
