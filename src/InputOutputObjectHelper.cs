@@ -12,8 +12,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
         public static int GetIndexInFunctionWord(int currentIndex)
         {
             // Position of the bit within its word; for example, index 19 gives 3.
-            var indexInFunctionWord = currentIndex % Constants.NbBitsInFunctionWord;
-            return indexInFunctionWord;
+            return currentIndex % Constants.NbBitsInFunctionWord;
         }
 
         public static UserFunctionWordObject GetInputObjectFromIndex(this ObservableCollection<UserFunctionWordObject> inputObjects, int currentIndex)
@@ -47,9 +46,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             // the last word throws, and a negative one does too.
             var functionWordInputIndex = currentIndex / Constants.NbBitsInFunctionWord;
 
-            var functionWord = objects[functionWordInputIndex];
-
-            return functionWord;
+            return objects[functionWordInputIndex];
         }
     }
 }
