@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
 
@@ -20,13 +19,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             // Rewraps the word objects as base objects so one lookup serves both typed and untyped
             // callers; the cast back below only succeeds because the items came from a word
             // collection.
-            var collection = new ObservableCollection<UserFunctionObject>((IEnumerable<UserFunctionObject>) inputObjects);
+            var collection = new ObservableCollection<UserFunctionObject>(inputObjects);
             return (UserFunctionWordObject) GetObjectFromIndex(collection, currentIndex);
         }
 
         public static UserFunctionWordObject GetOutputObjectFromIndex(this ObservableCollection<UserFunctionWordObject> outputObjects, int currentIndex)
         {
-            var collection = new ObservableCollection<UserFunctionObject>((IEnumerable<UserFunctionObject>) outputObjects);
+            var collection = new ObservableCollection<UserFunctionObject>(outputObjects);
             return (UserFunctionWordObject) GetObjectFromIndex(collection, currentIndex);
         }
 
