@@ -54,8 +54,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display
             try
             {
                 Marshal.Copy(rawData, position, buffer, rawsize);
-                T structdata = (T)Marshal.PtrToStructure(buffer, typeof(T));
-                return structdata;
+                return (T)Marshal.PtrToStructure(buffer, typeof(T));
             }
             finally
             {

@@ -462,8 +462,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 					outputDigitalWordCount += index / WordBitsCount;
 					int offset = outputDigitalWordCount + outputAnalogWordCount;
 					int bitIndex = index % WordBitsCount;
-					var ret = "QWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset + ":X" + bitIndex;
-					return ret;
+					return "QWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset + ":X" + bitIndex;
 				}
 				else if (match.Groups[1].Value == "I")
 				{
@@ -472,22 +471,19 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 					// before the target and index 17 give word 1 + 1 = 2 and bit 1.
 					int offset = inputDigitalWordCount + inputAnalogWordCount + inputAnalogStatusCount + outputAnalogStatusCount;
 					int bitIndex = index % WordBitsCount;
-					var ret = "IWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset + ":X" + bitIndex;
-					return ret;
+					return "IWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset + ":X" + bitIndex;
 				}
 				else if (match.Groups[1].Value == "QW")
 				{
 					outputAnalogWordCount += index;
 					int offset = outputDigitalWordCount + outputAnalogWordCount;
-					var ret = "QWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset;
-					return ret;
+					return "QWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset;
 				}
 				else if (match.Groups[1].Value == "IW")
 				{
 					inputAnalogWordCount = inputAnalogWordCount + index;
 					int offset = inputDigitalWordCount + inputAnalogWordCount + inputAnalogStatusCount + outputAnalogStatusCount;
-					var ret = "IWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset;
-					return ret;
+					return "IWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset;
 				}
 				else if (match.Groups[1].Value == "QWS")
 				{
@@ -499,8 +495,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 					inputAnalogStatusCount += devices[coupler].ModulesExtensionObject[module - 1].AnalogInputsStatus.Count;
 					int offset =
 					   inputDigitalWordCount + inputAnalogWordCount + inputAnalogStatusCount + outputAnalogStatusCount;
-					var ret = "IWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset;
-					return ret;
+					return "IWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset;
 				}
 				else if (match.Groups[1].Value == "IWS")
 				{
@@ -509,8 +504,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 					inputAnalogWordCount += devices[coupler].ModulesExtensionObject[module - 1].AnalogInputs.Count;
 					int offset =
 					   inputDigitalWordCount + inputAnalogWordCount + inputAnalogStatusCount + outputAnalogStatusCount;
-					var ret = "IWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset;
-					return ret;
+					return "IWN" + match.Groups[2].Value + match.Groups[3].Value + ".2." + offset;
 				}
 				// Reached only when the kind group holds a value the branches above do not handle.
 				throw new Exception("INTERNAL ERROR");

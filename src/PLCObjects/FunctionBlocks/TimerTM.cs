@@ -317,8 +317,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
         /// </summary>
         public override object Clone()
         {
-            var result = this.Clone<TimerTM>();
-            return result;
+            return this.Clone<TimerTM>();
         }
 
         #endregion

@@ -248,8 +248,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network
         public override bool IsDeepDirty()
         {
             // Either this object or one of its sub-entities being dirty makes the result true.
-            bool isDeepDirty = this.Dirty || base.IsDeepDirty();
-            return isDeepDirty;
+            return this.Dirty || base.IsDeepDirty();
         }
         /// <summary>
         /// Method indicating whether the current entity and all its sub-entities have been modified and need persistence
@@ -257,8 +256,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.Network
         public override bool IsLocalDeepDirty()
         {
             // Same combination as IsDeepDirty, using the local dirty flags.
-            bool isDeepDirty = this.LocalDirty || base.IsLocalDeepDirty();
-            return isDeepDirty;
+            return this.LocalDirty || base.IsLocalDeepDirty();
         }
 
         /// <summary>

@@ -67,9 +67,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 
         public string GetRuntimeValue()
         {
-            string returnValue = MonitorableValueHelper.GetMonitorableValue(this, MemoryBit.ValuePropertyName);
-
-            return returnValue;
+            return MonitorableValueHelper.GetMonitorableValue(this, MemoryBit.ValuePropertyName);
         }
 
         public override object Clone()

@@ -58,9 +58,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 
         public string GetRuntimeValue()
         {
-            string returnValue = MonitorableValueHelper.GetMonitorableValue(this, MemoryDoubleWord.ValuePropertyName);
-
-            return returnValue;
+            return MonitorableValueHelper.GetMonitorableValue(this, MemoryDoubleWord.ValuePropertyName);
         }
 
         public override bool IsConfigurationByDefault()

@@ -57,9 +57,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
 
         public string GetRuntimeValue()
         {
-            string returnValue = MonitorableValueHelper.GetMonitorableValue(this, MemoryFloat.ValuePropertyName);
-
-            return returnValue;
+            return MonitorableValueHelper.GetMonitorableValue(this, MemoryFloat.ValuePropertyName);
         }
 
         public override bool IsConfigurationByDefault()

@@ -69,9 +69,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.Grafcet
 		{
 			// StepNumber is set through the property after construction, which raises a StepNumber
 			// change on the new step.
-			var newStep = new GrafcetStepPou(this, null) { StepNumber = _stepNumber };
-
-			return newStep;
+			return new GrafcetStepPou(this, null) { StepNumber = _stepNumber };
 		}
 
         #endregion
