@@ -233,17 +233,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             // Goes through this table's steps only, and removes from each matched pulse output the
             // usage text built from this table's index.
             {
-                foreach (var mtt in new[] { this })
+                foreach (var motionStep in MotionSteps)
                 {
-                    foreach (var motionStep in mtt.MotionSteps)
+                    var ptos = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.FunctionBlocks.Where(fb => fb is PtoFunctionBlockBase).Cast<PtoFunctionBlockBase>();
                     {
-                        var ptos = SoMachineBasicContext.Instance.CurrentProject.SoftwareConfiguration.FunctionBlocks.Where(fb => fb is PtoFunctionBlockBase).Cast<PtoFunctionBlockBase>();
+                        var pto = ptos.FirstOrDefault(fb => fb.Address.Equals(motionStep.Pto));
+                        if (pto != null)
                         {
-                            var pto = ptos.FirstOrDefault(fb => fb.Address.Equals(motionStep.Pto));
-                            if (pto != null)
-                            {
-                                pto.RemoveUsage(string.Format(LocalizationResources.MotionTaskStepUsage, mtt.Index));
-                            }
+                            pto.RemoveUsage(string.Format(LocalizationResources.MotionTaskStepUsage, Index));
                         }
                     }
                 }
