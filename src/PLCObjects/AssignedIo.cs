@@ -313,7 +313,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             var assignedIo = new AssignedOutput(null, Address, IsAvailableByDefault);
             assignedIo.UsageListToIgnore.AddRange(UsageListToIgnore);
 
-            assignedIo.Address = Address;
             assignedIo.UsageDescription = UsageDescription;
             assignedIo.IsReserved = IsReserved;
 
