@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffActionFile.Enum;
 
 // ReSharper disable once CheckNamespace
@@ -72,6 +74,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
         internal static bool IsExported(KP_Action action)
         {
             return action.DoAction != null && action.Event != EventType.NA;
+        }
+
+        /// <summary>
+        /// Gives the address of a run of actions: the position of its first written action, or 0
+        /// when none is written.
+        /// </summary>
+        /// <param name="actions">The actions of the run.</param>
+        /// <returns>The position of the first written action.</returns>
+        internal static uint GetRunAddress(IEnumerable<KP_Action> actions)
+        {
+            return actions.Where(IsExported).Select(action => action.Position).FirstOrDefault();
         }
 
         /// <summary>

@@ -173,7 +173,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                     throw new StructureSerializerException();
 
                 objectCopy.numberOfActions = (byte)kpObject.Actions.Count(KP_ActionSerializer.IsExported);
-                objectCopy.actionsAddress = kpObject.Actions.Where(KP_ActionSerializer.IsExported).Select(action => action.Position).FirstOrDefault();
+                objectCopy.actionsAddress = KP_ActionSerializer.GetRunAddress(kpObject.Actions);
             }
             else
             {

@@ -250,7 +250,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
 
                 objectCopy.numberOfActions = (byte)kpObject.Actions.Count(KP_ActionSerializer.IsExported);
                 // A list with no exported action yields address 0, which Deserialize treats as absent.
-                objectCopy.actionsAddress = kpObject.Actions.Where(KP_ActionSerializer.IsExported).Select(action => action.Position).FirstOrDefault();
+                objectCopy.actionsAddress = KP_ActionSerializer.GetRunAddress(kpObject.Actions);
             }
             else
             {

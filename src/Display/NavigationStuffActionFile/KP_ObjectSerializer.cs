@@ -48,7 +48,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                 kpStruct.nbActions = (byte)kpObject.Actions.Count(KP_ActionSerializer.IsExported);
                 // Only the first action's position is stored. The rest follow as fixed-size
                 // records.
-                kpStruct.actionsAddress = kpObject.Actions.Where(KP_ActionSerializer.IsExported).Select(action => action.Position).FirstOrDefault();
+                kpStruct.actionsAddress = KP_ActionSerializer.GetRunAddress(kpObject.Actions);
             }
             else
             {

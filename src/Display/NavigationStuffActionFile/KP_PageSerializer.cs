@@ -123,7 +123,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Display.NavigationStuffAct
                     throw new StructureSerializerException();
                 }
                 kpStruct.numberOfActions = (byte)kpObject.Actions.Count(KP_ActionSerializer.IsExported);
-                kpStruct.actionsAddress = kpObject.Actions.Where(KP_ActionSerializer.IsExported).Select(action => action.Position).FirstOrDefault();
+                kpStruct.actionsAddress = KP_ActionSerializer.GetRunAddress(kpObject.Actions);
             }
             else
             {
