@@ -216,12 +216,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                 }
             }
 
+            var e = new System.ComponentModel.PropertyChangedEventArgs(propertyName);
+
+            // Overrides run before the external handlers, and also when none is subscribed.
+            this.OnPropertyChanged(e);
             if (this._propertyChangedEventHandler != null)
             {
-                var e = new System.ComponentModel.PropertyChangedEventArgs(propertyName);
-
-                // Overrides run before the external handlers.
-                this.OnPropertyChanged(e);
                 this._propertyChangedEventHandler(this, e);
             }
         }

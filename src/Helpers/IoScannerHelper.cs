@@ -32,9 +32,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Helpers
                 return serialLine2.IoScannerEntity;
             }
 
-            // EthernetConfiguration is dereferenced without a null check here, unlike in
-            // GetIoScannerDeviceIndex.
-            if (plc.Cpu.EthernetConfiguration.ModbusTcpSlave != null && plc.Cpu.EthernetConfiguration.ModbusTcpSlave.IsIoScanner)
+            if (plc.Cpu.EthernetConfiguration != null && plc.Cpu.EthernetConfiguration.ModbusTcpSlave != null && plc.Cpu.EthernetConfiguration.ModbusTcpSlave.IsIoScanner)
             {
                 type = 3;
                 return plc.Cpu.EthernetConfiguration.ModbusTcpSlave;

@@ -370,15 +370,16 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         {
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
-                // A Reset event carries no OldItems, so the sender itself is walked. If the sender
-                // is not a collection of this type, nothing is removed.
-                var userFunctionObjects = sender as ICollection<UserFunctionObject>;
-                if (userFunctionObjects != null)
+                // A Reset event carries no OldItems and comes once the sender is empty, so the
+                // registered objects that no user function, user function block or instance
+                // holds any more are removed.
+                var software = _project.SoftwareConfiguration;
+                var heldObjects = new HashSet<UserFunctionObject>(software.UserFunctionPous.SelectMany(pou => pou.UserFunctionObjects)
+                    .Concat(software.UserFunctionBlockPous.SelectMany(pou => pou.AllUserFunctionObjects))
+                    .Concat(software.UserDefineFunctionBlocks.SelectMany(block => block.AllUserFunctionObjects)));
+                foreach (var userFunctionObject in _addresses.Values.OfType<UserFunctionObject>().Where(o => !heldObjects.Contains(o)).ToList())
                 {
-                    foreach (var userFunctionObject in userFunctionObjects)
-                    {
-                        RemoveUserFunctionObject(userFunctionObject);
-                    }
+                    RemoveUserFunctionObject(userFunctionObject);
                 }
             }
             else
@@ -646,14 +647,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         {
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
-                var userFunctionBlockPous = sender as ICollection<UserFunctionBlockPou>;
-                if (userFunctionBlockPous != null)
+                // The sender is already empty, so the registered POUs are removed, and with them
+                // every instance, since each instance belongs to one of them.
+                foreach (var userFunctionBlockPou in _registeredUserFunctionBlockPous.ToList())
                 {
-                    foreach (var userFunctionBlockPou in userFunctionBlockPous)
-                    {
-                        RemoveUserFunctionBlockPou(userFunctionBlockPou);
-                    }
+                    RemoveUserFunctionBlockPou(userFunctionBlockPou);
                 }
+                _project.SoftwareConfiguration.UserDefineFunctionBlocks.Clear();
             }
             else
             {
@@ -707,6 +707,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         {
             // Handlers are detached before objects are removed, so the removals raise no further
             // events into this class.
+            _registeredUserFunctionBlockPous.Remove(userFunctionBlockPou);
             userFunctionBlockPou.PropertyChanged -= OnUserFunctionBlockPouPropertyChanged;
             foreach (var userFunctionObject in userFunctionBlockPou.InputObjects)
             {

@@ -69,10 +69,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                     }
                 }
 
-                // Word part of a bit-extraction input, e.g. "%MW3:X" gives "%MW3". An input of
-                // only ':' yields no parts and [0] throws.
+                // Word part of a bit-extraction input, e.g. "%MW3:X" gives "%MW3", and ":" gives
+                // an empty part.
                 var baseAddress = upperInvariantAddressBase.Contains(":")
-                ? upperInvariantAddressBase.Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries)[0]
+                ? upperInvariantAddressBase.Split(new[] { ':' })[0]
                 : upperInvariantAddressBase;
                 // For bit extraction, user can enter base address as suggestions or whole address as suggestions based on his input
                 if (_wordBitExtractionMainAddress.Contains(baseAddress) && _addresses.ContainsKey(baseAddress))
@@ -104,10 +104,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             IList<string> specificSymbolsForSuggestionList = new List<string>();
             // For accurate preview of sorted symbols we put suggestion lists in _symbolsSuggestions
             var symbolToCompare = symbolBase.ToLowerInvariant();
-            // Splitting on ':' keeps only the word part, e.g. "speed:x3" gives "speed". An input
-            // of only ':' yields no parts, and indexing [0] throws.
+            // Splitting on ':' keeps only the word part, e.g. "speed:x3" gives "speed", and ":"
+            // gives an empty part.
             var baseSymbol = symbolToCompare.Contains(":")
-                ? symbolToCompare.Split(new[] {':'}, StringSplitOptions.RemoveEmptyEntries)[0]
+                ? symbolToCompare.Split(new[] {':'})[0]
                 : symbolToCompare;
             foreach (var symbol in _symbols)
             {
@@ -188,7 +188,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
                 suggestions.AddRange(_binaryOutputs.Where(o => o.ToUpperInvariant().Contains(upperInvariantAddress)));
                 suggestions.AddRange(_memoryBits.Where(mb => mb.ToUpperInvariant().Contains(upperInvariantAddress)));
                 var baseAddress = upperInvariantAddress.Contains(":")
-                ? upperInvariantAddress.Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries)[0]
+                ? upperInvariantAddress.Split(new[] { ':' })[0]
                 : upperInvariantAddress;
                 // For bit extraction, user can enter base address as suggestions or whole address as suggestions based on his input
                 // IW not available as targets in coil.
@@ -225,7 +225,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             // For accurate preview of sorted symbols we perform sorting in coil editor myself and put suggestion lists in _symbolsSuggestions
             var symbolToCompare = symbolBase.ToLowerInvariant();
             var baseSymbol = symbolToCompare.Contains(":")
-                ? symbolToCompare.Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries)[0]
+                ? symbolToCompare.Split(new[] { ':' })[0]
                 : symbolToCompare;            
             foreach (var symbol in _symbols)
             {

@@ -272,6 +272,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             _functionBlockReadablePropertySuggestions.Clear();
             _wordBitExtractionMainAddress.Clear();
             _registeredUserDefineFunctionBlocks.Clear();
+            _registeredUserFunctionBlockPous.Clear();
 
             // With no project loaded the index stays empty, though reordering and the BaseEntityCollectionChanged
             // notification still run below.

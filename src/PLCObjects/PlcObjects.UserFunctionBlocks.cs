@@ -25,6 +25,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// </summary>
         private void AddUserFunctionBlockPou( UserFunctionBlockPou userFunctionBlockPou )
         {
+            _registeredUserFunctionBlockPous.Add( userFunctionBlockPou );
+
             // Add arguments
             foreach (UserFunctionWordObject argument in userFunctionBlockPou.InputObjects)
             {
@@ -58,6 +60,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
 
         private readonly List<UserDefineFunctionBlock> _registeredUserDefineFunctionBlocks =
             new List<UserDefineFunctionBlock>();
+
+        private readonly List<UserFunctionBlockPou> _registeredUserFunctionBlockPous =
+            new List<UserFunctionBlockPou>();
 
         private void OnUserDefineFunctionBlocksCollectionChanged( object sender,
             NotifyCollectionChangedEventArgs e )

@@ -127,7 +127,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// Serialization helper for PtoConfiguration
         /// </summary>
         [XmlElement("PtoConfiguration")]
-        internal PtoTechnicalConfiguration PtoTechnicalConfigurationSerialized
+        public PtoTechnicalConfiguration PtoTechnicalConfigurationSerialized
         {
             // The "as" cast yields null when PtoConfiguration holds an implementation other than
             // PtoTechnicalConfiguration, so only that concrete type is written under the
@@ -148,7 +148,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// Serialization helper for ComConfiguration
         /// </summary>
         [XmlElement("ComConfiguration")]
-        internal ComTechnicalConfiguration ComTechnicalConfigurationSerialized
+        public ComTechnicalConfiguration ComTechnicalConfigurationSerialized
         {
             // The "as" cast yields null when ComConfiguration holds another
             // IComTechnicalConfiguration implementation, so only ComTechnicalConfiguration is

@@ -6,6 +6,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.UserDefineFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program;
+using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunction;
 using JaldeMex.Automation.SoMachineBasic.Entities.Program.Pou.UserFunctionBlock;
 using JaldeMex.Automation.SoMachineBasic.Example;
 using Xunit;
@@ -238,6 +239,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             var instances = context.CurrentProject.SoftwareConfiguration.UserDefineFunctionBlocks;
             Assert.Equal(new[] { "%FB_A0", "%FB_A1", "%FB_B0", "%FB_B1" }, instances.Select(i => i.Address));
             Assert.IsType<UserDefineFunctionBlock>(context.PlcObjects.GetPlcObject("%FB_B1"));
+
+            context.CurrentProject.SoftwareConfiguration.UserFunctionBlockPous.Clear();
+            Assert.Empty(instances);
+            Assert.Null(context.PlcObjects.GetPlcObject("%FB_B1"));
+            Assert.Empty(context.PlcObjects.AllPlcObjects().OfType<UserFunctionObject>());
         }
     }
 }

@@ -314,6 +314,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             read.CleanMemoryObjectsUsage();
             Assert.Empty(read.UsedMemoryObjects);
             Assert.Empty(context.PlcObjects.GetPlcObject("%MW6").Usages);
+            // A block nothing listens to still registers its words once used.
+            var unwatched = Create<ReadVarBasic>(ProgramElementTypes.ReadVarBasic, 2);
+            unwatched.IndexData.Value = 12;
+            unwatched.AddUsage("Rung 2");
+            Assert.Contains("%READ_VAR2", context.PlcObjects.GetPlcObject("%MW12").Usages);
 
             var read1 = Create<ReadVarBasic>(ProgramElementTypes.ReadVarBasic, 1);
             project.SoftwareConfiguration.FunctionBlocks.Add(read1);
@@ -365,7 +370,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
         [Fact]
         public void BlocksAreConfiguredClonedAndLoaded()
         {
-            Load();
+            var plc = Load().HardwareConfiguration.Plc;
             var timer = new TimerTM { Index = 1, Address = "%TM1", Preset = 50, Type = TimerTypeEnum.TOF };
             var loadedTimer = new TimerTM();
             loadedTimer.Load(timer);
@@ -383,6 +388,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.True(counterClone.IsConfigured);
             Assert.Equal(7u, (uint)counterClone.Preset);
             Assert.False(new HighSpeedCounter().IsConfigured);
+            // An input the new counter type no longer needs is released.
+            var hsc = new HighSpeedCounter(2) { Index = 0, Address = "%HSC0", Type = HscTypeEnum.CounterOrDownCounter };
+            hsc.UpdateIoUsage(plc);
+            hsc.Type = HscTypeEnum.SimpleCounter;
+            hsc.UpdateIoUsage(plc);
+            Assert.Equal(new[] { "%HSC0" }, plc.Cpu.DigitalInputs[0].Usages);
+            Assert.Empty(plc.Cpu.DigitalInputs[1].Usages);
 
             var move = Create<McMoveAbsolutePto>(ProgramElementTypes.McMoveAbsolutePto, 2);
             move.Velocity.Value = 700;

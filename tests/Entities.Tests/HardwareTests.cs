@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Xml.Serialization;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks;
@@ -192,6 +194,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal(8, technical.ComConfiguration.ReadVarBasicMax);
             Assert.Equal(3, technical.DriveTechnicalConfiguration.McPowerAtvMax);
             Assert.Equal(new[] { PtoTypeEnum.PTO, PtoTypeEnum.PLS, PtoTypeEnum.FREQGEN }, technical.PtoIoMappingCollection.PtoMappings.Select(m => m.Type).ToArray());
+
+            var serializer = new XmlSerializer(typeof(TechnicalConfiguration));
+            var xml = new StringWriter();
+            serializer.Serialize(xml, technical);
+            var read = (TechnicalConfiguration)serializer.Deserialize(new StringReader(xml.ToString()));
+            Assert.Equal(4, read.PtoConfiguration.McPowerPtoMax);
+            Assert.Equal(8, read.ComConfiguration.ReadVarBasicMax);
 
             technical.PtoConfiguration.McPowerPtoMax = 1;
             Assert.Equal(4, source.Plc.Cpu.TechnicalConfiguration.PtoConfiguration.McPowerPtoMax);

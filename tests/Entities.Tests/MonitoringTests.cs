@@ -75,6 +75,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             // A word arrives as its unsigned 16-bit pattern.
             Assert.True(MonitorableValueHelper.SetMonitorablePropertyValue(word, "65531"));
             Assert.Equal("-5", word.GetRuntimeValue());
+            // A copy, even made through the base type, takes no live value.
+            Assert.Null(((MemoryWord)((BasePlcObject)word).Clone()).Value);
             // Only the property whose extension ends the descriptor is written.
             Assert.True(MonitorableValueHelper.SetMonitorablePropertyValue(timer, "%TM0.Q", "1"));
             Assert.Equal("1", timer.GetRuntimeValue("Done", out extension));

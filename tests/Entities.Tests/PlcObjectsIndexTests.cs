@@ -250,6 +250,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
                 index.GetContactSymbolSuggestions("speed:X1", false));
             Assert.Equal(new[] { "Flag" }, index.GetContactSymbolSuggestions("fl", false));
             Assert.Empty(index.GetCoilSymbolSuggestions("fl", false, false));
+            // A lone ':' names no word: it lists the addresses that hold one.
+            Assert.Contains("%MYFB0.VAR0:X0", index.GetContactAddressSuggestions(":", false));
+            Assert.Equal(new string[0], index.GetCoilAddressSuggestions(":", false, false));
+            Assert.Contains("Flag", index.GetContactSymbolSuggestions(":", false));
+            Assert.Empty(index.GetCoilSymbolSuggestions(":", false, false));
         }
 
         [Fact]

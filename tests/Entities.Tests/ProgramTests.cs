@@ -210,6 +210,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.Equal(new[] { "%PARAM0", "%PARAM1" }, program.Scale.Parameters.Select(o => o.DisplayedAddress));
             Assert.Equal("%UDF0.PARAMW0:X0", program.Motor.Inputs[0].MainIoName);
             Assert.Equal("%UDF0.RETW0:X8", program.Motor.Outputs[0].MinorIoName);
+            // Loading the function replaces its objects in the index.
+            program.Scale.Load((UserFunctionPou)program.Scale.Clone());
+            Assert.Same(program.Scale.UserFunctionObjects[0], Host.Start().PlcObjects.GetPlcObject("%UDF0.PARAMW0"));
 
             var template = new TemplateFunctionBlock { Type = ProgramElementTypes.Timer };
             template.IndexedUserFunctionObject.Type = UserFunctionObjectType.ReturnValue;
@@ -425,7 +428,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             payload.RemoveUdfbInstance("Motor");
 
             Assert.Empty(nested.RungEntities[0].LadderElements);
+            Assert.Empty(nested.RungEntities[0].InstructionLines);
             Assert.Equal(new[] { other, coil }, payload.Rungs[0].LadderElements);
+            Assert.Single(payload.Rungs[0].InstructionLines);
         }
 
         [Fact]

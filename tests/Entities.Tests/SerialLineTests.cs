@@ -124,6 +124,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             int type;
             Assert.Same(expectedEntity, IoScannerHelper.GetIoScannerEntity(current, out type));
             Assert.Equal(expectedType, type);
+            if (expectedType == 0)
+            {
+                // A CPU without Ethernet scans no line either.
+                var noEthernet = new ProjectDescriptor(string.Empty, true);
+                noEthernet.HardwareConfiguration.Plc.Cpu.EthernetConfiguration = null;
+                Assert.Null(IoScannerHelper.GetIoScannerEntity(noEthernet, out type));
+                Assert.Equal(0, type);
+            }
             Assert.Equal(expectedBase, IoScannerHelper.GetIoScannerDeviceIndex(current));
             string firstRegister = "%IWN" + (expectedBase + 1) + ".0.0";
             Assert.Equal(expectedType != 0, context.PlcObjects.GetPlcObject(firstRegister) is RegisterIoScanner);
@@ -264,6 +272,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             Assert.NotSame(line.IoScannerEntity.Devices[1].InitRequests[0], copy.IoScannerEntity.Devices[1].InitRequests[0]);
             copy.IoScannerEntity.Devices[0].Channels[0].ReadLength = 9;
             Assert.Equal(2, line.IoScannerEntity.Devices[0].Channels[0].ReadLength);
+
+            var source = Device(3);
+            source.DelayBetweenInitReq = 5;
+            source.NbRetriesOnExcepInitReq = 2;
+            var loaded = new SerialLineIoScannerDeviceEntity();
+            loaded.Load(source);
+            Assert.Equal(new[] { 5, 2 }, new int[] { loaded.DelayBetweenInitReq, loaded.NbRetriesOnExcepInitReq });
         }
 
         /// <summary>

@@ -838,10 +838,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks
             }
             foreach (var entry in _dedicatedInputs)
             {
-                // Activation only accumulates: an input already activated stays activated even if
-                // the current type no longer needs it, and an unconfigured type activates nothing
-                // new.
-                entry.Activated = entry.Activated || activatedInputs.Contains(entry.Index);
+                // Activation follows the current type: an input the type no longer needs is
+                // deactivated, and an unconfigured type activates nothing.
+                entry.Activated = activatedInputs.Contains(entry.Index);
             }
         }
         #endregion

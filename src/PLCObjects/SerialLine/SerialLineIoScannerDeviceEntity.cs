@@ -372,8 +372,11 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SerialLine
                     this.ModulesExtensionObject.Add(moduleExtension);
                 }
 
+                this.DelayBetweenInitReq = entity.DelayBetweenInitReq;
+                this.NbRetriesOnExcepInitReq = entity.NbRetriesOnExcepInitReq;
+
                 // Set last, so for types 38 and 39 the catalog values are applied after everything
-                // else. DelayBetweenInitReq and NbRetriesOnExcepInitReq are not loaded directly.
+                // else.
                 this.DeviceTypeId = entity.DeviceTypeId;
             }
         }

@@ -107,7 +107,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.SimpleObjects
         /// Only the configuration fields are copied; the runtime value is left null. The copy is
         /// marked clean so it does not count as an unsaved change.
         /// </summary>
-        public object Clone()
+        public override object Clone()
         {
             var result = new MemoryWord
             {

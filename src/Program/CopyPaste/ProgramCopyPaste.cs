@@ -321,6 +321,12 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.CopyPaste
                 {
                     rungEntity.LadderElements.Remove(le);
                 }
+
+                // Clear the IL code, to regenerate it without the removed Udfb instance
+                if (ladderToRemove.Count > 0)
+                {
+                    rungEntity.InstructionLines.Clear();
+                }
             }
         }
 

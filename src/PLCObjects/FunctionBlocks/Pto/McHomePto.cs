@@ -135,8 +135,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 maxValue: int.MaxValue);
             Position = ParameterFactory.Create<int>("Position", positionAttribute);
 
-            // Direction is fixed, with minimum and maximum both McNegativeDirection. The default,
-            // McPositiveDirection, is not one of those bounds.
+            // Direction is an enumeration from McNegativeDirection to McPositiveDirection, and
+            // defaults to McPositiveDirection.
             var directionAttribute = new FunctionBlockParameterAttribute<Direction>(
                 fixedId,
                 baseTypeDirection,
@@ -148,7 +148,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.FunctionBlocks.
                 isRuntime: true,
                 defaultValue: Pto.Direction.McPositiveDirection,
                 minValue: Pto.Direction.McNegativeDirection,
-                maxValue: Pto.Direction.McNegativeDirection);
+                maxValue: Pto.Direction.McPositiveDirection);
             Direction = ParameterFactory.Create<Direction>("Direction", directionAttribute);
 
             // HighVel is limited to 0 to 100000. It also passes through IsValidVelocity, so a

@@ -147,7 +147,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Program.NewProgramModel.Po
         /// Copy constructor. A non-null rungGuid keeps the ids of children too; null gives every
         /// child a new id.
         /// </summary>
-        public RungEntity(RungEntity rungEntity, Guid? rungGuid ) : base(rungGuid)
+        public RungEntity(RungEntity rungEntity, Guid? rungGuid = null) : base(rungGuid)
         {
             _ladderElements = new ObservableCollection<LadderEntity>();
             _instructionLines = new ObservableCollection<InstructionLineEntity>();
