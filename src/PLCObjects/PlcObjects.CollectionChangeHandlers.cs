@@ -522,13 +522,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         {
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
-                var userFunctionPous = sender as ICollection<UserFunctionPou>;
-                if (userFunctionPous != null)
+                // The sender is already empty, so the registered POUs are removed.
+                foreach (var userFunctionPou in _registeredUserFunctionPous.ToList())
                 {
-                    foreach (var userFunctionPou in userFunctionPous)
-                    {
-                        RemoveUserFunctionPou(userFunctionPou);
-                    }
+                    RemoveUserFunctionPou(userFunctionPou);
                 }
             }
             else
@@ -551,12 +548,15 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             }
         }
 
+        private readonly List<UserFunctionPou> _registeredUserFunctionPous = new List<UserFunctionPou>();
+
         /// <summary>
         /// Removes user function pou from collection
         /// </summary>
         /// <param name="userFunctionPou">User function pou</param>
         private void RemoveUserFunctionPou(UserFunctionPou userFunctionPou)
         {
+            _registeredUserFunctionPous.Remove(userFunctionPou);
             foreach (var userFunctionObject in userFunctionPou.UserFunctionObjects)
             {
                 RemoveUserFunctionObject(userFunctionObject);
@@ -573,6 +573,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
         /// <param name="userFunctionPou">User function pou</param>
         private void AddUserFunctionPou(UserFunctionPou userFunctionPou)
         {
+            _registeredUserFunctionPous.Add(userFunctionPou);
             userFunctionPou.UserFunctionObjects.CollectionChanged += OnUserFunctionObjectsCollectionChanged;
             foreach (var userFunctionObject in userFunctionPou.UserFunctionObjects)
             {

@@ -273,6 +273,7 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects
             _wordBitExtractionMainAddress.Clear();
             _registeredUserDefineFunctionBlocks.Clear();
             _registeredUserFunctionBlockPous.Clear();
+            _registeredUserFunctionPous.Clear();
 
             // With no project loaded the index stays empty, though reordering and the BaseEntityCollectionChanged
             // notification still run below.

@@ -213,6 +213,8 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities.Tests
             // Loading the function replaces its objects in the index.
             program.Scale.Load((UserFunctionPou)program.Scale.Clone());
             Assert.Same(program.Scale.UserFunctionObjects[0], Host.Start().PlcObjects.GetPlcObject("%UDF0.PARAMW0"));
+            program.Project.SoftwareConfiguration.UserFunctionPous.Clear();
+            Assert.Null(Host.Start().PlcObjects.GetPlcObject("%UDF0.VARW0"));
 
             var template = new TemplateFunctionBlock { Type = ProgramElementTypes.Timer };
             template.IndexedUserFunctionObject.Type = UserFunctionObjectType.ReturnValue;
